@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class NitroFire : MonoBehaviour
+{
+	private Material material;
+
+	private Transform cameraTransform;
+
+	private Transform t;
+
+	private Transform p;
+
+	public NitroFire()
+	{
+	}
+
+	private void Start()
+	{
+		this.material = base.gameObject.renderer.material;
+		this.cameraTransform = GameObject.FindGameObjectWithTag("MainCamera").transform;
+		this.t = base.transform;
+		this.p = this.t.parent;
+	}
+
+	private void Update()
+	{
+		Vector2 offset = this.material.mainTextureOffset;
+		// Steps one of 16 cells each frame, wrapping to (0, 0).
+		offset.x = offset.x + 0.25f;
+		if (offset.x >= 1f)
+		{
+			offset.x = 0f;
+			offset.y = offset.y + 0.25f;
+			if (offset.y >= 1f)
+			{
+				offset.y = 0f;
+			}
+		}
+		this.material.mainTextureOffset = offset;
+		Vector3 cameraLocal = this.p.InverseTransformPoint(this.cameraTransform.position);
+		// Radians to degrees, measured from the parent's Y axis toward X; a camera at local (1, 1)
+		// gives 45.
+		float angle = Mathf.Atan2(cameraLocal.x, cameraLocal.y) * 57.29578f;
+		Vector3 euler = this.t.localEulerAngles;
+		euler.x = angle;
+		this.t.localEulerAngles = euler;
+	}
+}

@@ -1,0 +1,102 @@
+using UnityEngine;
+
+/// <summary>
+/// One row of the statistics tab, holding a caption and a value.
+/// </summary>
+public class StatisticsItem : MonoBehaviour
+{
+    //名字
+    private UILabel _nameLabel;
+    //具体信息
+    private UILabel _concreteInfoLabel;
+
+    void Awake()
+    {
+        Init();
+    }
+
+    void Start()
+    {
+    }
+
+
+    void Init()
+    {
+        _nameLabel = transform.FindChild("ShowLabel").GetComponent<UILabel>();
+        _concreteInfoLabel = transform.FindChild("InfoLabel").GetComponent<UILabel>();
+    }
+
+    /// <summary>
+    /// Fills the caption and value for one statistic; a type not listed here leaves the prefab's
+    /// own text unchanged.
+    /// </summary>
+    public void SetType(eStatisticsType _StatisticsType)
+    {
+        switch (_StatisticsType)
+        {
+            case eStatisticsType.ePlayerLevel:
+                // 玩家等級,
+                _nameLabel.text = "Level";
+                _concreteInfoLabel.text = HeroEntity.Instance.Level.ToString();
+                break;
+            case eStatisticsType.eTask:
+                //已完成任务
+                _nameLabel.text = "Quest Done";
+                _concreteInfoLabel.text = HeroEntity.Instance.FinshTaskNum.ToString();
+                break;
+            case eStatisticsType.eOpenLock:
+                //劇情進度,解鎖了XX/Total%
+                _nameLabel.text = "Unlocked Plot";
+                // The numerator counts both normal and special unlocked levels, but the
+                // denominator is only the size of the normal chapter table.
+                int _Num = HeroEntity.Instance.GetHaveOpenNormalLevelNum() + HeroEntity.Instance.GetHaveOpenSpecialLevelNum();
+                int _Num2 = GameSingleton.Instance.dicNormalMatchChapter.Count;
+                _concreteInfoLabel.text = _Num + "/" + _Num2;
+                break;
+            case eStatisticsType.eKillNPC:
+                //杀掉NPC個數
+                _nameLabel.text = "Zombies Killed";
+                _concreteInfoLabel.text = HeroEntity.Instance.KillNPCCount.ToString();
+                break;
+            case eStatisticsType.eHitObstacle:
+                //撞掉障礙物个数,
+                _nameLabel.text = "Smashed Obstacles";
+                _concreteInfoLabel.text = HeroEntity.Instance.HitObstacleCount.ToString();
+                break;
+            case eStatisticsType.eHaveGun:
+                //已拥有武器数量
+                _nameLabel.text = "Firearm";
+                // Shows the number of guns owned out of all guns defined in dicGunEntity, for
+                // example 3/12.
+                string _StatisticsLabel = HeroEntity.Instance.GetHaveGunNum().ToString();
+                string _StatisticsLabel2 = GameSingleton.Instance.dicGunEntity.Count.ToString();
+                _concreteInfoLabel.text = _StatisticsLabel + "/" + _StatisticsLabel2;
+                break;
+            case eStatisticsType.eHaveCar:
+                //已拥有载具数量
+                _nameLabel.text = "Vehicle";
+                string CarNum = HeroEntity.Instance.GetHaveCarNum().ToString();
+                string CarNum2 = GameSingleton.Instance.dicCarEntity.Count.ToString();
+                _concreteInfoLabel.text = CarNum + "/" + CarNum2;
+                break;
+            case eStatisticsType.eGetGoldStar:
+                //獲得金星个数,
+                _nameLabel.text = "Medal";
+                _concreteInfoLabel.text = HeroEntity.Instance.GoldMedalCount.ToString();
+                break;
+            case eStatisticsType.eGunEndLessMaxScores:
+                //射击无尽最高得分
+                _nameLabel.text = "Shooting Best";
+                _concreteInfoLabel.text = HeroEntity.Instance.MaxScoreGunMode.ToString();
+                break;
+            case eStatisticsType.eCarEndLessMaxScores:
+                //载具无尽最高得分
+                _nameLabel.text = "Racing Best";
+                _concreteInfoLabel.text = HeroEntity.Instance.MaxScoreCarMode.ToString();
+                break;
+        }
+    }
+
+
+
+}
