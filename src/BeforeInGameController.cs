@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Game.Commons.Mode_HeroEntity;
 using System.Text.RegularExpressions;
 
 /// <summary>

@@ -807,9 +807,9 @@ public class CarController : MonoBehaviour
                         _ePlayerDeadReasonType = ePlayerDeadReasonType.eCollectModeNumLess;
                     }
                 }
-                else if (GameManager.Instance.CarModeCtrl.CarCurrentData.PlayMode == eMatchPlayMode.Normal)
+                else if (GameManager.Instance.CarModeCtrl.CarCurrentData.PlayMode == eMatchPlayMode.Hit)
                 {
-                    // In Normal mode, passing requires at least HitNPCCount total hits, with NPCs
+                    // In Hit mode, passing requires at least HitNPCCount total hits, with NPCs
                     // and obstacles both counting. The reason reported on failure is the same one
                     // used for Collect mode.
                     if (GameManager.Instance.SelectedMatch.HitNPCCount <= TheLevelHitAllNum)
@@ -859,7 +859,7 @@ public class CarController : MonoBehaviour
                                 _ePlayerDeadReasonType = ePlayerDeadReasonType.eCollectModeNumLess;
                             }
                         }
-                        else if(GameManager.Instance.CarModeCtrl.CarCurrentData.PlayMode == eMatchPlayMode.Normal)
+                        else if(GameManager.Instance.CarModeCtrl.CarCurrentData.PlayMode == eMatchPlayMode.Hit)
                         {
                             if (GameManager.Instance.SelectedMatch.HitNPCCount <= TheLevelHitAllNum)
                             {
@@ -1076,7 +1076,7 @@ public class CarController : MonoBehaviour
         HitNPCDeadAddScores += _Score;
         HeroEntity.Instance.KillNPCCount++;
         
-        // This counter feeds the Normal mode pass requirement together with the obstacle hits.
+        // This counter feeds the Hit mode pass requirement together with the obstacle hits.
         TheLevelHitAllNum++;
 
         HitNPCNum++;

@@ -479,12 +479,6 @@ public enum eGunType
 	eLimitless, //无限
 }
 
-public enum eGunOPType
-{
-	HalfAuto,//半自动
-	AutoShoot,//自动开火
-}
-
 public enum ePropName
 {//道具名字
 	eMissile,      //!<导弹

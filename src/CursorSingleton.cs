@@ -42,7 +42,7 @@ public class CursorSingleton{
     public void HideCursorMetod()
     {
         // Hiding happens only on PC, while showing happens on every platform.
-        if (PlatfromCtr.Instance.PlatfromType == PLATFROM.PC)
+        if (PlatfromCtr.Instance.PlatfromType == ePlatfromType.eWin)
         {
             Screen.showCursor = false;
         }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Main;
 
 /// <summary>
 /// Singleton gun controller that reads mouse or touch input, fires with a per-shot cooldown,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Main;
 
 /// <summary>
 /// Holds per-match gun-mode state, mainly which play mode the gun phase uses.

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DG.Tweening;
-using GunModeWeapon;
-using Holoville.HOTween;
-using AssemblyCSharp;
 
 /// <summary>
 /// Plain class, not a MonoBehaviour: Awake, Start, Update and Destroy run only when an owner calls
@@ -42,7 +38,7 @@ public class GunModeController
     private float _surviveTime = 0.0f;
     private float _needTime = 0.0f;
 
-    private ePlayerDeadReasonType _playerDeadReasonType = ePlayerDeadReasonType.NPCBody;
+    private ePlayerDeadReasonType _playerDeadReasonType = ePlayerDeadReasonType.eHpLowZero;
     private GameObject _carMode;
 
     #region 公有的方法

@@ -261,7 +261,7 @@ public class NPCController : MonoBehaviour {
                     _isNoteDead = true;
                     GunController.Instance.RecordKillNPCNumble(MyNPCEntity.Score);
                     ScoreDynSingleton.Instance.AddScore(MyNPCEntity.Score, transform.position, Color.white);
-                    DoubleKillSingleton.Instance.AddDoubleNum(_IsHitHead ? eDoubleKillType.KillHeadAndNPCNumble : eDoubleKillType.KillNPCNumble);
+                    DoubleKillSingleton.Instance.AddDoubleNum(_IsHitHead ? eDoubleKillType.eKillNPCHitHead : eDoubleKillType.eKillNPCNormal);
                 }
                 
 
@@ -355,7 +355,7 @@ public class NPCController : MonoBehaviour {
 
     private void TutorialHuman()
     {
-        TutorialSingleton.Instance.StartGameTheCourse(eCourseType.KillHuman);
+        TutorialSingleton.Instance.StartGameTheCourse(16);
     }
     IEnumerator WaitTimeToDestroyGo()
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MPowerUp;
 
 public class ShootingEffectCtr : MonoBehaviour {
 

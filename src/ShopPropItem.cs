@@ -69,7 +69,6 @@ public class ShopPropItem : MonoBehaviour {
 		SureSelectSprite.gameObject.SetActive (false);
 	}
 	
-	public delegate void ClearShopPropItemShowNumDel();
 	public ClearShopPropItemShowNumDel ClearShopNum;
 	private void OnSelectClick()
 	{

@@ -78,7 +78,7 @@ public class ShopWidget : MonoBehaviour {
 	
 	private void InstantiateMethod()
 	{
-		if(MyShopType == ShopTypeAboutUI.BeforeInGameOpen)
+		if(MyShopType == ShopTypeAboutUI.PropShop)
 		{
 			ShowPropShop();
 		}else

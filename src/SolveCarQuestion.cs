@@ -65,7 +65,7 @@ public class SolveCarQuestion : MonoBehaviour
     {
         _carCtr = GetComponent<CarController>();
 
-        if (GameSingleton.Instance.dicSceneInfo[GameManager.Instance.SelectedMatch.SceneName].LoadType == eLoadType.StaticMap)
+        if (GameSingleton.Instance.dicSceneInfo[GameManager.Instance.SelectedMatch.SceneName].LoadType == SceneLoadType.eStatic)
         {
             InitStaticMapResetPoints();
         }

@@ -1,0 +1,21 @@
+// Stand-in for Unity's UnityEngine.Behaviour: a component that can be enabled and disabled.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        internal bool _enabled = true;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                if (_enabled != value)
+                {
+                    _enabled = value;
+                    Engine.Refresh(this);
+                }
+            }
+        }
+    }
+}
