@@ -1,11 +1,14 @@
-// Stand-in for NGUI's UIEventListener: hands an object's clicks to a delegate.
+// Stand-in for NGUI's UIEventListener: hands an object's clicks and presses to delegates.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
 
+    public delegate void BoolDelegate(GameObject go, bool state);
+
     public VoidDelegate onClick;
+    public BoolDelegate onPress;
 
     public static UIEventListener Get(GameObject go)
     {
@@ -16,5 +19,10 @@ public class UIEventListener : MonoBehaviour
     private void OnClick()
     {
         onClick?.Invoke(gameObject);
+    }
+
+    private void OnPress(bool isPressed)
+    {
+        onPress?.Invoke(gameObject, isPressed);
     }
 }

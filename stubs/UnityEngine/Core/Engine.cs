@@ -69,14 +69,15 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            // Prefab templates are assets: they outlive a reset, as the game's tables hold them.
             foreach (GameObject go in Objects.ToArray())
             {
-                if (go.transform.parent == null)
+                if (go.transform.parent == null && !go._template)
                 {
                     DestroyNow(go);
                 }
             }
-            Objects.Clear();
+            Objects.RemoveAll(go => !go.transform.root.gameObject._template);
             Routines.Clear();
             Invokes.Clear();
             _pendingDestroy.Clear();

@@ -32,6 +32,7 @@ namespace UnityEngine
         public GameObject gameObject => this;
 
         public Renderer renderer => GetComponent<Renderer>();
+        public Rigidbody rigidbody => GetComponent<Rigidbody>();
 
         public string tag { get; set; } = "Untagged";
 

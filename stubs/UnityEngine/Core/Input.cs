@@ -29,6 +29,9 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
 
+        /// <summary>The device's tilt; stays zero here.</summary>
+        public static Vector3 acceleration { get; internal set; }
+
         public static int touchCount => _touches.Count;
 
         public static Touch GetTouch(int index) => _touches[index];

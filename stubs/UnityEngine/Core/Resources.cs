@@ -123,7 +123,6 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            _cache.Clear();
             Prefabs.Reset();
         }
     }

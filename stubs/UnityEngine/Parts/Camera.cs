@@ -31,6 +31,20 @@ namespace UnityEngine
             return transform.position + transform.rotation * new Vector3(x, y, position.z);
         }
 
+        /// <summary>World space to viewport (0..1 across the view, z = distance in front of the camera).</summary>
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            float halfHeight = Mathf.Max(1e-4f, local.z) * Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float aspect = Mathf.Max(1, Screen.width) / (float)Mathf.Max(1, Screen.height);
+            return new Vector3(0.5f + local.x / (halfHeight * aspect) * 0.5f, 0.5f + local.y / halfHeight * 0.5f, local.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 position)
+        {
+            return ScreenToWorldPoint(new Vector3(position.x * Screen.width, position.y * Screen.height, position.z));
+        }
+
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
