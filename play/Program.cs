@@ -23,12 +23,14 @@ public static class Program
         }
     }
 
-    /// <summary>Resets the world with that PlayerPrefs file, creates GameManager's object and loads the menu.</summary>
+    /// <summary>Resets the world with that PlayerPrefs file, creates GameManager's object, loads the menu and runs
+    /// the menu's first frame (its scripts start and open the first screen).</summary>
     public static void Boot(string prefsFile)
     {
         Host.Reset(prefsFile);
         new GameObject("GameManager").AddComponent<GameManager>();
         Host.LoadScene(GameManager.MainMenuScene);
+        Host.Step();
     }
 
     /// <summary>Runs one typed command and says what it did; null for quit.</summary>

@@ -678,17 +678,17 @@ public class CarParkWidget : MonoBehaviour {
         _reformSlider.value = _Value;
     }
 
-    private void SpeedLabelChangeValue(int _Value) {
-        _speedLabelInSlider.text = _Value.ToString();
+    private void SpeedLabelChangeValue(float _Value) {
+        _speedLabelInSlider.text = ((int)_Value).ToString();
     }
-    private void HpLabelChangeValue(int _Value) {
-        _hpLabelInSlider.text = _Value.ToString();
+    private void HpLabelChangeValue(float _Value) {
+        _hpLabelInSlider.text = ((int)_Value).ToString();
     }
-    private void CtrLabelChangeValue(int _Value) {
-        _controllLabelInSlider.text = _Value.ToString();
+    private void CtrLabelChangeValue(float _Value) {
+        _controllLabelInSlider.text = ((int)_Value).ToString();
     }
-    private void RechargeLabelChangeValue(int _Value) {
-        _reformLabelInSlider.text = _Value.ToString();
+    private void RechargeLabelChangeValue(float _Value) {
+        _reformLabelInSlider.text = ((int)_Value).ToString();
     }
 
     private void ShowOrHideModeSelectBtn(bool _Value) {

@@ -123,14 +123,15 @@ public class GameBox_Obstacle : MonoBehaviour
     }
 
     /// <summary>
-    /// Copies the shared entity from dicGameBoxEntity, looked up by gameObject.name, so each
-    /// instance gets its own copy; the name must match a key or the lookup throws.
+    /// Copies the shared entity from dicGameBoxEntity, looked up by gameObject.name (a spawned
+    /// copy's "(Clone)" left out), so each instance gets its own copy; the name must match a key or
+    /// the lookup throws.
     /// </summary>
     void Init()
     {
         if (MyGameBoxEntity == null)
         {
-            GameBoxEntity _gameBoxEntity = GameSingleton.Instance.dicGameBoxEntity[gameObject.name];
+            GameBoxEntity _gameBoxEntity = GameSingleton.Instance.dicGameBoxEntity[gameObject.name.Replace("(Clone)", "")];
             MyGameBoxEntity = new GameBoxEntity(_gameBoxEntity.ResName, _gameBoxEntity.Name, _gameBoxEntity.RedValue,
                 _gameBoxEntity.Harm, _gameBoxEntity.Score, _gameBoxEntity.deSpeed);
             MyGameBoxEntity.GbPrefbsObject = _gameBoxEntity.GbPrefbsObject;

@@ -176,7 +176,9 @@ public class GameManager : MonoBehaviour
         GameObject.Find("UI Root/TopWidget").AddComponent<TopWidget>();
         GameObject tempMenu = new GameObject("BeforeInGameController");
         // The sound controller comes first: the menu controller takes it in its Awake. It plays the
-        // menu music.
+        // menu music in its Start, before the menu controller's Start reads the settings, so they
+        // are read here.
+        SetUpGameSingleton.Instance.Get();
         tempMenu.AddComponent<BeforeInGameSoundCtr>();
         tempMenu.AddComponent<BeforeInGameController>();
     }

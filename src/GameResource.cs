@@ -6,9 +6,10 @@ using System.Globalization;
 /// The level's resources, on the "GameResource" object GameManager makes when a level scene loads:
 /// the bullet and skid-mark prefabs, the level's named map points (MapPointMng) and its routes, and
 /// the timers that end a prop's effect after its ContinueTime.
-/// The points come from the scene's data "LevelPoints/&lt;scene name&gt;", one point a line:
-/// "Group/Name x y z [yAngle]" (map points) or "Group/Route/Name x y z [yAngle]" (route points),
-/// the groups being MapPoints, CarNormalPoints, CarEndLessPoints, GunNormalPoints and GunEndLessPoints.
+/// The map with its routes is the prefab "Maps/&lt;scene name&gt;"; the points' places come from the
+/// scene's data "LevelPoints/&lt;scene name&gt;", one point a line: "MapPoints/Name x y z [yAngle]"
+/// (the named map points) or "Path/On/The/Map x y z [yAngle]" (a route's or reset point of the map),
+/// the route groups being CarNormalPoints, CarEndLessPoints, GunNormalPoints and GunEndLessPoints.
 /// </summary>
 public class GameResource : MonoBehaviour
 {
@@ -25,9 +26,16 @@ public class GameResource : MonoBehaviour
         BulletPrefab = Resources.Load<Transform>("Bullet/BulletPrefab");
         SkidMarks = Resources.Load<Skidmarks>("Skidmarks/Skidmarks");
 
-        // Every point is placed before any WayPointManager is added, since a manager reads its
+        // The map, found by the scene's name as its tag, holds the routes, their spawn points and
+        // the reset points with their scripts ("Maps/<scene name>").
+        string tempScene = GameManager.Instance.SelectedMatch.SceneName;
+        GameObject tempMap = Instantiate(Resources.Load<GameObject>("Maps/" + tempScene)) as GameObject;
+        tempMap.name = tempScene;
+        tempMap.tag = tempScene;
+
+        // Every map point is placed before its WayPointManager is added, since a manager reads its
         // children in its Awake.
-        TextAsset tempData = Resources.Load<TextAsset>("LevelPoints/" + GameManager.Instance.SelectedMatch.SceneName);
+        TextAsset tempData = Resources.Load<TextAsset>("LevelPoints/" + tempScene);
         foreach (string tempLine in tempData.text.Split('\n'))
         {
             string[] tempWords = tempLine.Trim().Split(new[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -35,16 +43,16 @@ public class GameResource : MonoBehaviour
             {
                 continue;
             }
-            Transform tempPoint = GetChild(transform, tempWords[0]);
+            Transform tempPoint = GetChild(tempWords[0].StartsWith("MapPoints/") ? transform : tempMap.transform, tempWords[0]);
             tempPoint.localPosition = new Vector3(Number(tempWords[1]), Number(tempWords[2]), Number(tempWords[3]));
             tempPoint.localEulerAngles = new Vector3(0f, tempWords.Length > 4 ? Number(tempWords[4]) : 0f, 0f);
         }
 
         MapPointMng = GetChild(transform, "MapPoints").gameObject.AddComponent<WayPointManager>();
-        CarNormalPoints = GetRoutes("CarNormalPoints");
-        CarEndLessPoints = GetRoutes("CarEndLessPoints");
-        GunNormalPoints = GetRoutes("GunNormalPoints");
-        GunEndLessPoints = GetRoutes("GunEndLessPoints");
+        CarNormalPoints = GetRoutes(tempMap.transform, "CarNormalPoints");
+        CarEndLessPoints = GetRoutes(tempMap.transform, "CarEndLessPoints");
+        GunNormalPoints = GetRoutes(tempMap.transform, "GunNormalPoints");
+        GunEndLessPoints = GetRoutes(tempMap.transform, "GunEndLessPoints");
     }
 
     public void RealWaitTimeToEffectGoneAddSpeedProp(PropEntity _PropEntity)
@@ -72,15 +80,15 @@ public class GameResource : MonoBehaviour
     }
 
     /// <summary>
-    /// One WayPointManager on each route (child) of the group, in data order.
+    /// The map's routes of that group (each a WayPointManager child), in map order.
     /// </summary>
-    private WayPointManager[] GetRoutes(string _Group)
+    private static WayPointManager[] GetRoutes(Transform _Map, string _Group)
     {
-        Transform tempGroup = GetChild(transform, _Group);
+        Transform tempGroup = _Map.FindChild(_Group);
         WayPointManager[] tempRoutes = new WayPointManager[tempGroup.childCount];
         for (int i = 0; i < tempRoutes.Length; i++)
         {
-            tempRoutes[i] = tempGroup.GetChild(i).gameObject.AddComponent<WayPointManager>();
+            tempRoutes[i] = tempGroup.GetChild(i).GetComponent<WayPointManager>();
         }
         return tempRoutes;
     }

@@ -56,13 +56,13 @@ public class TaskSingleton
     }
 
     /// <summary>
-    /// Pays only when the task is finished. A reward type outside the switch pays nothing, but the
-    /// task is still marked as claimed. Returns true only when the task was finished.
+    /// Pays only when the task is finished and not yet claimed. A reward type outside the switch pays
+    /// nothing, but the task is still marked as claimed. Returns true only when it claims.
     /// </summary>
     public bool GetRewardTask(TaskEntity _TaskEntity)
     {
         bool Tmp=false;
-        if(_TaskEntity.IsFinshed)
+        if(_TaskEntity.IsFinshed && !_TaskEntity.IsGetReward)
         {
             switch(_TaskEntity.RewardType)
             {

@@ -397,8 +397,6 @@ public class NPCController : MonoBehaviour {
 
     public void MissileBoom()
     {
-        CarController _carController = GameManager.Instance.CarModeCtrl.CarCurrentData.CarController;
-        _carController.HitNPCInvokeMethod(MyNPCEntity.Score);
         BulletHitNpc();
     }
 

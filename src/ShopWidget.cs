@@ -81,6 +81,12 @@ public class ShopWidget : MonoBehaviour {
 		if(MyShopType == ShopTypeAboutUI.PropShop)
 		{
 			ShowPropShop();
+		}else if(MyShopType == ShopTypeAboutUI.GiftsShop)
+		{
+			ShowGiftsShop();
+		}else if(MyShopType == ShopTypeAboutUI.RechargeShop)
+		{
+			ShowRechargeShop(LimitReson);
 		}else
 		{
 			ShowInDianaShop();
@@ -142,11 +148,15 @@ public class ShopWidget : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Currently only shows a lack-of-gold message; the limit argument is not used.
+	/// Shows the recharge tab; the limit argument is not used.
 	/// </summary>
 	public void ShowRechargeShop(eDiammonOrGoldLimit _LimitReson = eDiammonOrGoldLimit.None)
 	{
-		InfoSingleton.Instance.Add("Fail:Lack of gold Coins");
+		RechargeWidget = InstantiateWidget ("UI/BeforeInGame/Shop/RechargeWidget").GetComponent<RechargeWidget>();
+		this._rechargeSelectIcon.enabled = true;
+		_propSelectIcon.enabled = false;
+		_giftsSelectIcon.enabled = false;
+		this._indianaSelectIcon.enabled = false;
 	}
 	
 	/// <summary>

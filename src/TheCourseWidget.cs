@@ -49,6 +49,8 @@ public class TheCourseWidget : MonoBehaviour
         _isEnd = true;
         CourseType = eCourseType.None;
         BtnOnClick _action = TutorialSingleton.Instance.EndCourse(this, _IsGame);
+        // Off at once, so its Update (a step may hide the game UI there) does not run again this frame.
+        enabled = false;
         Destroy(gameObject);
         if (_IsGame)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -58,5 +59,25 @@ public class MenuTests
     {
         Assert.False(DorraNexToolSingleton.Instance.CheckIsCanUse("bigadminboy"));
         Assert.True(DorraNexToolSingleton.Instance.CheckIsCanUse("Racer"));
+    }
+
+    [Fact]
+    public void MenuOpensOnHomePageWithShowcaseCarTopBarAndSignIn()
+    {
+        string prefs = Path.GetTempFileName();
+        File.WriteAllText(prefs, "i\tKey_SetUp_IsNearView\t1\n");
+        SignedSingleton.Instance.InitSignedInDataInfo();
+        Program.Boot(prefs);
+        Program.Run("wait 1");
+
+        Assert.Equal(GameManager.MainMenuScene, Application.loadedLevelName);
+        Assert.Same(GameManager.Instance.gameObject, Host.Find("GameManager"));
+        Assert.NotNull(Host.Find("UI Root/HomePageWidget(Clone)/StartBtn"));
+        Assert.NotNull(Host.Find("Car/" + HeroEntity.Instance.MyCarList[0].ResName + "(Clone)"));
+        Assert.NotNull(Host.Find("UI Root/SignedInWidget(Clone)/SignedInSpriteBg/BackBtn"));
+        Assert.Equal(HeroEntity.Instance.Diamond.ToString(), TopWidget.Instance.transform.FindChild("DiamondLabel").GetComponent<UILabel>().text);
+        Assert.True(SetUpGameSingleton.Instance.IsNearView);
+        Assert.True(UICamera.mainCamera.GetComponent<AudioSource>().isPlaying);
+        File.Delete(prefs);
     }
 }

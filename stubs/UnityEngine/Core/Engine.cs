@@ -638,7 +638,11 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    f.SetValue(to, Remap(f.GetValue(from), map));
+                    // Unity serializes no dictionary: the copy keeps the one its own field initializer made.
+                    if (!(f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(Dictionary<,>)))
+                    {
+                        f.SetValue(to, Remap(f.GetValue(from), map));
+                    }
                 }
             }
             if (from is Behaviour b)

@@ -1,0 +1,195 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Money, purchases, sign-in, tasks, lottery and the player's saved state, through the menu as the game boots it.
+/// HeroEntity and the other singletons outlive a test, so each test sets the balances it counts on.
+/// </summary>
+public class EconomyTests
+{
+    private readonly HeroEntity _hero;
+    private readonly PaySingleton _pay = PaySingleton.Instance;
+
+    public EconomyTests()
+    {
+        Program.Boot(null);
+        Host.Step();
+        _hero = HeroEntity.Instance;
+    }
+
+    /// <summary>What the player holds of a reward's kind.</summary>
+    private int Holding(eEntityType type, PropEntity prop)
+    {
+        switch (type)
+        {
+            case eEntityType.CopperCoin:
+                return _hero.CopperCoin;
+            case eEntityType.GoldCoin:
+                return _hero.GoldCoin;
+            case eEntityType.Diammon:
+                return _hero.Diamond;
+            default:
+                return prop.Count;
+        }
+    }
+
+    [Fact]
+    public void CoinsPayForPropsCarsAndGunsAndAreRefusedWhenShort()
+    {
+        _hero.GoldCoin = 300;
+        Assert.False(_pay.UseGoldCoin(301));
+        Assert.Equal(300, _hero.GoldCoin);
+        int used = _hero.GoldCoinUsed;
+        Assert.True(_pay.UseGoldCoin(100));
+        Assert.Equal(200, _hero.GoldCoin);
+        Assert.Equal(used + 100, _hero.GoldCoinUsed);
+        Assert.Equal(200, PlayerPrefs.GetInt("HeroEntity_GoldCoin"));
+
+        PropEntity missile = _hero.GetPropEntity("ResName4");
+        int count = missile.Count;
+        Assert.Equal(eLostCause.None, _pay.UseCoinBuyProp(missile, 1)._eLostCause);
+        Assert.Equal(eLostCause.eGoldCoinLimit, _pay.UseCoinBuyProp(missile, 1)._eLostCause);
+        Assert.Equal(count + 1, missile.Count);
+        Assert.Equal(0, _hero.GoldCoin);
+
+        CarEntity car = _hero.MyCarList[0];
+        car.IsPlayerGeted = true;
+        car.Level = 1;
+        _hero.CopperCoin = car.DicCarConfig[2].CopperCoinPrice;
+        Assert.Equal(eLostCause.None, _pay.UseCoinBuyCar(car));
+        Assert.Equal(2, car.Level);
+        Assert.Equal(eLostCause.eCopperCoinLimit, _pay.UseCoinBuyCar(car));
+        Assert.Equal(2, car.Level);
+
+        GunEntity gun = _hero.GetGunEntity("JMC_A_02");
+        gun.IsPlayerGeted = false;
+        gun.Level = 0;
+        _hero.CopperCoin = gun.dicGunConfig[1].CopperCoinPrice;
+        Assert.Equal(eLostCause.None, _pay.UseCoinBuyGun(gun));
+        Assert.True(gun.IsPlayerGeted);
+        Assert.Equal(1, gun.Level);
+        Assert.Equal(0, _hero.CopperCoin);
+        Assert.Equal(1, PlayerPrefs.GetInt("HeroEntity_Gun_JMC_A_02_IsPlayerGeted"));
+    }
+
+    [Fact]
+    public void MoneyPurchaseStaysUnpaid()
+    {
+        int diamonds = _hero.Diamond;
+        SureBuyPanel panel = BeforeInGameController.Instance.ShowBPanel("UI/BeforeInGame/SureBuyPanel").GetComponent<SureBuyPanel>();
+        eLostCause result = eLostCause.DontKnowReson;
+        int[] pack = { GameConstant.RMBUseArray[0], GameConstant.DiammonAddArray[0] };
+        panel.SetWantToBuyEntity(eSureBuyEntityType.eRMBToDiammon, pack, pack[1] + "diamonds", eCoinType.RMB, pack[0], c => result = c);
+
+        Assert.True(Host.Tap("UI Root/SureBuyPanel(Clone)/SureBtn"));
+        Assert.Equal(eLostCause.eRMBLimit, result);
+        Assert.Equal(diamonds, _hero.Diamond);
+        Assert.Null(SureBuyPanel.Instance);
+    }
+
+    [Fact]
+    public void SignInIsPaidOnceADay()
+    {
+        // An earlier test may have claimed today in this process: read the fresh prefs, start again.
+        SignedSingleton signed = SignedSingleton.Instance;
+        signed.InitSignedInDataInfo();
+        Program.Boot(null);
+        Host.Step(2);
+        SignedEntity today = signed.GetMySignedPeek();
+        PropEntity prop = _hero.MyPropList.Find(p => p.ePropName == today.ePropName);
+        int before = Holding(today.EntityType, prop);
+        int signIns = _hero.SignINCount;
+
+        string claim = "UI Root/SignedInWidget(Clone)/SignedInSpriteBg/SingedInItem1";
+        Assert.True(Host.Tap(claim));
+        Assert.True(Host.Tap(claim));
+        Assert.Equal(before + today.Count, Holding(today.EntityType, prop));
+        Assert.Equal(signIns + 1, _hero.SignINCount);
+        Assert.True(today.isGet);
+        Assert.NotSame(today, signed.GetMySignedPeek());
+        string day = DateTime.Now.ToString("yyyyMMdd");
+        Assert.Equal(day, PlayerPrefs.GetString("Signed_RealData_" + day));
+    }
+
+    [Fact]
+    public void FinishedTaskIsCountedAndPaidOnce()
+    {
+        TaskSingleton tasks = TaskSingleton.Instance;
+        TaskEntity kill = Array.Find(tasks.MyTaskEntityList[0], t => t.ConditionType == eConditionType.eKillNPCNum);
+        kill.IsFinshed = false;
+        kill.IsGetReward = false;
+        _hero.KillNPCCount = 0;
+        int finished = tasks.GetPlayerFinshTaskNum();
+        Assert.False(tasks.GetRewardTask(kill));
+
+        _hero.KillNPCCount = kill.FullConditionNum;
+        Assert.Equal(finished + 1, tasks.GetPlayerFinshTaskNum());
+        int copper = _hero.CopperCoin;
+        Assert.True(tasks.GetRewardTask(kill));
+        Assert.False(tasks.GetRewardTask(kill));
+        Assert.Equal(copper + kill.RewardNum, _hero.CopperCoin);
+        Assert.Equal(finished, tasks.GetPlayerFinshTaskNum());
+        Assert.Equal(1, PlayerPrefs.GetInt("Task_IsGetRewarded_03"));
+    }
+
+    [Fact]
+    public void LotterySpinCosts1000GoldAndGrantsTheDraw()
+    {
+        LotterySingleton lottery = LotterySingleton.Instance;
+        _hero.GoldCoin = 1500;
+        LotteryArgs spin = lottery.IndianaOnClickMethod();
+        Assert.Equal(eLostCause.None, spin.LostCause);
+        Assert.Equal(500, _hero.GoldCoin);
+
+        LotteryGoods good = spin.LotteryGood;
+        PropEntity prop = _hero.GetPropEntity(good.ResName);
+        int before = Holding(good.EntityType, prop);
+        lottery.GetGoodEntityByLotterGoods(good);
+        Assert.Equal(before + good.Count, Holding(good.EntityType, prop));
+
+        _hero.GoldCoin = 999;
+        spin = lottery.IndianaOnClickMethod();
+        Assert.Equal(eLostCause.eGoldCoinLimit, spin.LostCause);
+        Assert.Null(spin.LotteryGood);
+        Assert.Equal(999, _hero.GoldCoin);
+    }
+
+    [Fact]
+    public void SavedStateComesBackAtTheNextStart()
+    {
+        string file = Path.GetTempFileName();
+        try
+        {
+            Program.Boot(file);
+            _hero.CopperCoin = 0;
+            _pay.GetCopper(5000);
+            _pay.GetGold(700);
+            CarEntity car = _hero.GetCarEntity("JMM_A_04");
+            car.IsPlayerGeted = false;
+            car.Level = 0;
+            Assert.Equal(eLostCause.None, _pay.UseCoinBuyCar(car));
+            _pay.UseCoinBuyPropNoMoney(_hero.GetPropEntity("ResName7"), 3);
+            int gold = _hero.GoldCoin;
+            int bombs = _hero.GetPropEntity("ResName7").Count;
+
+            // Leaving the menu saves; the next start reads the file into a new HeroEntity. The car
+            // entities are the tables' own, so forget the car first.
+            Host.Reset(file);
+            car.IsPlayerGeted = false;
+            car.Level = 0;
+            HeroEntity next = (HeroEntity)Activator.CreateInstance(typeof(HeroEntity), true);
+            Assert.Equal(gold, next.GoldCoin);
+            Assert.Equal(0, next.CopperCoin);
+            Assert.True(next.GetCarEntity("JMM_A_04").IsPlayerGeted);
+            Assert.Equal(1, next.GetCarEntity("JMM_A_04").Level);
+            Assert.Equal(bombs, next.GetPropEntity("ResName7").Count);
+        }
+        finally
+        {
+            Host.Reset(null);
+            File.Delete(file);
+        }
+    }
+}
