@@ -476,6 +476,8 @@ public class CarScenesCtr : MonoBehaviour
         // reach the shared table.
         GameBoxEntity _GBEntity = new GameBoxEntity(_TempEntity.ResName, _TempEntity.Name, _TempEntity.RedValue, _TempEntity.Harm, _TempEntity.Score, _TempEntity.deSpeed);
         _GBEntity.GbPrefbsObject = _TempEntity.GbPrefbsObject;
+        _GBEntity.GameBoxType = _TempEntity.GameBoxType;
+        _GBEntity.ObstacleType = _TempEntity.ObstacleType;
 
         _retGo = UnityEngine.Object.Instantiate(_GBEntity.GbPrefbsObject) as GameObject;
 

@@ -223,6 +223,7 @@ public class GameManager : MonoBehaviour
         {
             CreateCarMode();
         }
+        UpdateHpUI();
 
         GameSoundCtr.Instance.PlayLevelBgClip();
         GameSoundCtr.Instance.PlayLevelEffectBgClip(SelectedMatch.SceneName);
