@@ -33,8 +33,9 @@ public class GameResource : MonoBehaviour
         tempMap.name = tempScene;
         tempMap.tag = tempScene;
 
-        // Every map point is placed before its WayPointManager is added, since a manager reads its
-        // children in its Awake.
+        // The named map points are all made before their WayPointManager is added, since a manager
+        // reads its children in its Awake; the map's routes already hold theirs (from the prefab),
+        // which only get their places here.
         TextAsset tempData = Resources.Load<TextAsset>("LevelPoints/" + tempScene);
         foreach (string tempLine in tempData.text.Split('\n'))
         {

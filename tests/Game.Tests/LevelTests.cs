@@ -12,6 +12,7 @@ public class LevelTests
     {
         Program.Boot(null);
         HeroEntity.Instance.CurrentCar = GameSingleton.Instance.dicCarEntity["JMM_A_03"];
+        HeroEntity.Instance.CurrentCar.Level = 1;
         GameManager gm = GameManager.Instance;
         gm.SelectedMatchLevel = level;
         gm.SelectedMatchLevelType = eMatchLevelType.Normal;
@@ -39,7 +40,7 @@ public class LevelTests
         StartLevel(1);
         Assert.Equal("DynLoadingScenes", Application.loadedLevelName);
         Program.Run("wait 1");
-        float part = GameObject.Find("UI Root/LoadingScenesWidget/Slider").GetComponent<UISlider>().value;
+        float part = Host.Find("UI Root/LoadingScenesWidget/Slider").GetComponent<UISlider>().value;
         Assert.InRange(part, 0.2f, 0.5f);
 
         Program.Run("wait 3");
@@ -144,21 +145,37 @@ public class LevelTests
     public void DeathOffersReviveForGoldThenGivingUpEndsTheLevel()
     {
         GameManager gm = EnterLevel(1);
-        HeroEntity.Instance.GoldCoin = 600;
+        HeroEntity.Instance.GoldCoin = 1000;
         gm.MinusHp(1000);
         Host.Step();
         Assert.Contains("ReliveLifePanel(Clone)/Bg/LabPrice: *500", Program.Run("screen"));
 
         Program.Run("tap \"UI Root/ReliveLifePanel(Clone)/Bg/YesBtn\"");
-        Assert.Equal(100, HeroEntity.Instance.GoldCoin);
+        Assert.Equal(500, HeroEntity.Instance.GoldCoin);
         Assert.Equal(eGameStatus.Gaming, gm.CarModeCtrl.GmStatusController.CurrentStatus.StatusType);
         Assert.Contains("HpSilderWidget/Label: 300/300", Program.Run("screen"));
 
         gm.MinusHp(1000);
         Host.Step();
+        Program.Run("tap \"UI Root/ReliveLifePanel(Clone)/Bg/NoBtn\"");
+        Program.Run("wait 0.1");
+        Assert.Equal("BeforeInGame", Application.loadedLevelName);
+        Assert.Equal(500, HeroEntity.Instance.GoldCoin);
+        Assert.True(gm.IsShowPropSelectWidget);
+    }
+
+    [Fact]
+    public void ReviveOfferWithoutTheGoldLeadsToTheGiftShop()
+    {
+        GameManager gm = EnterLevel(1);
+        HeroEntity.Instance.GoldCoin = 100;
+        gm.MinusHp(1000);
+        Host.Step();
+        Assert.DoesNotContain("Bg/YesBtn", Program.Run("screen"));
         Program.Run("tap \"UI Root/ReliveLifePanel(Clone)/Bg1/YesBtn\"");
         Program.Run("wait 0.1");
         Assert.Equal("BeforeInGame", Application.loadedLevelName);
+        Assert.Equal(100, HeroEntity.Instance.GoldCoin);
         Assert.True(gm.IsShowGiftWidget);
     }
 
@@ -189,10 +206,26 @@ public class LevelTests
         Program.Run("tap \"" + Hud + "BottomWidget/Prop1Bg\"");
         Assert.Equal(missiles - 1, missile.Count);
         Assert.Equal(0.1f, Time.timeScale);
+        int flying = Object.FindObjectsOfType<Missile>().Length;
         Program.Run("wait 3");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Host.Find("JM01_A/Parent/JMS_A_01(Clone)").GetComponent<NPCController>().IsDead);
+        // Each missile's blast counts the NPC once.
+        Assert.Equal(flying, gm.TheLevelAllKillNPCCount);
         Assert.Contains("Prop1Bg/Num: " + missile.Count, Program.Run("screen"));
+    }
+
+    [Fact]
+    public void MissileFliesToTheSpawnedObstacleAhead()
+    {
+        PaySingleton.Instance.UseCoinBuyPropNoMoney(GameSingleton.Instance.dicPropEntity[ePropName.eMissile], 1);
+        GameManager gm = EnterLevel(1);
+        // The NPC lies behind the car, the stone 25 units ahead.
+        Program.Run("move " + Car + " 0 0 85");
+        Program.Run("tap \"" + Hud + "BottomWidget/Prop1Bg\"");
+        Program.Run("wait 3");
+        Assert.True(gm.TheLevelHitObstacleNum > 0);
+        Assert.Equal(0, gm.TheLevelAllKillNPCCount);
     }
 
     [Fact]
