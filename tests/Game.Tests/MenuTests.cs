@@ -80,4 +80,62 @@ public class MenuTests
         Assert.True(UICamera.mainCamera.GetComponent<AudioSource>().isPlaying);
         File.Delete(prefs);
     }
+
+    [Fact]
+    public void LevelOneIsReachedThroughMapAndPropSelect()
+    {
+        HeroEntity.Instance.dicNormalMatchInfo[2].IsOpenLock = false;
+        OpenMapSelect();
+        Assert.StartsWith("Chapter 1", Host.Find(MapItem + "/DesLabel").GetComponent<UILabel>().text);
+        Program.Run("tap \"" + MapItem + "/Level2\"");
+        Program.Run("wait 1");
+        Assert.Null(Host.Find("UI Root/PropSelectWidget(Clone)"));
+        Program.Run("tap \"" + MapItem + "/Level1\"");
+        Program.Run("wait 1");
+        Program.Run("tap \"UI Root/PropSelectWidget(Clone)/StartBtn\"");
+        Program.Run("wait 1");
+
+        Assert.Equal("DynLoadingScenes", Application.loadedLevelName);
+        Assert.Equal(1, GameManager.Instance.SelectedMatchLevel);
+        Assert.Equal(eMatchLevelType.Normal, GameManager.Instance.SelectedMatchLevelType);
+    }
+
+    [Fact]
+    public void PropCardBuysOneArmorThenPicksItForTheMatch()
+    {
+        PropEntity armor = HeroEntity.Instance.MyPropList.Find(p => p.ePropName == ePropName.eAddHp);
+        armor.Count = 0;
+        HeroEntity.Instance.MySelectPropDic.Clear();
+        OpenMapSelect();
+        Program.Run("tap \"" + MapItem + "/Level1\"");
+        Program.Run("wait 1");
+        HeroEntity.Instance.GoldCoin = 1000;
+        string card = "\"UI Root/PropSelectWidget(Clone)/Scroll View/Grid/PropItem_eAddHp/BuyOrUseBtn\"";
+        Program.Run("tap " + card);
+        Program.Run("wait 1");
+        Assert.Equal(900, HeroEntity.Instance.GoldCoin);
+        Assert.Equal(1, armor.Count);
+        Assert.False(HeroEntity.Instance.MySelectPropDic.ContainsKey(ePropName.eAddHp));
+        Program.Run("tap " + card);
+
+        Assert.Equal(900, HeroEntity.Instance.GoldCoin);
+        Assert.True(HeroEntity.Instance.MySelectPropDic.ContainsKey(ePropName.eAddHp));
+        Assert.Equal("1", Host.Find("UI Root/PropSelectWidget(Clone)/Scroll View/Grid/PropItem_eAddHp/NumBG/PropNumLabel").GetComponent<UILabel>().text);
+        HeroEntity.Instance.MySelectPropDic.Clear();
+        armor.Count = 0;
+    }
+
+    private const string MapItem = "UI Root/MapSelectWidget(Clone)/Pages/Grid/MapItem(Clone)";
+
+    /// <summary>From the start: home page, garage, its mode menu, the story mode button.</summary>
+    private static void OpenMapSelect()
+    {
+        Program.Boot(null);
+        Program.Run("wait 1");
+        Program.Run("tap \"UI Root/HomePageWidget(Clone)/StartBtn\"");
+        Program.Run("wait 1");
+        Program.Run("tap \"UI Root/CarParkWidget(Clone)/BottonWidget/ModelSelectBtn\"");
+        Program.Run("tap \"UI Root/CarParkWidget(Clone)/BottonWidget/GutModeBtn\"");
+        Program.Run("wait 1");
+    }
 }
