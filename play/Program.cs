@@ -21,6 +21,8 @@ public static class Program
             }
             Console.WriteLine(answer);
         }
+        // Quitting destroys the scene, as Unity does, so what the game saves in OnDestroy reaches the file.
+        Host.Reset(null);
     }
 
     /// <summary>Resets the world with that PlayerPrefs file, creates GameManager's object, loads the menu and runs
@@ -63,6 +65,12 @@ public static class Program
                     return Host.Move(words[1], new Vector3(x, y, z)) ? "moved " + words[1] : "no " + words[1];
                 }
                 return "usage: move PATH X Y Z";
+            case "event":
+                if (words.Count == 3)
+                {
+                    return Host.AnimationEvent(words[1], words[2]) ? "event " + words[2] + " on " + words[1] : "no animator on " + words[1];
+                }
+                return "usage: event PATH FUNCTION";
             case "type":
                 if (words.Count >= 3)
                 {
@@ -79,7 +87,7 @@ public static class Program
             case "screen":
                 return Host.Screen();
             default:
-                return "unknown command " + words[0] + " (tap, aim, touch, move, type, wait, screen, quit)";
+                return "unknown command " + words[0] + " (tap, aim, touch, move, event, type, wait, screen, quit)";
         }
     }
 

@@ -197,8 +197,16 @@ public class GameManager : MonoBehaviour
         tempRes.AddComponent<GameSoundCtr>();
         tempRes.AddComponent<GameParticleCtr>();
 
-        GameUIController = GameObject.Find("UI Root").AddComponent<GameUIController>();
+        // The scene's UI root carries NGUI's UIRoot (the NPCs' HP bars look it up); the game camera
+        // carries a gun mount per gun, which the gun model follows.
+        GameObject tempUIRoot = GameObject.Find("UI Root");
+        tempUIRoot.AddComponent<UIRoot>();
+        GameUIController = tempUIRoot.AddComponent<GameUIController>();
         GameCamera = Camera.main.gameObject;
+        foreach (string tempGun in GameSingleton.Instance.dicGunEntity.Keys)
+        {
+            GameCamera.transform.FindChild("GunChangeBulletPoint/" + tempGun);
+        }
         GameCamera.AddComponent<CameraController>();
         GameCameraNormalFieldofView = GameCamera.GetComponent<Camera>().fieldOfView;
 

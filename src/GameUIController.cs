@@ -44,6 +44,7 @@ public class GameUIController : MonoBehaviour
             GunUI = AddWidget("UI/Game/GunModel/GunModelWidget").GetComponent<GunModelWidget>();
         }
         GunUI.gameObject.SetActive(true);
+        GunUI.UpdatePlayerScore();
     }
 
     public void HideGunModelUI()

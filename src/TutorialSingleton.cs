@@ -49,7 +49,7 @@ public class TutorialSingleton
         AddCourse(_dicMainMenuCourse, 6, "TheComeIn2LevelWidget");         // garage again, before level 2
         AddCourse(_dicMainMenuCourse, 8, "TheShopBtnCourseWidget");        // sign-in closed over the garage
         AddCourse(_dicMainMenuCourse, 10, "TheReformBtnWidget");           // back in the garage: upgrade
-        AddCourse(_dicMainMenuCourse, 11, "TheReformWidgetBuyBtnWidget");  // back in the garage: the buy button
+        // No step 11 (CarParkWidget starts it): its TheReformWidgetBuyBtnWidget has no button and could never end.
         //游戏内引导
         AddCourse(_dicGameCourse, 12, "TheNPCShowCourseWidget");           // gun level starts
         AddCourse(_dicGameCourse, 13, "TheChangeBulletBtnCourseWidget");   // first NPC killed

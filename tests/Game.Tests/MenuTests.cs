@@ -54,12 +54,6 @@ public class MenuTests
         Assert.Equal(DateTime.MaxValue, restored.GetDateTime(eMatchLevelType.GunEndLess));
     }
 
-    [Fact]
-    public void NameWithBannedWordIsRefused()
-    {
-        Assert.False(DorraNexToolSingleton.Instance.CheckIsCanUse("bigadminboy"));
-        Assert.True(DorraNexToolSingleton.Instance.CheckIsCanUse("Racer"));
-    }
 
     [Fact]
     public void MenuOpensOnHomePageWithShowcaseCarTopBarAndSignIn()
@@ -137,5 +131,135 @@ public class MenuTests
         Program.Run("tap \"UI Root/CarParkWidget(Clone)/BottonWidget/ModelSelectBtn\"");
         Program.Run("tap \"UI Root/CarParkWidget(Clone)/BottonWidget/GutModeBtn\"");
         Program.Run("wait 1");
+    }
+
+    private const string PlayerFile = "UI Root/PlayerFileWidget(Clone)/Bg1";
+
+    /// <summary>From the start: home page, then the garage, with the day's sign-in closed if it shows.</summary>
+    private static void OpenGarage()
+    {
+        Program.Boot(null);
+        Program.Run("wait 1");
+        Program.Run("tap \"UI Root/HomePageWidget(Clone)/StartBtn\"");
+        Program.Run("wait 1");
+        Program.Run("tap \"UI Root/SignedInWidget(Clone)/SignedInSpriteBg/BackBtn\"");
+        Program.Run("wait 1");
+    }
+
+    [Fact]
+    public void PlayerFileRefusesABannedNameAndShowsPortraitStoryAndStatistics()
+    {
+        HeroEntity hero = HeroEntity.Instance;
+        hero.Name = "Player";
+        hero.HeadPic = string.Empty;
+        hero.KillNPCCount = 7;
+        hero.dicNormalMatchInfo[1].IsOpenLock = true;
+        hero.dicNormalMatchInfo[1].OpenLevelTimer = string.Empty;
+        hero.dicNormalMatchInfo[2].IsOpenLock = false;
+        OpenGarage();
+        Program.Run("tap \"UI Root/TopWidget/HeadBtn\"");
+        string head = PlayerFile + "/RightWidget/HeadWidget(Clone)";
+
+        Program.Run("type \"" + head + "/NameInput\" bigadminboy");
+        Assert.Equal("Player", hero.Name);
+        Assert.Equal("Player", Host.Find(head + "/NameInput").GetComponent<UIInput>().value);
+        Program.Run("type \"" + head + "/NameInput\" Racer");
+        Assert.Equal("Racer", hero.Name);
+        Program.Run("tap \"" + head + "/HeadIcons/Head2\"");
+        Assert.Equal("Head_2", hero.HeadPic);
+        Assert.Equal("Head_2", Host.Find("UI Root/TopWidget/HeadBtn").GetComponent<UISprite>().spriteName);
+
+        Program.Run("tap \"" + PlayerFile + "/LeftWidget/PlotBtn\"");
+        Transform days = Host.Find(PlayerFile + "/RightWidget/PlotWidget(Clone)/Scroll View/Grid").transform;
+        Assert.Equal("Unlock", days.GetChild(0).FindChild("DayNumLabel").GetComponent<UILabel>().text);
+        Assert.Equal("Not Unlock", days.GetChild(1).FindChild("DayNumLabel").GetComponent<UILabel>().text);
+        Program.Run("tap \"" + PlayerFile + "/LeftWidget/StatisticsBtn\"");
+        Transform rows = Host.Find(PlayerFile + "/RightWidget/StatisticsWidget(Clone)/Scroll View/Grid").transform;
+        Assert.Equal("Zombies Killed", rows.GetChild(2).FindChild("ShowLabel").GetComponent<UILabel>().text);
+        Assert.Equal("7", rows.GetChild(2).FindChild("InfoLabel").GetComponent<UILabel>().text);
+        Assert.Null(Host.Find(PlayerFile + "/RightWidget/PlotWidget(Clone)"));
+
+        Program.Run("tap \"" + PlayerFile + "/QuitBtn\"");
+        Assert.Null(Host.Find("UI Root/PlayerFileWidget(Clone)"));
+        hero.Name = "Player";
+        hero.HeadPic = string.Empty;
+        hero.KillNPCCount = 0;
+    }
+
+    [Fact]
+    public void GarageTaskBadgeCountsFinishedUnclaimedTasks()
+    {
+        TaskSingleton tasks = TaskSingleton.Instance;
+        var all = new System.Collections.Generic.List<TaskEntity>();
+        tasks.MyTaskEntityList.ForEach(all.AddRange);
+        var flags = all.ConvertAll(t => new[] { t.IsFinshed, t.IsGetReward });
+        all.ForEach(t => t.IsFinshed = t.IsGetReward = true);
+        TaskEntity kill = all.Find(t => t.ConditionType == eConditionType.eKillNPCNum);
+        kill.IsFinshed = kill.IsGetReward = false;
+        HeroEntity.Instance.KillNPCCount = 0;
+        string badge = "UI Root/CarParkWidget(Clone)/BottonWidget/TaskBtn/TaskNumLabel";
+        OpenGarage();
+        Assert.Null(Host.Find(badge));
+
+        // The garage counts again when it shows after the player file closes.
+        HeroEntity.Instance.KillNPCCount = kill.FullConditionNum;
+        Program.Run("tap \"UI Root/TopWidget/HeadBtn\"");
+        Program.Run("tap \"" + PlayerFile + "/QuitBtn\"");
+        Assert.Equal("1", Host.Find(badge).GetComponent<UILabel>().text);
+
+        Assert.True(tasks.GetRewardTask(kill));
+        Program.Run("tap \"UI Root/TopWidget/HeadBtn\"");
+        Program.Run("tap \"" + PlayerFile + "/QuitBtn\"");
+        Assert.Null(Host.Find(badge));
+
+        HeroEntity.Instance.KillNPCCount = 0;
+        for (int i = 0; i < all.Count; i++)
+        {
+            all[i].IsFinshed = flags[i][0];
+            all[i].IsGetReward = flags[i][1];
+        }
+    }
+
+    [Fact]
+    public void TutorialFirstStepOpensThePlayerFileAndItsSkipEndsTheMenuCourse()
+    {
+        string step1 = "UI Root/ThePlayerFileBtnCourseWidget(Clone)";
+        string step2 = "UI Root/TheModelSelectCourseWidget(Clone)";
+        OpenGarage();
+        Assert.Contains(step1 + "/Label: Welcome", Program.Run("screen"));
+        Program.Run("tap \"" + step1 + "/PlayerFileButton\"");
+        Assert.Null(Host.Find(step1));
+        Program.Run("tap \"" + PlayerFile + "/QuitBtn\"");
+        Assert.NotNull(Host.Find(step2));
+
+        OpenGarage();
+        Program.Run("tap \"" + step1 + "/Btn\"");
+        Assert.Null(Host.Find(step1));
+        Assert.Null(Host.Find("UI Root/PlayerFileWidget(Clone)"));
+        Assert.True(TutorialSingleton.Instance.JumpMainMenuCourse);
+        Program.Run("tap \"UI Root/TopWidget/HeadBtn\"");
+        Program.Run("tap \"" + PlayerFile + "/QuitBtn\"");
+        Assert.Null(Host.Find(step2));
+    }
+
+    [Fact]
+    public void TutorialStepStopsTheLevelUntilItsMaskIsTapped()
+    {
+        string step = "UI Root/TheCarModeUICourseWidget(Clone)";
+        Program.Boot(null);
+        GameManager gm = GameManager.Instance;
+        gm.StartMatchLevel(1, eMatchLevelType.Normal, GameSingleton.Instance.dicNormalMatchChapter[1]);
+        Program.Run("wait 3.5");
+        Program.Run("aim \"UI Root/LoadingScenesWidget\"");
+        Program.Run("wait 4");
+        Assert.NotNull(Host.Find(step));
+        Assert.Equal(0f, Time.timeScale);
+        Assert.DoesNotContain("CarModelWidget", Program.Run("screen"));
+
+        Program.Run("aim \"" + step + "/Mask\"");
+        Assert.Null(Host.Find(step));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Contains("CarModelWidget(Clone)/TopWidget/PauseBtn", Program.Run("screen"));
+        Assert.False(TutorialSingleton.Instance.JumpGameCourse);
     }
 }

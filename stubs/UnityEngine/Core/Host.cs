@@ -1,4 +1,4 @@
-// The host's side of the engine stand-in (not Unity API): reset, load a scene, step frames, tap, aim, touch, type, screen text.
+// The host's side of the engine stand-in (not Unity API): reset, load a scene, step frames, tap, aim, touch, animation events, type, screen text.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -112,9 +112,12 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>Aims at an object: a world object is what Physics casts hit; one under "UI Root" is where the pointer presses.</summary>
         public static bool Aim(string path)
         {
             Aimed = Find(path);
+            Pointed = Aimed != null && Aimed.transform.root.name == "UI Root" ? Aimed : null;
+            PointerOverUI = Pointed != null;
             return Aimed != null;
         }
 
@@ -130,6 +133,8 @@ namespace UnityEngine
             Engine.Step();
             Input._up = false;
             Input._touches.Clear();
+            PointerOverUI = false;
+            Pointed = null;
         }
 
         private static void SetPointer(bool held, bool down, bool up, TouchPhase phase)
@@ -168,6 +173,20 @@ namespace UnityEngine
                 Engine.Send(ga, "OnCollision" + phase, new Collision(gb), SendMessageOptions.DontRequireReceiver);
                 Engine.Send(gb, "OnCollision" + phase, new Collision(ga), SendMessageOptions.DontRequireReceiver);
             }
+            Step();
+            return true;
+        }
+
+        /// <summary>An event of the clip the object's Animator plays: the function is called on the object's scripts, as
+        /// Unity does; then steps a frame. False when the object has no enabled Animator.</summary>
+        public static bool AnimationEvent(string path, string function)
+        {
+            GameObject go = Find(path);
+            if (!(go?.GetComponentQuiet(typeof(Animator)) is Animator animator) || !animator.enabled)
+            {
+                return false;
+            }
+            Engine.Send(go, function, null, SendMessageOptions.RequireReceiver);
             Step();
             return true;
         }

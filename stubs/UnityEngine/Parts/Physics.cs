@@ -18,7 +18,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            Collider collider = aimed.GetComponent<Collider>();
+            Collider collider = aimed.GetComponentQuiet(typeof(Collider)) as Collider;
             if (collider == null || !collider.enabled)
             {
                 return false;
