@@ -58,6 +58,7 @@ public class GameBox_RemoteNPCWeapon : MonoBehaviour
                 {
                     GunController.Instance.ApplyDamage(MyGameBoxEntity.Harm);
                     GunParticlesCtr.Instance.PlayNPCBoomAttackEffect();
+                    GameManager.Instance.GunModeCtrl.AllNPCWeapon.Remove(this);
                     DestoryGo();
                 }
                
@@ -76,6 +77,7 @@ public class GameBox_RemoteNPCWeapon : MonoBehaviour
                 {
                     GunController.Instance.ApplyDamage(MyGameBoxEntity.Harm);
                     GunParticlesCtr.Instance.PlayNPCBoomAttackEffect();
+                    GameManager.Instance.GunModeCtrl.AllNPCWeapon.Remove(this);
                     DestoryGo();
                 }
                 

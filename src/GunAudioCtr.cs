@@ -45,6 +45,7 @@ public class GunAudioCtr : MonoBehaviour {
 
     public void UpdateGunModeClip(GunEntity _gunEntity)
     {
+        _gunResName = _gunEntity.ResName;
         _audioClipDic[eGunAudioType.eShooting] = SoundSingleton.Instance.GetGunShootingClip(_gunEntity.ResName);
         _audioClipDic[eGunAudioType.eChangeCartridge] = SoundSingleton.Instance.GetGunChangeCartridgeClip(_gunEntity.ResName);
     }

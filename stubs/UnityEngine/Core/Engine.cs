@@ -261,7 +261,7 @@ namespace UnityEngine
         }
 
         /// <summary>The overload Unity would call: with no argument (null) a parameterless one; with an argument one whose
-        /// parameter takes it as it is (no conversion), else a parameterless one.</summary>
+        /// parameter takes it as it is or widened (an int for a float, as reflection does), else a parameterless one.</summary>
         internal static MethodInfo FindMethod(Type type, string name, object value)
         {
             MethodInfo none = null;
@@ -272,7 +272,8 @@ namespace UnityEngine
                 {
                     none = none ?? m;
                 }
-                else if (value != null && ps[0].ParameterType.IsInstanceOfType(value))
+                else if (value != null && (ps[0].ParameterType.IsInstanceOfType(value)
+                    || value is int && (ps[0].ParameterType == typeof(float) || ps[0].ParameterType == typeof(double) || ps[0].ParameterType == typeof(long))))
                 {
                     return m;
                 }

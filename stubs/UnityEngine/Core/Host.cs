@@ -179,9 +179,10 @@ namespace UnityEngine
 
         /// <summary>An event of the clip the object's Animator plays: the function is called on the object's scripts, as
         /// Unity does; then steps a frame. False when the object has no enabled Animator.</summary>
-        public static bool AnimationEvent(string path, string function)
+        public static bool AnimationEvent(string path, string function) => AnimationEvent(Find(path), function);
+
+        public static bool AnimationEvent(GameObject go, string function)
         {
-            GameObject go = Find(path);
             if (!(go?.GetComponentQuiet(typeof(Animator)) is Animator animator) || !animator.enabled)
             {
                 return false;
