@@ -192,4 +192,55 @@ public class EconomyTests
             File.Delete(file);
         }
     }
+
+    [Fact]
+    public void WeaponBankUpgradesBuysAndPicksTheGunForGunMode()
+    {
+        const string bank = "UI Root/WeaponBankWidget(Clone)/";
+        GunEntity rifle = _hero.GetGunEntity("JMC_A_01");
+        GunEntity ak = _hero.GetGunEntity("JMC_A_04");
+        rifle.IsPlayerGeted = true;
+        rifle.Level = 1;
+        ak.IsPlayerGeted = false;
+        ak.Level = 0;
+        _hero.CurrentGun = rifle;
+        _hero.CopperCoin = rifle.dicGunConfig[2].CopperCoinPrice;
+        _hero.GoldCoin = ak.dicGunConfig[1].GoldCoinPrice;
+        try
+        {
+            Assert.True(Host.Tap("UI Root/HomePageWidget(Clone)/StartBtn"));
+            Program.Run("wait 1");
+            Assert.True(Host.Tap("UI Root/CarParkWidget(Clone)/BottonWidget/WeaponBankBtn"));
+            Assert.True(Host.Tap(bank + "BuyOrUpgradeBtn"));
+            Assert.Equal(2, rifle.Level);
+            Assert.Equal(0, _hero.CopperCoin);
+            Assert.Contains(bank + "LevelLabel: Lv:2", Program.Run("screen"));
+
+            for (int i = 0; i < 3; i++)
+            {
+                Host.Tap(bank + "NextBtn");
+            }
+            Assert.Contains(bank + "GunNameLabel: AK Rifle", Program.Run("screen"));
+            Host.Tap(bank + "BuyOrUpgradeBtn");
+            Assert.True(Host.Tap("UI Root/SureBuyPanel(Clone)/SureBtn"));
+            Assert.True(ak.IsPlayerGeted);
+            Assert.Equal(0, _hero.GoldCoin);
+            Assert.Same(ak, _hero.CurrentGun);
+
+            for (int i = 0; i < 3; i++)
+            {
+                Host.Tap(bank + "PreBtn");
+            }
+            Assert.True(Host.Tap(bank + "UseBtn"));
+            Assert.Same(rifle, _hero.CurrentGun);
+            Assert.Equal("JMC_A_01", PlayerPrefs.GetString("HeroEntity_CurrentGun"));
+        }
+        finally
+        {
+            ak.IsPlayerGeted = false;
+            ak.Level = 0;
+            rifle.Level = 1;
+            _hero.CurrentGun = rifle;
+        }
+    }
 }
