@@ -261,5 +261,9 @@ public class MenuTests
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("CarModelWidget(Clone)/TopWidget/PauseBtn", Program.Run("screen"));
         Assert.False(TutorialSingleton.Instance.JumpGameCourse);
+
+        Program.Run("touch JMM_A_03(Clone)/Body JM01_A/Course/Obstacle");
+        Assert.NotNull(Host.Find("UI Root/TheObstacleCourseWidget(Clone)"));
+        Assert.Equal(0f, Time.timeScale);
     }
 }
