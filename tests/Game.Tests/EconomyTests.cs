@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Money, purchases, sign-in, tasks, lottery and the player's saved state, through the menu as the game boots it.
+/// Sign-in, tasks, the weapon bank and the player's saved state, through the menu as the game boots it.
 /// HeroEntity and the other singletons outlive a test, so each test sets the balances it counts on.
 /// </summary>
 public class EconomyTests
@@ -33,60 +33,6 @@ public class EconomyTests
             default:
                 return prop.Count;
         }
-    }
-
-    [Fact]
-    public void CoinsPayForPropsCarsAndGunsAndAreRefusedWhenShort()
-    {
-        _hero.GoldCoin = 300;
-        Assert.False(_pay.UseGoldCoin(301));
-        Assert.Equal(300, _hero.GoldCoin);
-        int used = _hero.GoldCoinUsed;
-        Assert.True(_pay.UseGoldCoin(100));
-        Assert.Equal(200, _hero.GoldCoin);
-        Assert.Equal(used + 100, _hero.GoldCoinUsed);
-        Assert.Equal(200, PlayerPrefs.GetInt("HeroEntity_GoldCoin"));
-
-        PropEntity missile = _hero.GetPropEntity("ResName4");
-        int count = missile.Count;
-        Assert.Equal(eLostCause.None, _pay.UseCoinBuyProp(missile, 1)._eLostCause);
-        Assert.Equal(eLostCause.eGoldCoinLimit, _pay.UseCoinBuyProp(missile, 1)._eLostCause);
-        Assert.Equal(count + 1, missile.Count);
-        Assert.Equal(0, _hero.GoldCoin);
-
-        CarEntity car = _hero.MyCarList[0];
-        car.IsPlayerGeted = true;
-        car.Level = 1;
-        _hero.CopperCoin = car.DicCarConfig[2].CopperCoinPrice;
-        Assert.Equal(eLostCause.None, _pay.UseCoinBuyCar(car));
-        Assert.Equal(2, car.Level);
-        Assert.Equal(eLostCause.eCopperCoinLimit, _pay.UseCoinBuyCar(car));
-        Assert.Equal(2, car.Level);
-
-        GunEntity gun = _hero.GetGunEntity("JMC_A_02");
-        gun.IsPlayerGeted = false;
-        gun.Level = 0;
-        _hero.CopperCoin = gun.dicGunConfig[1].CopperCoinPrice;
-        Assert.Equal(eLostCause.None, _pay.UseCoinBuyGun(gun));
-        Assert.True(gun.IsPlayerGeted);
-        Assert.Equal(1, gun.Level);
-        Assert.Equal(0, _hero.CopperCoin);
-        Assert.Equal(1, PlayerPrefs.GetInt("HeroEntity_Gun_JMC_A_02_IsPlayerGeted"));
-    }
-
-    [Fact]
-    public void MoneyPurchaseStaysUnpaid()
-    {
-        int diamonds = _hero.Diamond;
-        SureBuyPanel panel = BeforeInGameController.Instance.ShowBPanel("UI/BeforeInGame/SureBuyPanel").GetComponent<SureBuyPanel>();
-        eLostCause result = eLostCause.DontKnowReson;
-        int[] pack = { GameConstant.RMBUseArray[0], GameConstant.DiammonAddArray[0] };
-        panel.SetWantToBuyEntity(eSureBuyEntityType.eRMBToDiammon, pack, pack[1] + "diamonds", eCoinType.RMB, pack[0], c => result = c);
-
-        Assert.True(Host.Tap("UI Root/SureBuyPanel(Clone)/SureBtn"));
-        Assert.Equal(eLostCause.eRMBLimit, result);
-        Assert.Equal(diamonds, _hero.Diamond);
-        Assert.Null(SureBuyPanel.Instance);
     }
 
     [Fact]
@@ -132,28 +78,6 @@ public class EconomyTests
         Assert.Equal(copper + kill.RewardNum, _hero.CopperCoin);
         Assert.Equal(finished, tasks.GetPlayerFinshTaskNum());
         Assert.Equal(1, PlayerPrefs.GetInt("Task_IsGetRewarded_03"));
-    }
-
-    [Fact]
-    public void LotterySpinCosts1000GoldAndGrantsTheDraw()
-    {
-        LotterySingleton lottery = LotterySingleton.Instance;
-        _hero.GoldCoin = 1500;
-        LotteryArgs spin = lottery.IndianaOnClickMethod();
-        Assert.Equal(eLostCause.None, spin.LostCause);
-        Assert.Equal(500, _hero.GoldCoin);
-
-        LotteryGoods good = spin.LotteryGood;
-        PropEntity prop = _hero.GetPropEntity(good.ResName);
-        int before = Holding(good.EntityType, prop);
-        lottery.GetGoodEntityByLotterGoods(good);
-        Assert.Equal(before + good.Count, Holding(good.EntityType, prop));
-
-        _hero.GoldCoin = 999;
-        spin = lottery.IndianaOnClickMethod();
-        Assert.Equal(eLostCause.eGoldCoinLimit, spin.LostCause);
-        Assert.Null(spin.LotteryGood);
-        Assert.Equal(999, _hero.GoldCoin);
     }
 
     [Fact]

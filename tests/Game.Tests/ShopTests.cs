@@ -62,6 +62,13 @@ public class ShopTests
         Assert.Equal(firstCount + 2, first.Count);
         Assert.Equal(secondCount + 1, second.Count);
         Assert.Contains("Congratulations, you've got:" + first.Name + "*2", Screen());
+
+        _hero.GoldCoin = first.GoldCoinPrice - 1;
+        Tap(page + "Item1/AddBtn");
+        Tap(Right + "PropWidget(Clone)/BuyBtn");
+        Assert.Equal(first.GoldCoinPrice - 1, _hero.GoldCoin);
+        Assert.Equal(firstCount + 2, first.Count);
+        Assert.Contains("Fail:Lack of gold Coins", Screen());
     }
 
     [Fact]
