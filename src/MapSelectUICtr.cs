@@ -39,6 +39,7 @@ public class MapSelectUICtr : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+        MapSelectDataCtr.Instance.Init(GameSingleton.Instance.dicNormalMatchChapter);
         SDKManager.Instance.LoadAdmob(eAdMobType.MapSelectToCarPark);       //加载一个计时器广告，用来，当进入到下一个界面后，计时结束，则显示广告
         // This index is compared below against running level counts, so it is treated as a 1-based
         // position across all chapters.
