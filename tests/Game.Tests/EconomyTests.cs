@@ -19,17 +19,18 @@ public class EconomyTests
         _hero = HeroEntity.Instance;
     }
 
-    /// <summary>What the player holds of a reward's kind.</summary>
-    private int Holding(eEntityType type, PropEntity prop)
+    /// <summary>What the player holds of a reward's kind (the prop for a prop reward).</summary>
+    internal static int Holding(eEntityType type, PropEntity prop)
     {
+        HeroEntity hero = HeroEntity.Instance;
         switch (type)
         {
             case eEntityType.CopperCoin:
-                return _hero.CopperCoin;
+                return hero.CopperCoin;
             case eEntityType.GoldCoin:
-                return _hero.GoldCoin;
+                return hero.GoldCoin;
             case eEntityType.Diammon:
-                return _hero.Diamond;
+                return hero.Diamond;
             default:
                 return prop.Count;
         }

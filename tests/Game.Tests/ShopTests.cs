@@ -165,18 +165,8 @@ public class ShopTests
         Assert.DoesNotContain("IndianaWidget", Screen());
     }
 
-    private int Holding(LotteryGoods goods)
+    private static int Holding(LotteryGoods goods)
     {
-        switch (goods.EntityType)
-        {
-            case eEntityType.CopperCoin:
-                return _hero.CopperCoin;
-            case eEntityType.GoldCoin:
-                return _hero.GoldCoin;
-            case eEntityType.Diammon:
-                return _hero.Diamond;
-            default:
-                return _hero.GetPropEntity(goods.ResName).Count;
-        }
+        return EconomyTests.Holding(goods.EntityType, HeroEntity.Instance.GetPropEntity(goods.ResName));
     }
 }
