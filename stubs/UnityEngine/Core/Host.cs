@@ -70,7 +70,7 @@ namespace UnityEngine
         /// <summary>Steps frames for that many seconds of frame time (timeScale does not slow it).</summary>
         public static void Wait(float seconds) => Step(Math.Max(1, (int)Math.Ceiling(seconds / FrameSeconds - 1e-3)));
 
-        /// <summary>The active object at that full path (root/child/...), or null; makes nothing.</summary>
+        /// <summary>The active object at that full path (root/child/...; a step NAME#N is the Nth active child of that name), or null; makes nothing.</summary>
         public static GameObject Find(string path)
         {
             string[] parts = path.Trim('/').Split('/');
@@ -83,7 +83,7 @@ namespace UnityEngine
                 Transform t = go.transform;
                 for (int i = 1; i < parts.Length && t != null; i++)
                 {
-                    t = t._children.Find(c => c.gameObject.name == parts[i] && c.gameObject.activeInHierarchy);
+                    t = Child(t, parts[i]);
                 }
                 if (t != null && t.gameObject.activeInHierarchy)
                 {
@@ -238,10 +238,33 @@ namespace UnityEngine
             return string.Join("\n", lines);
         }
 
+        /// <summary>The child a path step names: NAME is the first active child of that name, NAME#N the Nth.</summary>
+        private static Transform Child(Transform parent, string step)
+        {
+            int hash = step.LastIndexOf('#');
+            int n = 1;
+            if (hash > 0 && int.TryParse(step.Substring(hash + 1), out int nth))
+            {
+                n = nth;
+                step = step.Substring(0, hash);
+            }
+            List<Transform> same = SameNamed(parent, step);
+            return n >= 1 && n <= same.Count ? same[n - 1] : null;
+        }
+
+        private static List<Transform> SameNamed(Transform parent, string name) =>
+            parent._children.FindAll(c => c.gameObject.name == name && c.gameObject.activeInHierarchy);
+
+        /// <summary>The object's path as Find reads it: the second and later active children of one name end in #N.</summary>
         internal static string PathOf(GameObject go)
         {
             Transform p = go.transform.parent;
-            return p == null ? go.name : PathOf(p.gameObject) + "/" + go.name;
+            if (p == null)
+            {
+                return go.name;
+            }
+            int n = SameNamed(p, go.name).IndexOf(go.transform) + 1;
+            return PathOf(p.gameObject) + "/" + go.name + (n > 1 ? "#" + n : "");
         }
     }
 }
