@@ -345,6 +345,8 @@ public class GameManager : MonoBehaviour
             GunModeCtrl = null;
             CreateCarMode();
         }
+        GameParticleCtr.Instance.HideHPVeryLow();
+        UpdateHpUI();
     }
 
     /// <summary>

@@ -249,6 +249,7 @@ public class GiftsWidget : MonoBehaviour
                 GetTheCarGift(_ResName);
                 break;
         }
+        UpdateCurrentCenterGiftItem();
     }
 
     /// <summary>

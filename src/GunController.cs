@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Singleton gun controller that reads mouse or touch input, fires with a per-shot cooldown,
@@ -774,16 +775,16 @@ public class GunController : MonoBehaviour
 		{
 			NPCSpawnCtr.Instance.StartInstantiateMonster(true);
 		}
-		// One shared field. Two kills within 0.5 s both add the later score when the invokes run.
-		_killNPCAddScoreOne = _Score;
+		// Each kill's score waits in turn; the invokes run in the order the kills came.
+		_killNPCAddScoreOne.Enqueue(_Score);
 		Invoke("WaitTimeToNoteScore",0.5f);
 	}
 
-	private int _killNPCAddScoreOne;
+	private Queue<int> _killNPCAddScoreOne = new Queue<int>();
 	
 	private void WaitTimeToNoteScore()
 	{
-		GameManager.Instance.PlayerScore += _killNPCAddScoreOne;
+		GameManager.Instance.PlayerScore += _killNPCAddScoreOne.Dequeue();
 	}
 
 	IEnumerator WaitTimeToPassGame()

@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Reset button. It is created by SolveCarQuestion and destroys its parent object when used or when
-/// no longer needed.
+/// Reset button. It is created by SolveCarQuestion and destroys itself when used or when no longer
+/// needed.
 /// </summary>
 public class ResumeBtnCtr : MonoBehaviour
 {
@@ -38,7 +38,7 @@ public class ResumeBtnCtr : MonoBehaviour
     public void HideResumeBtn()
     {
         GameObject _TobeDestroy = null;
-        _TobeDestroy = transform.parent.gameObject;
+        _TobeDestroy = gameObject;
         Object.DestroyObject(_TobeDestroy);
     }
 

@@ -15,6 +15,7 @@ public class ThePlotBtnCourseWidget : TheCourseWidget
     {
         // Binds CarParkWidget.Instance.GutMode at Start, so that instance must exist by then.
         TutorialSingleton.Instance.NowCourseInfo.BtnOnClick = CarParkWidget.Instance.GutMode;
+        ShowMessage();
     }
 
     private void Init()

@@ -169,11 +169,14 @@ public class GunTests
         List<NPCController> field = new List<NPCController>(gm.GunModeCtrl.AllNPCController);
         PropEntity bomb = HeroEntity.Instance.MyPropList.Find(p => p.ePropName == ePropName.eTimerBoom);
         int bombs = bomb.Count;
+        int score = gm.PlayerScore;
+        field.ForEach(n => score += n.MyNPCEntity.Score);
         Program.Run("tap \"" + Hud + "BottomWidget/Prop1Bg\"");
         Assert.Contains("Prop1Bg/Num: " + (bombs - 1), Program.Run("screen"));
         Program.Run("wait 3.5");
         Assert.True(field.TrueForAll(n => n.IsDead));
         Assert.Equal(field.Count, GunController.Instance.KillNPCNum);
+        Assert.Equal(score, gm.PlayerScore);
 
         // The ability slows time for its 5 s.
         Program.Run("tap \"" + Hud + "BottomWidget/Prop2Bg\"");

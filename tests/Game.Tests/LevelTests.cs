@@ -239,5 +239,8 @@ public class LevelTests
         Program.Run("wait 5");
         Assert.StartsWith("tapped", Program.Run("tap \"UI Root/ResumeBtn(Clone)\""));
         Assert.Equal(new Vector3(0f, 0f, 10f), Host.Find(Car).transform.position);
+        // Only the button goes: the HUD stays.
+        Assert.Null(Host.Find("UI Root/ResumeBtn(Clone)"));
+        Assert.NotNull(Host.Find(Hud));
     }
 }

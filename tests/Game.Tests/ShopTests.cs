@@ -98,17 +98,28 @@ public class ShopTests
     [Fact]
     public void GiftPackIsBoughtOnlyWhenBillingPaysAndThenShowsBought()
     {
-        OpenShop();
-        Tap(Shop + "LeftWidget/GiftsBtn");
-        GiftPackEntity first = null;
-        foreach (GiftPackEntity pack in GameSingleton.Instance.dicGiftEntity.Values)
+        // The weapon bank's gift-only gun opens the gift page on that gun's pack.
+        GunEntity tesla = _hero.MyGunList.Find(g => g.Name == "Tesla Gun");
+        tesla.IsPlayerGeted = false;
+        tesla.Level = 0;
+        Tap("UI Root/HomePageWidget(Clone)/StartBtn");
+        Tap("UI Root/CarParkWidget(Clone)/BottonWidget/WeaponBankBtn");
+        for (int i = 0; i < 10 && !Screen().Contains("GunNameLabel: Tesla Gun"); i++)
         {
-            Assert.Contains("GiftNameLabel: " + pack.GiftName, Screen());
-            first = first ?? pack;
+            Tap("UI Root/WeaponBankWidget(Clone)/NextBtn");
+        }
+        Tap("UI Root/WeaponBankWidget(Clone)/BuyOrUpgradeBtn");
+        Host.Wait(0.5f);
+        GiftPackEntity pack = null;
+        foreach (GiftPackEntity each in GameSingleton.Instance.dicGiftEntity.Values)
+        {
+            Assert.Contains("GiftNameLabel: " + each.GiftName, Screen());
+            pack = each.GiftGun != null && each.GiftGun.ResName == tesla.ResName ? each : pack;
         }
 
         int gold = _hero.GoldCoin;
         Tap(Right + "GiftsWidget(Clone)/BuyBtn");
+        Assert.Contains("SureBuyPanel(Clone)/NameLabel: " + pack.GiftName, Screen());
         Tap(SureBuy);
         Assert.Equal(gold, _hero.GoldCoin);
         Assert.DoesNotContain("BuyedSprite", Screen());
@@ -123,10 +134,14 @@ public class ShopTests
         {
             SDKManager.Instance.TestPaySucceeds = false;
         }
-        // The first pack holds a gun: once bought it is marked and can't be bought again.
-        Assert.Equal(gold + first.GoldCoinCount, _hero.GoldCoin);
+        // The pack holds a gun: once bought it is marked and can't be bought again.
+        Assert.Equal(gold + pack.GoldCoinCount, _hero.GoldCoin);
+        Assert.True(tesla.IsPlayerGeted);
+        Assert.Equal(1, PlayerPrefs.GetInt("Key_GiftWidget_BuyedGiftResName_" + pack.ResName));
         Assert.Contains("GiftItem(Clone)/BuyedSprite: Buyed", Screen());
         Assert.DoesNotContain("GiftsWidget(Clone)/BuyBtn", Screen());
+        tesla.IsPlayerGeted = false;
+        tesla.Level = 0;
     }
 
     [Fact]
