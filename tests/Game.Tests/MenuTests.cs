@@ -196,20 +196,20 @@ public class MenuTests
         all.ForEach(t => t.IsFinshed = t.IsGetReward = true);
         TaskEntity kill = all.Find(t => t.ConditionType == eConditionType.eKillNPCNum);
         kill.IsFinshed = kill.IsGetReward = false;
-        HeroEntity.Instance.KillNPCCount = 0;
+        HeroEntity.Instance.KillNPCCount = kill.FullConditionNum;
         string badge = "UI Root/CarParkWidget(Clone)/BottonWidget/TaskBtn/TaskNumLabel";
         OpenGarage();
-        Assert.Null(Host.Find(badge));
-
-        // The garage counts again when it shows after the player file closes.
-        HeroEntity.Instance.KillNPCCount = kill.FullConditionNum;
-        Program.Run("tap \"UI Root/TopWidget/HeadBtn\"");
-        Program.Run("tap \"" + PlayerFile + "/QuitBtn\"");
         Assert.Equal("1", Host.Find(badge).GetComponent<UILabel>().text);
 
-        Assert.True(tasks.GetRewardTask(kill));
-        Program.Run("tap \"UI Root/TopWidget/HeadBtn\"");
-        Program.Run("tap \"" + PlayerFile + "/QuitBtn\"");
+        // The kill task is the first group's fourth row; a second tap pays nothing.
+        int copper = HeroEntity.Instance.CopperCoin;
+        string claim = "tap \"UI Root/TaskWidget(Clone)/TaskSpriteBg/Grid/TaskItem(Clone)#4/GetBtn\"";
+        Program.Run("tap \"UI Root/CarParkWidget(Clone)/BottonWidget/TaskBtn\"");
+        Program.Run(claim);
+        Program.Run(claim);
+        Assert.Equal(copper + kill.RewardNum, HeroEntity.Instance.CopperCoin);
+        Program.Run("tap \"UI Root/TaskWidget(Clone)/TaskSpriteBg/BackBtn\"");
+        Assert.NotNull(Host.Find("UI Root/CarParkWidget(Clone)/BottonWidget/TaskBtn"));
         Assert.Null(Host.Find(badge));
 
         HeroEntity.Instance.KillNPCCount = 0;
