@@ -162,7 +162,10 @@ public class GameManager : MonoBehaviour
         }
         else if (tempScene == LoadingScene)
         {
-            GameObject.Find("UI Root").AddComponent<DynLoadScenesCtr>();
+            // The loading screen's widget (bar, message) is the prefab the scene holds.
+            GameObject tempUIRoot = GameObject.Find("UI Root");
+            NGUITools.AddChild(tempUIRoot, Resources.Load<GameObject>("UI/DynLoadingScenes/LoadingScenesWidget")).name = "LoadingScenesWidget";
+            tempUIRoot.AddComponent<DynLoadScenesCtr>();
         }
         else if (_isLevelToLoad && SelectedMatch != null && tempScene == SelectedMatch.SceneName)
         {

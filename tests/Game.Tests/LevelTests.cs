@@ -193,6 +193,8 @@ public class LevelTests
         Assert.True(car.GetIsGod());
         Program.Run("wait 5.5");
         Assert.False(car.GetIsGod());
+        // Before it wore off it cleared the map's barricade 30 units ahead.
+        Assert.Equal(1, gm.TheLevelHitObstacleNum);
 
         Program.Run("tap \"" + Hud + "BottomWidget/Prop2Bg\"");
         Program.Run("wait 1");
