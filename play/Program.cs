@@ -10,6 +10,8 @@ public static class Program
     public static void Main(string[] args)
     {
         Boot("player.prefs");
+        // Unity seeds its random source anew at each launch; the tests keep Host.Reset's fixed seed.
+        UnityEngine.Random.seed = Environment.TickCount;
         Console.WriteLine("scene " + Application.loadedLevelName + " (type a command, or quit)");
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -38,6 +38,14 @@ public class LevelTests
     public void LoadingBarFillsAndOnlyAPressAfterEntersTheLevel()
     {
         StartLevel(1);
+        Program.Run("aim \"UI Root/LoadingScenesWidget\"");
+        Assert.Equal("DynLoadingScenes", Application.loadedLevelName);
+        Program.Run("wait 2.5");
+        Assert.Equal("DynLoadingScenes", Application.loadedLevelName);
+        Program.Run("wait 1");
+        Assert.Equal("JM01_A", Application.loadedLevelName);
+
+        StartLevel(1);
         Assert.Equal("DynLoadingScenes", Application.loadedLevelName);
         Program.Run("wait 1");
         float part = Host.Find("UI Root/LoadingScenesWidget/Slider").GetComponent<UISlider>().value;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Random: a seeded, deterministic random source.
+// Stand-in for Unity's UnityEngine.Random: a seeded random source (fixed seed after Host.Reset; Random.seed sets another).
 namespace UnityEngine
 {
     public static class Random
@@ -10,6 +10,12 @@ namespace UnityEngine
         internal static void ResetSeed()
         {
             _rng = new System.Random(Seed);
+        }
+
+        /// <summary>Unity 4's seed: setting it starts the sequence again from that seed.</summary>
+        public static int seed
+        {
+            set { _rng = new System.Random(value); }
         }
 
         /// <summary>An int in [min, max); min when max &lt;= min.</summary>
