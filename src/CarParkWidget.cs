@@ -369,7 +369,7 @@ public class CarParkWidget : MonoBehaviour {
             _upgradeHangerPos = endPos;
             _tempTra.gameObject.SetActive(true);		//从上空某高度落下
             _tempTra.position = startPos;
-            iTween.MoveTo(_tempTra.gameObject, iTween.Hash("position", endPos, "time", timer, "easytype", iTween.EaseType.easeOutCubic));
+            iTween.MoveTo(_tempTra.gameObject, iTween.Hash("position", endPos, "time", timer, "easetype", iTween.EaseType.easeOutCubic));
             CarUpgradeLevelEffect();
         }
     }

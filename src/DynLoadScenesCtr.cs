@@ -20,7 +20,7 @@ public class DynLoadScenesCtr : MonoBehaviour {
 
     /// <summary>
     /// The bar fills on this timer, not from real load progress; the scene can switch only once it
-    /// reaches 1.
+    /// is full.
     /// </summary>
     private float _timer = 3f;
 	
@@ -87,7 +87,9 @@ public class DynLoadScenesCtr : MonoBehaviour {
             _playerIsInput = true;
         }
 
-        if (toProcess == 100 && _playerIsInput && _progressSlider.value == 1) {
+        // The bar's last eased step can stop just short of 1, so it counts as full within 0.01,
+        // as in SetProgress.
+        if (toProcess == 100 && _playerIsInput && Mathf.Abs(_progressSlider.value - 1) < 0.01f) {
             _async.allowSceneActivation = true;
 
         }

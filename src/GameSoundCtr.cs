@@ -71,7 +71,7 @@ public class GameSoundCtr : MonoBehaviour {
     void ToLoopPlay()
     {
         // The loop continues only while the check on GMRes holds.
-        if (GameManager.Instance.GMRes.gameObject != null)
+        if (GameManager.Instance.GMRes != null)
         {
             PlayLevelEffectBgClip(_scenesName);
         }

@@ -254,8 +254,8 @@ public class GiftsWidget : MonoBehaviour
 
     /// <summary>
     /// Swaps the first matching car pack into slot 0 and the old slot-0 pack into the matching
-    /// slot, so the requested pack is shown first. Only the item views are swapped;
-    /// _myGiftPackEntity keeps its order.
+    /// slot, so the requested pack is shown first. _myGiftPackEntity is swapped the same way, so
+    /// it keeps matching the item views.
     /// </summary>
     private void GetTheCarGift(string _ResName)
     {
@@ -267,6 +267,8 @@ public class GiftsWidget : MonoBehaviour
                 bigGiftPackEntity = _myGiftPackEntity[0];
                 _currentGiftItemList[0].SetGiftPackEntity(_myGiftPackEntity[i], _dicGiftBg[_myGiftPackEntity[i].ResName]);
                 _currentGiftItemList[i].SetGiftPackEntity(bigGiftPackEntity, _dicGiftBg[bigGiftPackEntity.ResName]);
+                _myGiftPackEntity[0] = _myGiftPackEntity[i];
+                _myGiftPackEntity[i] = bigGiftPackEntity;
                 break;
             }
         }
@@ -285,6 +287,8 @@ public class GiftsWidget : MonoBehaviour
                 bigGiftPackEntity = _myGiftPackEntity[0];
                 _currentGiftItemList[0].SetGiftPackEntity(_myGiftPackEntity[i], _dicGiftBg[_myGiftPackEntity[i].ResName]);
                 _currentGiftItemList[i].SetGiftPackEntity(bigGiftPackEntity, _dicGiftBg[bigGiftPackEntity.ResName]);
+                _myGiftPackEntity[0] = _myGiftPackEntity[i];
+                _myGiftPackEntity[i] = bigGiftPackEntity;
                 break;
             }
         }

@@ -93,7 +93,7 @@ public class HeadWidget : MonoBehaviour
         _currentSelectHeadBtn = _Btn;
         _currentSelectHeadBtn.CurrentHeadIcon.gameObject.SetActive(true);
 
-        if (_preSelectHeadBtn!= null)
+        if (_preSelectHeadBtn!= null && _preSelectHeadBtn != _currentSelectHeadBtn)
         {
             _preSelectHeadBtn.CurrentHeadIcon.gameObject.SetActive(false);
         }

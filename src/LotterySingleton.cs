@@ -69,15 +69,16 @@ public class LotterySingleton{
         // 100, so the index is 0 to 99.
         int tempIndex = UnityEngine.Random.Range(0, tempWeight);
         foreach (LotteryGoods tempLG in GoodsList) {
-            // Both ends are inclusive, so a shared boundary such as 30 goes to whichever entry
-            // comes first in GoodsList.
-            if(tempLG.Min<=tempIndex&&tempIndex<=tempLG.Max){
+            // The index walks the entries' spans in order, so an entry removed from the pool
+            // leaves no gap: 0-29 goes to the first entry above, 30-99 to the second.
+            if(tempIndex<tempLG.Max-tempLG.Min){
                 tempLotteryGoods = tempLG;
                 break;
             }
+            tempIndex-=(tempLG.Max-tempLG.Min);
         }
-        // If no range covers the index, the first entry is returned. With an empty GoodsList this
-        // indexing throws.
+        // If no span covers the index (every span is empty), the first entry is returned. With an
+        // empty GoodsList this indexing throws.
         if (tempLotteryGoods == null) {
             tempLotteryGoods = GoodsList [0];
         }
@@ -157,10 +158,14 @@ public class LotterySingleton{
     /// </summary>
     public void UpdateGoodsInList(){
         foreach (CarEntity tempCar in HeroEntity.Instance.MyCarList) {
-            RemoveLotteryGoodsInList (tempCar.ResName);
+            if (tempCar.IsPlayerGeted) {
+                RemoveLotteryGoodsInList (tempCar.ResName);
+            }
         }
         foreach(GunEntity tempGun in HeroEntity.Instance.MyGunList){
-            RemoveLotteryGoodsInList (tempGun.ResName);
+            if (tempGun.IsPlayerGeted) {
+                RemoveLotteryGoodsInList (tempGun.ResName);
+            }
         }
     }
 

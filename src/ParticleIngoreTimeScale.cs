@@ -29,7 +29,8 @@ public class ParticleIngoreTimeScale : MonoBehaviour
             // small.
             float lDeltaTime = Time.realtimeSinceStartup - (float)lastTime;
             particle.Simulate(lDeltaTime, true, false);
-            lastTime = Time.realtimeSinceStartup;
         }
+        // Kept current while the flag is off too, so switching it on does not simulate the gap.
+        lastTime = Time.realtimeSinceStartup;
     }
 }

@@ -45,8 +45,9 @@ public class ParticleSingleton
             TempGO.transform.rotation = _Tra.rotation;
             TempGO.transform.parent = _Tra;
         }
-        catch
-        { 
+        catch (System.Exception e)
+        {
+            Debug.LogError(e);
         }
 
         return TempGO;
@@ -64,8 +65,9 @@ public class ParticleSingleton
             TempGO = InstantiateTheEffect(_eParticleType);  
             TempGO.transform.position = _Pos;
         }
-        catch
+        catch (System.Exception e)
         {
+            Debug.LogError(e);
         }
 
         return TempGO;
@@ -553,21 +555,23 @@ public class ParticleSingleton
             TheEffectGO = Resources.Load(_Path) as GameObject;
              
 
-            TheEffectCtr ParticleTest = TheEffectGO.GetComponent<TheEffectCtr>();
-            if (ParticleTest == null)
-            {
-                ParticleTest = TheEffectGO.AddComponent<TheEffectCtr>();
-            }
-
-            ParticleTest.IsLoop = _IsLoop;
-            ParticleTest.SurivalTime = _SurivalTime;
-
             ParticleDic.Add(_eParticleType, TheEffectGO);
         }
         else
         {
             TheEffectGO = ParticleDic[_eParticleType];
         }
+
+        // Several types can load the same prefab, so this type's settings go on it at every
+        // request, just before the caller instantiates it.
+        TheEffectCtr ParticleTest = TheEffectGO.GetComponent<TheEffectCtr>();
+        if (ParticleTest == null)
+        {
+            ParticleTest = TheEffectGO.AddComponent<TheEffectCtr>();
+        }
+
+        ParticleTest.IsLoop = _IsLoop;
+        ParticleTest.SurivalTime = _SurivalTime;
            
         return TheEffectGO;
     }

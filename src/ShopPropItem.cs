@@ -55,10 +55,12 @@ public class ShopPropItem : MonoBehaviour {
 		_selectBtn = GetComponent<UIButton> ();
 		SureSelectSprite = transform.FindChild ("SureSelectSprite").GetComponent<UISprite> ();
 		
+		_selectDel = new EventDelegate (this,"OnSelectClick");
 		_minusNumDel = new EventDelegate (this,"OnMinusClick");
 		_addNumDel = new EventDelegate (this,"OnAddClick");
 		
 		
+		_selectBtn.onClick.Add (_selectDel);
 		_minusNumBtn.onClick.Add (_minusNumDel);
 		_addNumBtn.onClick.Add (_addNumDel);
 		

@@ -47,10 +47,9 @@ public class StatisticsItem : MonoBehaviour
             case eStatisticsType.eOpenLock:
                 //劇情進度,解鎖了XX/Total%
                 _nameLabel.text = "Unlocked Plot";
-                // The numerator counts both normal and special unlocked levels, but the
-                // denominator is only the size of the normal chapter table.
+                // Both counts take the normal and the special (endless) levels.
                 int _Num = HeroEntity.Instance.GetHaveOpenNormalLevelNum() + HeroEntity.Instance.GetHaveOpenSpecialLevelNum();
-                int _Num2 = GameSingleton.Instance.dicNormalMatchChapter.Count;
+                int _Num2 = GameSingleton.Instance.dicNormalMatchChapter.Count + GameSingleton.Instance.dicCarEndLessMatchChapter.Count + GameSingleton.Instance.dicGunEndLessMatchChaper.Count;
                 _concreteInfoLabel.text = _Num + "/" + _Num2;
                 break;
             case eStatisticsType.eKillNPC:
