@@ -182,8 +182,7 @@ public class CameraController : MonoBehaviour {
 		Vector3[] tmpVect3 = new Vector3[]{Point1.position,Point2.position};
 		iTween.MoveTo(gameObject,iTween.Hash("type","position","easetype",iTween.EaseType.easeOutSine,"path",tmpVect3,"time",_moveTime,"ignoretimescale",true,"oncomplete","RealStartGame", "oncompletetarget", gameObject));
 		
-		// Uses the key "easytype" as written in the hash.
-		iTween.RotateTo(gameObject,iTween.Hash("rotation",Point2.eulerAngles,"easytype",iTween.EaseType.easeOutSine,"ignoretimescale",true,"time",_moveTime));
+		iTween.RotateTo(gameObject,iTween.Hash("rotation",Point2.eulerAngles,"easetype",iTween.EaseType.easeOutSine,"ignoretimescale",true,"time",_moveTime));
 	}
 	
 	public void RealStartGame() {
@@ -232,14 +231,14 @@ public class CameraController : MonoBehaviour {
 	public void LetCameraLookFar() {
 		if (!_isLetFar) {
 			_isLetFar = true;
-			iTween.ValueTo(gameObject,iTween.Hash("from", _normalFieldOfView, "to", _hightFiedOfView, "time", _timer, "easytype", iTween.EaseType.easeOutSine ,"onupdate", "CameraFieldOfViewChange"));
+			iTween.ValueTo(gameObject,iTween.Hash("from", _normalFieldOfView, "to", _hightFiedOfView, "time", _timer, "easetype", iTween.EaseType.easeOutSine ,"onupdate", "CameraFieldOfViewChange"));
 		}
 	}
 
 	public void LetCameraLookNormal() {
 		if (_isLetFar) {
 			_isLetFar = false;
-			iTween.ValueTo(gameObject,iTween.Hash("from", _hightFiedOfView, "to", _normalFieldOfView, "time", _timer, "easytype", iTween.EaseType.easeOutSine ,"onupdate", "CameraFieldOfViewChange"));
+			iTween.ValueTo(gameObject,iTween.Hash("from", _hightFiedOfView, "to", _normalFieldOfView, "time", _timer, "easetype", iTween.EaseType.easeOutSine ,"onupdate", "CameraFieldOfViewChange"));
 		}
 	}
 

@@ -42,6 +42,12 @@ public class CarAnimCtr : MonoBehaviour
     {
         if (_isHaveAnim)
         {
+            // Shown first: the coroutine plays and samples its first frame at once, which an
+            // inactive object would not do.
+            if (!_rpgGo.activeSelf)
+            {
+                _rpgGo.gameObject.SetActive(true);
+            }
             foreach (Animation anim in _animArray)
             {
                 // Each Animation gets its own real-time coroutine, so several Animation components
@@ -49,10 +55,6 @@ public class CarAnimCtr : MonoBehaviour
                 StartCoroutine(Play(anim, anim.clip.name, false, _Action, _PropEntity));
                 anim[_defaultAnimClipStr].speed = 1;
                 anim[_defaultAnimClipStr].time = 0;
-            }
-            if (!_rpgGo.activeSelf)
-            {
-                _rpgGo.gameObject.SetActive(true);
             }
         }
         else

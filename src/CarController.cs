@@ -432,6 +432,9 @@ public class CarController : MonoBehaviour
         else
         {
             IsDrift = false;
+            // The next drift lays a new strip instead of joining this one.
+            BL_lastSkid = -1;
+            BR_lastSkid = -1;
         }
     }
 
@@ -478,7 +481,7 @@ public class CarController : MonoBehaviour
     {
         FLModel.Rotate(-Vector3.right * rigidbody.velocity.magnitude * Time.deltaTime * 100);
         FRModel.Rotate(-Vector3.right * rigidbody.velocity.magnitude * Time.deltaTime * 100);
-        BLModel.Rotate(Vector3.right * rigidbody.velocity.magnitude * Time.deltaTime * 100);
+        BLModel.Rotate(-Vector3.right * rigidbody.velocity.magnitude * Time.deltaTime * 100);
         BRModel.Rotate(-Vector3.right * rigidbody.velocity.magnitude * Time.deltaTime * 100);
 
         if (MLModel != null)
@@ -488,8 +491,8 @@ public class CarController : MonoBehaviour
         }
 
         // Both front wheel parents take the left wheel's steer angle, so the pair always turns
-        // together.
-        Vector3 angle = FLModel.transform.localEulerAngles;
+        // together; the wheels' own spin stays on the wheel models.
+        Vector3 angle = FLModel.transform.parent.localEulerAngles;
 
         if (FL.enabled) angle.y = FL.steerAngle;
 
@@ -791,10 +794,11 @@ public class CarController : MonoBehaviour
         {
             float _dis = Mathf.Abs(transform.position.z - GameManager.Instance.CarModeCtrl.CarCurrentData.MP_GameOverPos.z);
 
-            // The finish check runs every frame while within 5 units, so the coroutine is started
-            // again on each of those frames.
-            if (_dis < 5f && GameManager.Instance.SelectedMatch.PlayType != eMatchLevelPlayType.OnlyCar)
+            // The finish check runs every frame while within 5 units; _isAddCount lets only the
+            // first of those frames start the coroutine.
+            if (_dis < 5f && GameManager.Instance.SelectedMatch.PlayType != eMatchLevelPlayType.OnlyCar && !_isAddCount)
             {
+                _isAddCount = true;
                 if (GameManager.Instance.CarModeCtrl.CarCurrentData.PlayMode == eMatchPlayMode.Collect)
                 {
                     if (GameManager.Instance.SelectedMatch.CollectGoNum <= CollectGoodsNum)

@@ -121,6 +121,12 @@ public class CarModeRotate : MonoBehaviour
                     rotationX = -Input.GetAxis("Mouse X") * scaleRotationX;
                     rotationY = Input.GetAxis("Mouse Y") * scaleRotationY;
                 }
+                else
+                {
+                    // Outside the band the stored rotation is spent, so the view stops.
+                    rotationX = 0;
+                    rotationY = 0;
+                }
             }
         }
     }
@@ -138,6 +144,11 @@ public class CarModeRotate : MonoBehaviour
             {
                 rotationX = -Input.GetAxis("Mouse X") * scaleRotationX;
                 rotationY = Input.GetAxis("Mouse Y") * scaleRotationY;
+            }
+            else
+            {
+                rotationX = 0;
+                rotationY = 0;
             }
         }
     }

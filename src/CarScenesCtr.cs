@@ -210,10 +210,10 @@ public class CarScenesCtr : MonoBehaviour
     {
         for (int k = 0, kMax = _theGameBoxAndNPCList.Count; k < kMax; k++)
         {
-            // The list is not cleared after destroying, so it keeps the destroyed entries and the
-            // new spawns are appended after them.
             UnityEngine.Object.DestroyObject(_theGameBoxAndNPCList[k]);
         }
+        // Emptied in place, so the list holds only the new spawns.
+        _theGameBoxAndNPCList.Clear();
         InstantiateMethod();
     }
 
@@ -256,9 +256,9 @@ public class CarScenesCtr : MonoBehaviour
                     // Spawns at most one roll per frame, to spread instantiation over frames.
                     yield return 0;
                     int index = UnityEngine.Random.Range(0, 100);
-                    // Range(0,100) gives 0..99, and both 0 and anything at or above Rate fail.
-                    // Rate 50 lets 1..49 pass, a 49% chance.
-                    if (0 < index && index < GroupMng.Rate)
+                    // Range(0,100) gives 0..99, and anything at or above Rate fails. Rate 50 lets
+                    // 0..49 pass, a 50% chance.
+                    if (index < GroupMng.Rate)
                     {
                         int PointCount = temp.dicPointTransformByStr.Count;
                         int realPoint = UnityEngine.Random.Range(0, PointCount);
@@ -332,7 +332,7 @@ public class CarScenesCtr : MonoBehaviour
                 for (int i = 0; i < lenth; i++)
                 {
                     int index = UnityEngine.Random.Range(0, 100);
-                    if (0 < index && index < GroupMng.Rate)
+                    if (index < GroupMng.Rate)
                     {
                         int PointCount = temp.dicPointTransformByStr.Count;
                         int realPoint = UnityEngine.Random.Range(0, PointCount);
@@ -381,17 +381,16 @@ public class CarScenesCtr : MonoBehaviour
     public GameObject InstantiateGameBox(Transform _Tra, Transform _Parent)
     {
         int index = -1;
-        // Range(0,Count) gives 0..Count-1, but i counts up from 1. So the first entry and the
-        // value 0 never match, and the last entry is never picked.
+        // Range(0,Count) gives 0..Count-1, and i counts up from 0, so each entry can be picked.
         index = UnityEngine.Random.Range(0, GameSingleton.Instance.dicGameBoxEntity.Count);
-        int i = 0;
+        int i = -1;
         GameObject _go = null;
         foreach (KeyValuePair<string, GameBoxEntity> GameBox in GameSingleton.Instance.dicGameBoxEntity)
         {
             i++;
 
-            // When the pick lands on an NPCWeapon entry, or on 0, null is returned and that null
-            // is added to the caller's list.
+            // When the pick lands on an NPCWeapon entry, null is returned and that null is added
+            // to the caller's list.
             if (index == i && GameBox.Value.GameBoxType != eGameBoxType.NPCWeapon)
             {
                 _go = InstantiateGameBoxByType(GameBox.Value.GameBoxType, _Tra, _Parent);
@@ -470,7 +469,11 @@ public class CarScenesCtr : MonoBehaviour
         }
 
         GameObject _retGo = null;
-        // For NPCWeapon, or an obstacle of type None, _Entity stays null and this line throws.
+        // For NPCWeapon, or an obstacle of type None, _Entity stays null and nothing spawns.
+        if (_Entity == null)
+        {
+            return _retGo;
+        }
         GameBoxEntity _TempEntity = GameSingleton.Instance.dicGameBoxEntity[_Entity.ResName];
         // Each spawn gets its own copy of the entity stats, so changes made at run time don't
         // reach the shared table.

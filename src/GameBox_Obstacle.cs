@@ -147,7 +147,8 @@ public class GameBox_Obstacle : MonoBehaviour
             if (MyGameBoxEntity.ObstacleType == eObstacleType.RedOilDrum && MyGameBoxEntity.GameBoxType == eGameBoxType.Obstacle)
             {
                 // Red drums placed without the prefab's child hierarchy lack these children; the
-                // catch only logs so Awake still completes.
+                // catch only logs so Awake still completes, and the explosion then goes without
+                // them.
                 try
                 {
                     _boomEffectTra = transform.FindChild("EffectPoint/EFX_ES S").transform;
@@ -181,7 +182,10 @@ public class GameBox_Obstacle : MonoBehaviour
             // Strictly below zero, so the hit that takes hp to 0 does not yet explode the drum.
             if (_currentHp < 0)
             {
-                ShowTheParticle(_boomEffectTra, 2);
+                if (_boomEffectTra != null)
+                {
+                    ShowTheParticle(_boomEffectTra, 2);
+                }
                 _audioCtr.PlayRedOildBoomAudio();
 
                 StartCoroutine(AfterBoomMethod());
@@ -307,7 +311,10 @@ public class GameBox_Obstacle : MonoBehaviour
             renderer.enabled = false;
         }
         yield return new WaitForSeconds(0.2f);
-        _afterBoomMode.SetActive(true);
+        if (_afterBoomMode != null)
+        {
+            _afterBoomMode.SetActive(true);
+        }
         // Removes only this component; the GameObject stays and shows the after-explosion model.
         Destroy(this);
     }

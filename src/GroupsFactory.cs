@@ -182,12 +182,11 @@ public class GroupsFactory
             {
                 GroupPointsMng _GroupPointsMn = _WP.GetComponent<GroupPointsMng>();
                 // Num attempts per route, each succeeding with chance set by Rate. Random.Range(0,
-                // 100) gives 0..99 and a roll of 0 is rejected, so Rate 100 succeeds on 99 of 100
-                // rolls and Rate 50 on 49.
+                // 100) gives 0..99, so Rate 100 always succeeds and Rate 50 on 50 of 100 rolls.
                 for (int i = _GroupPointsMn.Num, j = 0; j < i; j++)
                 {
                     int _Rate = Random.Range(0, 100);
-                    if (0 < _Rate && _Rate < _GroupPointsMn.Rate)
+                    if (_Rate < _GroupPointsMn.Rate)
                     {
 
                         int _DicCount = _WP.dicPointTransformByStr.Count;
@@ -244,12 +243,11 @@ public class GroupsFactory
     public GameObject InstantiateGameBox(Transform _Tra, Transform _Parent)
     {
         int _RandowInteger = -1;
-        // The counter is incremented before comparing, so it matches 1..Count-1: a roll of 0
-        // spawns nothing and the first dictionary entry is never chosen. With 5 entries, entries 2
-        // to 5 each come up 1 time in 5.
+        // The counter is incremented before comparing and starts at -1, so it runs 0..Count-1
+        // and each dictionary entry comes up 1 time in Count.
         _RandowInteger = Random.Range(0, GameSingleton.Instance.dicGameBoxEntity.Count);
 
-        int _Integer = 0;
+        int _Integer = -1;
         GameObject _GO = null;
         foreach (KeyValuePair<string, GameBoxEntity> _KeyVal in GameSingleton.Instance.dicGameBoxEntity)
         {
@@ -331,11 +329,15 @@ public class GroupsFactory
             case eGameBoxType.AddScore:
                 _Entity = GameSingleton.Instance.dicGameBoxEntity["GameBox_AddScore"];
                 break;
-            // NPCWeapon, or an obstacle type None, leaves _Entity null and the next lookup throws.
             case eGameBoxType.NPCWeapon:
                 break;
         }
         GameObject _GO = null;
+        // NPCWeapon, or an obstacle at a point whose type is None, has no box: nothing spawns.
+        if (_Entity == null)
+        {
+            return _GO;
+        }
         GameBoxEntity _TempEntity = GameSingleton.Instance.dicGameBoxEntity[_Entity.ResName];
         // A new entity per spawn keeps per-instance changes off the shared dictionary entry; the
         // prefab reference is shared.

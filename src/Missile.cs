@@ -284,9 +284,8 @@ public class Missile : MonoBehaviour
             _dicGoDistance.Add(listTemp[i], dicTemp[listTemp[i]]);
         }
 
-        // With a single candidate this block is skipped and the target comes from the fallback
-        // below.
-        if (listTemp.Count > 1)
+        // The fallback below is used only when there is no preferred candidate.
+        if (listTemp.Count > 0)
         {
             if (listTemp[0] < listTemp[listTemp.Count - 1])
             {

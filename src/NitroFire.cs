@@ -39,10 +39,10 @@ public class NitroFire : MonoBehaviour
 		this.material.mainTextureOffset = offset;
 		Vector3 cameraLocal = this.p.InverseTransformPoint(this.cameraTransform.position);
 		// Radians to degrees, measured from the parent's Y axis toward X; a camera at local (1, 1)
-		// gives 45.
+		// gives 45. A turn about Z by the negative angle brings the local Y axis toward the camera.
 		float angle = Mathf.Atan2(cameraLocal.x, cameraLocal.y) * 57.29578f;
 		Vector3 euler = this.t.localEulerAngles;
-		euler.x = angle;
+		euler.z = -angle;
 		this.t.localEulerAngles = euler;
 	}
 }

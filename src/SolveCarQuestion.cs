@@ -154,11 +154,10 @@ public class SolveCarQuestion : MonoBehaviour
     public void ChangeMapUpdate()
     {
         ResetPointDic.Clear();
+        ManList.Clear();
         GoArray = GameObject.FindGameObjectsWithTag("ResetPoints");
         foreach (GameObject go in GoArray)
         {
-            // ManList is never cleared, so a second call keeps the managers from the first call in
-            // front, at slots 0 and 1.
             ManList.Add(go.GetComponent<WayPointManager>());
         }
 

@@ -32,6 +32,45 @@ public class CarTests
 
     private const string Garage = "UI Root/CarParkWidget(Clone)/";
 
+    /// <summary>Moves the held pointer into the top ninth of the screen after that many frames.</summary>
+    private class DragToTop : MonoBehaviour
+    {
+        public int Frames;
+
+        private void Update()
+        {
+            if (--Frames == 0)
+            {
+                Host.MousePosition = new Vector3(640f, 700f, 0f);
+            }
+        }
+    }
+
+    [Fact]
+    public void GarageDragOrbitsTheCarOnlyInTheMiddleBand()
+    {
+        Program.Boot(null);
+        Program.Run("tap \"UI Root/HomePageWidget(Clone)/StartBtn\"");
+        Program.Run("wait 1");
+        Transform camera = BeforeInGameController.Instance.MainCamera.transform;
+        float yaw = camera.eulerAngles.y;
+        Host.SetAxis("Mouse X", 1f);
+        Host.MousePosition = new Vector3(640f, 360f, 0f);
+        new GameObject("Drag").AddComponent<DragToTop>().Frames = 3;
+        try
+        {
+            // 3 degrees a frame while in the band (each frame turns by the last frame's drag), none
+            // once the drag goes on in the top ninth.
+            Host.Press(30);
+            Assert.InRange(camera.eulerAngles.y - yaw, 8.9f, 9.1f);
+        }
+        finally
+        {
+            Host.SetAxis("Mouse X", 0f);
+            Host.MousePosition = Vector3.zero;
+        }
+    }
+
     [Fact]
     public void GarageBuysACarWithItsPriceAndUpgradesItWithCoins()
     {

@@ -212,6 +212,9 @@ public class LevelTests
 
         PropEntity missile = HeroEntity.Instance.MyPropList.Find(p => p.ePropName == ePropName.eMissile);
         int missiles = missile.Count;
+        // The stone knocked away first, the NPC is all that lies ahead.
+        Program.Run("touch " + Body + " JM01_A/Parent/GameBox_BigStoneObstacle(Clone)");
+        Program.Run("wait 1.5");
         Program.Run("move " + Car + " -4 0 50");
         Program.Run("tap \"" + Hud + "BottomWidget/Prop1Bg\"");
         Assert.Equal(missiles - 1, missile.Count);
@@ -228,14 +231,18 @@ public class LevelTests
     [Fact]
     public void MissileFliesToTheSpawnedObstacleAhead()
     {
-        PaySingleton.Instance.UseCoinBuyPropNoMoney(GameSingleton.Instance.dicPropEntity[ePropName.eMissile], 1);
-        GameManager gm = EnterLevel(1);
-        // The NPC lies behind the car, the stone 25 units ahead.
-        Program.Run("move " + Car + " 0 0 85");
-        Program.Run("tap \"" + Hud + "BottomWidget/Prop1Bg\"");
-        Program.Run("wait 3");
-        Assert.True(gm.TheLevelHitObstacleNum > 0);
-        Assert.Equal(0, gm.TheLevelAllKillNPCCount);
+        // The NPC lies behind the car, the stone 25 units ahead; then the NPC, of a kind missiles
+        // pass over, lies 30 units ahead and the stone, the one harmful obstacle, 60.
+        foreach (string at in new[] { "0 0 85", "-4 0 50" })
+        {
+            PaySingleton.Instance.UseCoinBuyPropNoMoney(GameSingleton.Instance.dicPropEntity[ePropName.eMissile], 1);
+            GameManager gm = EnterLevel(1);
+            Program.Run("move " + Car + " " + at);
+            Program.Run("tap \"" + Hud + "BottomWidget/Prop1Bg\"");
+            Program.Run("wait 3");
+            Assert.True(gm.TheLevelHitObstacleNum > 0);
+            Assert.Equal(0, gm.TheLevelAllKillNPCCount);
+        }
     }
 
     [Fact]
