@@ -50,7 +50,7 @@ public class GameBox_RemoteNPCWeapon : MonoBehaviour
         if (_player == null)
         {
             // Without a player transform, damage applies only when the launch point itself was
-            // within 5 of the target; otherwise the projectile stays unresolved.
+            // within 5 of the target; either way the projectile goes on arrival, scoring nothing.
             if (Vector3.Distance(transform.position, EndPoint) < 2)
             {
                 distance = Vector3.Distance(StartPoint, EndPoint);
@@ -58,9 +58,9 @@ public class GameBox_RemoteNPCWeapon : MonoBehaviour
                 {
                     GunController.Instance.ApplyDamage(MyGameBoxEntity.Harm);
                     GunParticlesCtr.Instance.PlayNPCBoomAttackEffect();
-                    GameManager.Instance.GunModeCtrl.AllNPCWeapon.Remove(this);
-                    DestoryGo();
                 }
+                GameManager.Instance.GunModeCtrl.AllNPCWeapon.Remove(this);
+                DestoryGo();
                
             }
           
@@ -71,15 +71,15 @@ public class GameBox_RemoteNPCWeapon : MonoBehaviour
             if (Vector3.Distance(transform.position, EndPoint) < 2)
             {
                 // Damage lands only if the player is still within 5 units of the aim point when
-                // the projectile gets within 2 of it.
+                // the projectile gets within 2 of it; a miss goes too, scoring nothing.
                 distance = Vector3.Distance(_player.position, EndPoint);
                 if (distance < 5)
                 {
                     GunController.Instance.ApplyDamage(MyGameBoxEntity.Harm);
                     GunParticlesCtr.Instance.PlayNPCBoomAttackEffect();
-                    GameManager.Instance.GunModeCtrl.AllNPCWeapon.Remove(this);
-                    DestoryGo();
                 }
+                GameManager.Instance.GunModeCtrl.AllNPCWeapon.Remove(this);
+                DestoryGo();
                 
             }
             transform.Rotate(Vector3.left * _rotateSpeed * Time.deltaTime);

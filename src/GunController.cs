@@ -332,7 +332,7 @@ public class GunController : MonoBehaviour
 				"from",normalView,
 			    "to", _Near,       //远景类型
 				"time", timer,    //时间，指定了动画执行的时间
-				"easytype", iTween.EaseType.linear,
+				"easetype", iTween.EaseType.linear,
 				"onupdate", "CameraFieldOfViewChange"));
 		}
 	}
@@ -355,7 +355,7 @@ public class GunController : MonoBehaviour
 				"from",_FieldOfView,
 				"to", normalView,       //远景类型
 				"time", 0.2f,    //时间，指定了动画执行的时间
-				"easytype", iTween.EaseType.linear,
+				"easetype", iTween.EaseType.linear,
 				"onupdate", "CameraFieldOfViewChange",
 				"oncomplete","ToNormalEnd",
 				"oncompletetarget",base.gameObject));
@@ -543,9 +543,6 @@ public class GunController : MonoBehaviour
 							hit.collider.gameObject.GetComponent<NPCController>().NormalApplyDamage(Attack);
 							GunParticlesCtr.Instance.PlayNPCNormalDamage(_hitPoint);
 							ShootingEffectCtr.Instance.FromAPointToBPointDrawLine(_hitPoint);
-							// Returning here skips the empty-magazine check below, so the reload
-							// for that shot happens on the next trigger pull.
-							return;
 						}
 					}					
 					else if(hit.collider.tag == "NPCHead")
@@ -557,7 +554,6 @@ public class GunController : MonoBehaviour
 							hit.collider.transform.GetComponentInParent<NPCController>().HitHeadApplyDamage(CurrentGunConfig.HitHarm);
 							GunParticlesCtr.Instance.PlayNPCHitHeadDamage(_hitPoint);
 							ShootingEffectCtr.Instance.FromAPointToBPointDrawLine(_hitPoint);
-							return;
 						}
 					}
 					else if(hit.collider.tag == "NPCWeapon")
@@ -568,7 +564,6 @@ public class GunController : MonoBehaviour
 							GunParticlesCtr.Instance.PlayShootFire(_hitPoint);
 							_audioCtr.PlayShootPlane();
 							ShootingEffectCtr.Instance.FromAPointToBPointDrawLine(_hitPoint);
-							return;
 						}
 					}
 					else if (hit.collider.tag == "Obstacle")
@@ -758,9 +753,9 @@ public class GunController : MonoBehaviour
 		KillNPCAddScores += _Score;
 		KillNPCNum += 1;
 
-		// Clears the level once the kill target is reached in Kill mode, except for OnlyGun
-		// levels.
-		if(GameManager.Instance.SelectedMatch.KillNPCCount <= KillNPCNum
+		// Clears the level when the kill target is reached in Kill mode, except for OnlyGun
+		// levels; later kills do not start the pass again.
+		if(GameManager.Instance.SelectedMatch.KillNPCCount == KillNPCNum
 		   && GameManager.Instance.GunModeCtrl.GunCurrentData.PlayMode == eMatchPlayMode.Kill
 		   && GameManager.Instance.SelectedMatch.PlayType != eMatchLevelPlayType.OnlyGun)
 		{

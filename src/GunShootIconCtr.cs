@@ -70,7 +70,7 @@ public class GunShootIconCtr : MonoBehaviour {
             if (_isShow && !_isArrow) {
                 _normalIcon.gameObject.SetActive(true);
                 if (_isOnlyHideIcon) {
-                    _normalIcon.gameObject.SetActive(true);
+                    _normalIcon.gameObject.SetActive(false);
                 }
             }
 
@@ -78,7 +78,7 @@ public class GunShootIconCtr : MonoBehaviour {
                 // In arrow mode the far icon always sits raised by the same lift as the crosshair.
                 _farIcon.localPosition = GetPosition(Input.mousePosition) +  Vector3.up * _moveScale * _yMaxOffset;
                 if (_isOnlyHideIcon) {
-                    _farIcon.gameObject.SetActive(true);
+                    _farIcon.gameObject.SetActive(false);
                 }
             }
             else if (_isUp) {
@@ -150,6 +150,7 @@ public class GunShootIconCtr : MonoBehaviour {
     public void Press(bool _IsArrow) {
         _isArrow = _IsArrow;
         _isPress = true;
+        _isOnlyHideIcon = false;
         if (_isArrow) {
             //do camera move action
 

@@ -383,12 +383,12 @@ public class NPCController : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
         // The car is recognised by the "Player" tag on the collider's parent. An NPC that is
-        // already dead ignores it.
+        // already dead ignores it and bullets.
         if (other.transform.parent != null && other.transform.parent.tag == "Player" && !IsDead)
         {
             CarHitNPC();
         }
-        else if (other.gameObject.tag == "Bullet")
+        else if (other.gameObject.tag == "Bullet" && !IsDead)
         {
             BulletController _BulletCtr = other.gameObject.GetComponent<BulletController>();
             NormalApplyDamage(_BulletCtr.Attack);
@@ -397,11 +397,17 @@ public class NPCController : MonoBehaviour {
 
     public void MissileBoom()
     {
-        BulletHitNpc();
+        // Both missiles' blasts can reach the same NPC; only the first kills it.
+        if (!IsDead)
+        {
+            BulletHitNpc();
+        }
     }
 
     public void CarHitNPC()
     {
+        // Set first so further car contact during the 5 s before removal is ignored.
+        IsDead = true;
         CarController _carController = GameManager.Instance.CarModeCtrl.CarCurrentData.CarController;
         bool _isGod = _carController.GetIsGod();
         // In god mode the car takes no harm or slowdown but still scores the hit.
@@ -550,6 +556,9 @@ public class NPCController : MonoBehaviour {
     public void Pause()
     {
         enabled = false;
+        // Invokes still run on a disabled behaviour, so the retargeting stops here; Continue
+        // restarts it.
+        CancelInvoke("MoveToTarget");
         if (_animtorController != null)
         {
             _animtorController.enabled = false;
@@ -563,6 +572,11 @@ public class NPCController : MonoBehaviour {
     public void Continue()
     {
         enabled = true;
+        if (_isGunModeNPC && awake)
+        {
+            CancelInvoke("MoveToTarget");
+            InvokeRepeating("MoveToTarget", 0.0f, 0.2f);
+        }
         if (_animtorController != null)
         {
             _animtorController.enabled = true;
@@ -652,7 +666,7 @@ public class NPCController : MonoBehaviour {
     {
         if (_topHpInfo != null)
         {
-            DestroyObject(_topHpInfo);
+            DestroyObject(_topHpInfo.gameObject);
         }
 
         if (_humanHeadIcon != null)

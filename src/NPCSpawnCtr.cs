@@ -349,9 +349,9 @@ public class NPCSpawnCtr : MonoBehaviour {
 		yield return new WaitForSeconds(_Timer);
 		if (CurrentLevelStyle.TheLevelGroupNumber == -1) {
 		} else {
-			// Marks that _preGroupData now holds the group being counted in
-			// GetIsTheGroupAllNPCIsShow. StartTheGroup resets the flag.
-			_isEnter = true;
+			// Marks, while a next group remains, that _preGroupData now holds the group being
+			// counted in GetIsTheGroupAllNPCIsShow. StartTheGroup resets the flag.
+			_isEnter = _currentGroupIndex < CurrentLevelStyle.TheLevelGroupNumber;
 			if (_currentGroupIndex < CurrentLevelStyle.TheLevelGroupNumber) {
 				_currentGroupData = CurrentLevelStyle.OneGroupNPCStyleDataList[_currentGroupIndex];
 				_preGroupData = CurrentLevelStyle.OneGroupNPCStyleDataList[_currentGroupIndex - 1];
@@ -536,6 +536,7 @@ public class NPCSpawnCtr : MonoBehaviour {
 		EndLessChangeArenAnim();
 		_currentLineStepNum = 0;
 		_currentLine = 0;
+		_currentAremFinshLineNum = 0;
 		_oldIndex = 0;
 		_currentView = null;
 	}
@@ -707,13 +708,13 @@ public class NPCSpawnCtr : MonoBehaviour {
 
 	/// <summary>
 	/// Does nothing while a GunModeCtrl exists and the game is not in the Gaming status.
-	/// AnimationFinished gains one more ShowUI handler on every call.
 	/// </summary>
 	public void PlayNormalCameraPathAnim() {
 		if (GameManager.Instance.GunModeCtrl != null && GameManager.Instance.GunModeCtrl.GmStatusController.CurrentStatus.StatusType != eGameStatus.Gaming) {
 			return;
 		}
 		_anim = _ctr.GetPath(_currentViewIndex, _targetViewIndex);
+		_anim.AnimationFinished -= GameManager.Instance.GameUIController.ShowUI;
 		_anim.AnimationFinished += GameManager.Instance.GameUIController.ShowUI;
 		_walkAnimLenth = _anim.pathTime;
 		StartCameraFadeNormal();

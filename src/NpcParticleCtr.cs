@@ -32,7 +32,9 @@ public class NPCParticleCtr : MonoBehaviour {
 	}
 
 	public void PlayBoomEffect(){
-		ShowTheParticle (_boomEffect, 1f);
+		if(_boomEffect!=null){
+			ShowTheParticle (_boomEffect, 1f);
+		}
 	}
 
 	public void PlayDeadEffect(){

@@ -54,8 +54,9 @@ public class PathAremCtr : MonoBehaviour {
         }
         else
         {
-            // Any other pair logs an error and leaves the result null.
+            // Any other pair logs an error and returns null.
             Debug.LogError("没有对应的路径动画");
+            return _tmpAnimator;
         }
 
         if(_tmpAnimator.animationTarget == null)
@@ -72,7 +73,8 @@ public class PathAremCtr : MonoBehaviour {
     public CameraPathBezierAnimator GetLiveModeEndPath()
     {
         // The end path is found by tag, not taken from the child animators.
-        CameraPathBezierAnimator _animator =  GameObject.FindGameObjectWithTag("EndGunModePath").GetComponent<CameraPathBezierAnimator>();
+        GameObject _endPath = GameObject.FindGameObjectWithTag("EndGunModePath");
+        CameraPathBezierAnimator _animator = _endPath != null ? _endPath.GetComponent<CameraPathBezierAnimator>() : null;
 
         if(_animator == null)
         {

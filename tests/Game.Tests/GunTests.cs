@@ -226,6 +226,17 @@ public class GunTests
         string screen = Program.Run("screen");
         Assert.Contains("BulletNumLabel: 30", screen);
         Assert.Contains("BottomWidget/ShowCanBuyLabel", screen);
+
+        // Fired dry, a held trigger only tries to reload; the crosshair the hold brings up goes with the release.
+        Host.Aimed = null;
+        while (GunController.Instance.GunCurrentBulletNum > 0)
+        {
+            Host.Press();
+        }
+        Program.Run("wait 1.1");
+        Host.Press(25);
+        Program.Run("wait 1");
+        Assert.Null(Host.Find("UI Root/GunShootIcon/Normal"));
     }
 
     [Fact]
@@ -262,5 +273,78 @@ public class GunTests
         Attack(gm, remote);
         Assert.Equal(score + rocket.MyGameBoxEntity.Score, gm.PlayerScore);
         Assert.DoesNotContain(hp, Program.Run("screen"));
+    }
+
+    [Fact]
+    public void KillTargetPassesToTheCarPartOnceThoughAnotherNPCFallsBeforeThePass()
+    {
+        // Level 4 plays its gun part first: 7 kills pass to the car part after a short slow motion.
+        GameManager gm = EnterGunLevel(4, () => Arm("JMC_A_01"));
+        for (int i = 1; i < 7; i++)
+        {
+            KillOne(gm);
+        }
+        System.Predicate<NPCController> live = n => !n.IsDead;
+        while (gm.GunModeCtrl.AllNPCController.FindAll(live).Count < 2)
+        {
+            Host.Step();
+        }
+        NPCController last = gm.GunModeCtrl.AllNPCController.FindAll(live)[0];
+        NPCController next = gm.GunModeCtrl.AllNPCController.FindAll(live)[1];
+        Host.Aimed = next.gameObject;
+        while (next.MyNPCEntity.RedValue > GunController.Instance.Attack)
+        {
+            Host.Press();
+        }
+        Host.Aimed = last.transform.FindChild("Head").gameObject;
+        while (!last.IsDead)
+        {
+            Host.Press();
+        }
+        Assert.Equal(0.3f, Time.timeScale);
+
+        // The eighth NPC falls after time runs normally again, before the pass.
+        while (Time.timeScale < 1f)
+        {
+            Host.Step();
+        }
+        Host.Aimed = next.gameObject;
+        Host.Press();
+        Assert.True(next.IsDead);
+        Program.Run("wait 1");
+        Assert.NotNull(gm.CarModeCtrl);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void CarModeNPCsCountOnceWhenTheCarOrMachineGunBulletsHitThemAgain()
+    {
+        // Level 5's car part runs the Hit route, five NPCs of 60 HP; the machine gun's bullets take 30 each.
+        GameManager gm = StartLevel(5, () =>
+        {
+            PaySingleton.Instance.UseCoinBuyPropNoMoney(GameSingleton.Instance.dicPropEntity[ePropName.eMachineGun], 1);
+            HeroEntity.Instance.CurrentCar = GameSingleton.Instance.dicCarEntity["JMM_A_03"];
+            HeroEntity.Instance.CurrentCar.Level = 1;
+        });
+        Program.Run("wait 4");
+        Program.Run("tap \"UI Root/TheCarModeUICourseWidget(Clone)/Btn\"");
+        int score = gm.PlayerScore;
+        const string npc = "JM01_A/Parent/JMS_A_01(Clone)";
+
+        // The car runs into the first NPC, and again before it is removed.
+        Program.Run("touch JMM_A_03(Clone)/Body " + npc);
+        Program.Run("touch JMM_A_03(Clone)/Body " + npc);
+        Assert.Equal(1, gm.TheLevelAllKillNPCCount);
+        Assert.Equal(score + 10, gm.PlayerScore);
+
+        // Two bullets kill the second; a third finds it dead.
+        Program.Run("tap \"UI Root/CarModelWidget(Clone)/BottomWidget/Prop2Bg\"");
+        Program.Run("wait 1");
+        for (int i = 0; i < 3; i++)
+        {
+            Program.Run("touch DorraNexPool/BulletGroup/Bullet " + npc + "#2");
+        }
+        Assert.Equal(2, gm.TheLevelAllKillNPCCount);
+        Assert.Equal(score + 20, gm.PlayerScore);
     }
 }

@@ -219,12 +219,12 @@ public class LevelTests
         Program.Run("tap \"" + Hud + "BottomWidget/Prop1Bg\"");
         Assert.Equal(missiles - 1, missile.Count);
         Assert.Equal(0.1f, Time.timeScale);
-        int flying = Object.FindObjectsOfType<Missile>().Length;
+        Assert.Equal(2, Object.FindObjectsOfType<Missile>().Length);
         Program.Run("wait 3");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Host.Find("JM01_A/Parent/JMS_A_01(Clone)").GetComponent<NPCController>().IsDead);
-        // Each missile's blast counts the NPC once.
-        Assert.Equal(flying, gm.TheLevelAllKillNPCCount);
+        // Both missiles' blasts reach the NPC, which is counted once.
+        Assert.Equal(1, gm.TheLevelAllKillNPCCount);
         Assert.Contains("Prop1Bg/Num: " + missile.Count, Program.Run("screen"));
     }
 
