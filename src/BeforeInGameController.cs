@@ -574,7 +574,6 @@ public class BeforeInGameController : MonoBehaviour
     private void UpdateCarByIndexChange(int index,bool _First)
     {
         CarTypeCount = HeroEntity.Instance.MyCarList.Count;
-        string resname = string.Empty;
         while (index < 0)
         {
             index += CarTypeCount;

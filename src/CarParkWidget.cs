@@ -441,7 +441,7 @@ public class CarParkWidget : MonoBehaviour {
 
     private void SetPropertySlider(UISlider _UISlider, int _Current, int _Max) {
         // Gives the fraction of _Max, for example 30 of 120 gives 0.25.
-        _UISlider.value = (float)_Current / (float)_Max;
+        _UISlider.value = (float)_Current / _Max;
     }
     #endregion Change The UISlider Value And Description Method
 
@@ -464,7 +464,6 @@ public class CarParkWidget : MonoBehaviour {
     /// _currentCarEntity. It runs after every buy, every animation and at Start.
     /// </summary>
     public void UpdateUIByDifferentCarEntity() {
-        CarEntity _currentUseCarEntity = HeroEntity.Instance.CurrentCar;
         _currentCarEntity = BeforeInGameController.Instance.GetCurrentCarEntityInCarPark();
 
         UpdateBuyOrUseSprite();

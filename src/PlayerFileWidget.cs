@@ -92,8 +92,7 @@ public class PlayerFileWidget : MonoBehaviour
     private void OnPlotOnClick()
     {
         NGUITools.PlaySound(SoundSingleton.Instance.AudioClipDic["AllSounds/BeforeInGameSounds/Click"]);
-        UIWidget wiget = InstantiateWidget("UI/BeforeInGame/PlayerFile/PlotWidget");
-        PlotWidget _PlotWidget = wiget.GetComponent<PlotWidget>();
+        InstantiateWidget("UI/BeforeInGame/PlayerFile/PlotWidget");
         MoveBtn(_plotTween, _lastTween);
         _lastTween = _plotTween;
         WaitTimeToCanClick(_plotBtn);
@@ -103,8 +102,7 @@ public class PlayerFileWidget : MonoBehaviour
     private void OnArmedOnClick()
     {
         NGUITools.PlaySound(SoundSingleton.Instance.AudioClipDic["AllSounds/BeforeInGameSounds/Click"]);
-        UIWidget wiget = InstantiateWidget("UI/BeforeInGame/PlayerFile/ArmedWidget");
-        ArmedWidget _ArmedWidget = wiget.GetComponent<ArmedWidget>();
+        InstantiateWidget("UI/BeforeInGame/PlayerFile/ArmedWidget");
         MoveBtn(_armedTween, _lastTween);
         _lastTween = _armedTween;
         WaitTimeToCanClick(_armedBtn);
@@ -114,7 +112,7 @@ public class PlayerFileWidget : MonoBehaviour
     private void OnStatisticOnClick()
     {
         NGUITools.PlaySound(SoundSingleton.Instance.AudioClipDic["AllSounds/BeforeInGameSounds/Click"]);
-        UIWidget wiget = InstantiateWidget("UI/BeforeInGame/PlayerFile/StatisticsWidget");
+        InstantiateWidget("UI/BeforeInGame/PlayerFile/StatisticsWidget");
         MoveBtn(_statisticsTween, _lastTween);
         _lastTween = _statisticsTween;
         WaitTimeToCanClick(_statisticsBtn);

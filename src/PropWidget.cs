@@ -80,7 +80,6 @@ public class PropWidget : MonoBehaviour
         _callBackMethodList.Add(_ShopPropItem.ClearShopNum);
         ShowPriceIconAndNum();
 
-        int length = PropEntityNumDic.Count;
         int num = 0;
         foreach (KeyValuePair<ePropName, PropEntity> kv in PropEntityDic)
         {
@@ -109,7 +108,6 @@ public class PropWidget : MonoBehaviour
         {
             NGUITools.PlaySound(SoundSingleton.Instance.AudioClipDic["AllSounds/BeforeInGameSounds/get"]);
             List<string> InfoArray = new List<string>();
-            int length = PropEntityDic.Count;
             foreach (KeyValuePair<ePropName,int> kv in PropEntityNumDic)
             {
                 // Items whose quantity was set back to 0 are paid for at price times 0 and left

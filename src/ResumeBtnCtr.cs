@@ -37,9 +37,7 @@ public class ResumeBtnCtr : MonoBehaviour
 
     public void HideResumeBtn()
     {
-        GameObject _TobeDestroy = null;
-        _TobeDestroy = gameObject;
-        Object.DestroyObject(_TobeDestroy);
+        Object.DestroyObject(gameObject);
     }
 
 

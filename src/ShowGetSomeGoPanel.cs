@@ -20,10 +20,8 @@ public class ShowGetSomeGoPanel : MonoBehaviour
 		_messageLabel = transform.FindChild ("ShowMessageLabel").GetComponent<UILabel> ();
 		_sureBtnGo = transform.FindChild ("SureBtn").gameObject;
 		_closeBtnGo = transform.FindChild ("CloseBtn").gameObject;
-		UIEventListener.VoidDelegate _SureBtnLis = new UIEventListener.VoidDelegate (SureBtnOnClick);
-		UIEventListener.VoidDelegate _CloseBtnLis = new UIEventListener.VoidDelegate (CloseBtnOnClick);
-		UIEventListener.Get (_sureBtnGo).onClick = _SureBtnLis;
-		UIEventListener.Get (_closeBtnGo).onClick = _CloseBtnLis;
+		UIEventListener.Get (_sureBtnGo).onClick = SureBtnOnClick;
+		UIEventListener.Get (_closeBtnGo).onClick = CloseBtnOnClick;
 	}
 	
 	private void SureBtnOnClick(GameObject _Go)
