@@ -185,7 +185,7 @@ public class PropWidget : MonoBehaviour
                     tempArray[5] = tempPropEntityArray[i * eachPageCount + 5];
                     // Full pages fill all six slots; the last partial page passes how many slots
                     // are filled out of six, the rest left null.
-                    shopPPItem.SetShopPropItem(tempArray, 6,6);
+                    shopPPItem.SetShopPropItem(tempArray, eachPageCount, eachPageCount);
                 }
                 //如果为最后一页，且不齐
                 if (i == pageCount - 1)
@@ -205,7 +205,7 @@ public class PropWidget : MonoBehaviour
                 tempArray[3] = tempPropEntityArray[i * eachPageCount + 3];
                 tempArray[4] = tempPropEntityArray[i * eachPageCount + 4];
                 tempArray[5] = tempPropEntityArray[i * eachPageCount + 5];
-                shopPPItem.SetShopPropItem(tempArray, 6, 6);
+                shopPPItem.SetShopPropItem(tempArray, eachPageCount, eachPageCount);
             }
             _grid.AddChild(shopPPItem.transform);
         }
