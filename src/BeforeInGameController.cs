@@ -155,8 +155,8 @@ public class BeforeInGameController : MonoBehaviour
                 else
                 {
                     //按照ui界面的初始化
-                    GameObject objectui = CreatView("UI/BeforeInGame/HomePageWidget");
-                    PushViewInUIDic(objectui);
+                    GameObject viewPrefab = CreatView("UI/BeforeInGame/HomePageWidget");
+                    PushViewInUIDic(viewPrefab);
                     // The index passed here is replaced by the saved car when one has been
                     // remembered, because _First is true.
                     UpdateCarByIndexChange(0,true);
@@ -329,8 +329,8 @@ public class BeforeInGameController : MonoBehaviour
     /// </summary>
     public void FromAWidgetToBWidget(UIWidget Awidget, string BWidgetName, bool IsShowTopWidget)
     {
-        GameObject objectui = CreatView(BWidgetName);
-        PushViewInUIDic(objectui);
+        GameObject viewPrefab = CreatView(BWidgetName);
+        PushViewInUIDic(viewPrefab);
         
         SetActive(_topWidget.gameObject, IsShowTopWidget);
         // DestroyImmediate removes the old screen at once, so a search of UiRoot's children later
@@ -502,19 +502,19 @@ public class BeforeInGameController : MonoBehaviour
         InfoSingleton.Instance.Quit();
 
         GameObject prefeb = Resources.Load(_BPanelName) as GameObject;
-        UIPanel tempSelectWidget = NGUITools.AddChild(UiRoot, prefeb).GetComponent<UIPanel>();
-        tempSelectWidget.transform.localPosition = Vector3.zero;
-        tempSelectWidget.transform.localScale = new Vector3(1, 1, 1);
-        tempSelectWidget.transform.localRotation = Quaternion.identity;
-        tempSelectWidget.depth++;
+        UIPanel tempPanel = NGUITools.AddChild(UiRoot, prefeb).GetComponent<UIPanel>();
+        tempPanel.transform.localPosition = Vector3.zero;
+        tempPanel.transform.localScale = new Vector3(1, 1, 1);
+        tempPanel.transform.localRotation = Quaternion.identity;
+        tempPanel.depth++;
 
-        IsInRechargePanel temppan = tempSelectWidget.GetComponent<IsInRechargePanel>();
-        if (temppan != null)
+        IsInRechargePanel tempRechargePanel = tempPanel.GetComponent<IsInRechargePanel>();
+        if (tempRechargePanel != null)
         {
-            temppan.LimitReson = _LimitReson;
+            tempRechargePanel.LimitReson = _LimitReson;
         }
 
-        return tempSelectWidget;
+        return tempPanel;
     }
 
     /// <summary>

@@ -735,9 +735,9 @@ public class CarParkWidget : MonoBehaviour {
     private string GetScenesName(int _Index) {
         string _scenesName = string.Empty;
         int _index = 0;
-        foreach(KeyValuePair<string,string> _kc in GameSingleton.Instance.ScenesDic) {
+        foreach(KeyValuePair<string,string> _scene in GameSingleton.Instance.ScenesDic) {
             if(_Index == _index) {
-                _scenesName = _kc.Key;
+                _scenesName = _scene.Key;
                 break;
             }
             _index++;

@@ -178,9 +178,9 @@ public class GiftsWidget : MonoBehaviour
         //生成物体挂到Grid上
         foreach (GiftPackEntity entity in _myGiftPackEntity)
         {
-            GameObject tempGameObj3 = Resources.Load("UI/BeforeInGame/Shop/GiftItem") as GameObject;
+            GameObject itemPrefab = Resources.Load("UI/BeforeInGame/Shop/GiftItem") as GameObject;
             //实例化出来
-            GameObject gameObj = NGUITools.AddChild(_grid.gameObject, tempGameObj3);
+            GameObject gameObj = NGUITools.AddChild(_grid.gameObject, itemPrefab);
             // Reparented explicitly after AddChild, then added to the grid so it takes part in
             // grid layout and centering.
             gameObj.transform.parent = _grid.transform;
@@ -259,16 +259,16 @@ public class GiftsWidget : MonoBehaviour
     /// </summary>
     private void GetTheCarGift(string _ResName)
     {
-        GiftPackEntity bigGiftPackEntity = null;
+        GiftPackEntity firstGiftPackEntity = null;
         for (int i = 0; i < _myGiftPackEntity.Count; i++)
         {
             if (_myGiftPackEntity[i].GiftCar != null && _myGiftPackEntity[i].GiftCar.ResName == _ResName)
             {
-                bigGiftPackEntity = _myGiftPackEntity[0];
+                firstGiftPackEntity = _myGiftPackEntity[0];
                 _currentGiftItemList[0].SetGiftPackEntity(_myGiftPackEntity[i], _dicGiftBg[_myGiftPackEntity[i].ResName]);
-                _currentGiftItemList[i].SetGiftPackEntity(bigGiftPackEntity, _dicGiftBg[bigGiftPackEntity.ResName]);
+                _currentGiftItemList[i].SetGiftPackEntity(firstGiftPackEntity, _dicGiftBg[firstGiftPackEntity.ResName]);
                 _myGiftPackEntity[0] = _myGiftPackEntity[i];
-                _myGiftPackEntity[i] = bigGiftPackEntity;
+                _myGiftPackEntity[i] = firstGiftPackEntity;
                 break;
             }
         }
@@ -279,16 +279,16 @@ public class GiftsWidget : MonoBehaviour
     /// </summary>
     private void GetTheGunGift(string _ResName)
     {
-        GiftPackEntity bigGiftPackEntity = null;
+        GiftPackEntity firstGiftPackEntity = null;
         for (int i = 0; i < _myGiftPackEntity.Count; i++)
         {
             if (_myGiftPackEntity[i].GiftGun != null && _myGiftPackEntity[i].GiftGun.ResName == _ResName)
             {
-                bigGiftPackEntity = _myGiftPackEntity[0];
+                firstGiftPackEntity = _myGiftPackEntity[0];
                 _currentGiftItemList[0].SetGiftPackEntity(_myGiftPackEntity[i], _dicGiftBg[_myGiftPackEntity[i].ResName]);
-                _currentGiftItemList[i].SetGiftPackEntity(bigGiftPackEntity, _dicGiftBg[bigGiftPackEntity.ResName]);
+                _currentGiftItemList[i].SetGiftPackEntity(firstGiftPackEntity, _dicGiftBg[firstGiftPackEntity.ResName]);
                 _myGiftPackEntity[0] = _myGiftPackEntity[i];
-                _myGiftPackEntity[i] = bigGiftPackEntity;
+                _myGiftPackEntity[i] = firstGiftPackEntity;
                 break;
             }
         }

@@ -21,7 +21,7 @@ public class IndianaItem : MonoBehaviour
 
     private LotteryGoods _endGoods;
 
-    private string[] _strArray;
+    private string[] _iconNameArray;
 
     private void Awake()
     {
@@ -35,10 +35,10 @@ public class IndianaItem : MonoBehaviour
 
         // Icons pool for random reel faces while spinning; taken once at Awake, so later changes
         // to GoodsList are not seen.
-        _strArray = new string[LotterySingleton.Instance.GoodsList.Count];
-        for (int i = 0; i < _strArray.Length; i++)
+        _iconNameArray = new string[LotterySingleton.Instance.GoodsList.Count];
+        for (int i = 0; i < _iconNameArray.Length; i++)
         {
-            _strArray[i] = LotterySingleton.Instance.GoodsList[i].IconName;
+            _iconNameArray[i] = LotterySingleton.Instance.GoodsList[i].IconName;
         }
 
         SetTexturePerfect();
@@ -67,8 +67,8 @@ public class IndianaItem : MonoBehaviour
                 _parentTra.localPosition = _parentOldPoint;
                 _currentLotteryIconName = _currentIconSprite.spriteName;
                 _nextIconSprite.spriteName = _currentLotteryIconName;
-                int index = Random.Range(0, _strArray.Length);
-                _currentIconSprite.spriteName = _strArray[index];
+                int index = Random.Range(0, _iconNameArray.Length);
+                _currentIconSprite.spriteName = _iconNameArray[index];
                 SetTexturePerfect();
             }
         }

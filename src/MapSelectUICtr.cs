@@ -46,7 +46,7 @@ public class MapSelectUICtr : MonoBehaviour {
         int _CurSelectLevel = HeroEntity.Instance.GetPlayerCanBestLastNormalLevelIndex();     //得到当前是的选择关卡的等级
         int _totalCount = 0;
         Transform _curSelectTra = null;
-        GameObject _MapItem = Resources.Load<GameObject>(_strPrefabPath);
+        GameObject _mapItemPrefab = Resources.Load<GameObject>(_strPrefabPath);
 
         MapItemCtr _eachMapItem = null;
         UIGrid _centorGrid = _centor.GetComponent<UIGrid>();
@@ -56,7 +56,7 @@ public class MapSelectUICtr : MonoBehaviour {
         // Chapter pages are added in dictionary order, and toggle index j must match page index j
         // for OnDrawItem.
         foreach (KeyValuePair<string ,List<OneMapData>> _item in MapSelectDataCtr.Instance.DicMapData) {
-            _eachMapItem = NGUITools.AddChild(_centor.gameObject , _MapItem).GetComponent<MapItemCtr>();
+            _eachMapItem = NGUITools.AddChild(_centor.gameObject , _mapItemPrefab).GetComponent<MapItemCtr>();
             _eachMapItem.Init(this, _item.Value);
             _centorGrid.AddChild(_eachMapItem.transform);
             _listMapItem.Add(_eachMapItem.gameObject);

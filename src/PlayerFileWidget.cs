@@ -134,11 +134,11 @@ public class PlayerFileWidget : MonoBehaviour
     /// </summary>
     private UIWidget InstantiateWidget(string viewPath)
     {
-        GameObject obj = Resources.Load(viewPath) as GameObject;
-        UIWidget widget = obj.GetComponent<UIWidget>();
+        GameObject prefab = Resources.Load(viewPath) as GameObject;
+        UIWidget widget = prefab.GetComponent<UIWidget>();
         UIWidget clone;
 
-        if (_haveWidgetDic.TryGetValue(obj.name,out clone))
+        if (_haveWidgetDic.TryGetValue(prefab.name,out clone))
         {
             clone.gameObject.SetActive(true);
         }
@@ -147,7 +147,7 @@ public class PlayerFileWidget : MonoBehaviour
             clone = NGUITools.AddChild(_rightWidget.gameObject, widget.gameObject).GetComponent<UIWidget>();
             // Anchors with zero offsets so the view fills RightWidget exactly.
             clone.SetAnchor(_rightWidget.gameObject, 0, 0, 0, 0);
-            _haveWidgetDic.Add(obj.name,clone);
+            _haveWidgetDic.Add(prefab.name,clone);
         }
 
         // Compared by name because a reused clone is the same object as _lastWidget and must stay
@@ -158,7 +158,7 @@ public class PlayerFileWidget : MonoBehaviour
         }
 
         //储存预制体
-        PushViewInUIDic(obj);
+        PushViewInUIDic(prefab);
 
         _lastWidget = clone;
         return clone;

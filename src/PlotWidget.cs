@@ -60,14 +60,14 @@ public class PlotWidget : MonoBehaviour
     /// </summary>
     void LoadTheDayItemNeedData(int first ,int end)
     {
-        GameObject obj = Resources.Load("UI/BeforeInGame/PlayerFile/PlotDayItem") as GameObject;
+        GameObject prefab = Resources.Load("UI/BeforeInGame/PlayerFile/PlotDayItem") as GameObject;
         for (int i = first; i <end; i++)
         {
             //创建第i天
-            GameObject game = NGUITools.AddChild(_grid.gameObject, obj);
-            _grid.AddChild(game.transform);
+            GameObject dayItemGo = NGUITools.AddChild(_grid.gameObject, prefab);
+            _grid.AddChild(dayItemGo.transform);
 
-            PlotDayItem _PlotDayItem = game.GetComponent<PlotDayItem>();
+            PlotDayItem _PlotDayItem = dayItemGo.GetComponent<PlotDayItem>();
 
             //设置_PlotDayItem
             MatchLevel _MatchLevel = GameSingleton.Instance.dicNormalMatchChapter[i];

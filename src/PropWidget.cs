@@ -80,14 +80,14 @@ public class PropWidget : MonoBehaviour
         _callBackMethodList.Add(_ShopPropItem.ClearShopNum);
         ShowPriceIconAndNum();
 
-        int num = 0;
+        int totalPrice = 0;
         foreach (KeyValuePair<ePropName, PropEntity> kv in PropEntityDic)
         {
             // Total is recomputed from scratch: price times quantity summed over all selected
             // items, e.g. 2 at 50 and 3 at 20 gives 160.
-            num += kv.Value.GoldCoinPrice * PropEntityNumDic[kv.Key];
+            totalPrice += kv.Value.GoldCoinPrice * PropEntityNumDic[kv.Key];
         }
-        _priceNum = num;
+        _priceNum = totalPrice;
         UpdateNumInfo();
     }
 
@@ -107,20 +107,20 @@ public class PropWidget : MonoBehaviour
         else
         {
             NGUITools.PlaySound(SoundSingleton.Instance.AudioClipDic["AllSounds/BeforeInGameSounds/get"]);
-            List<string> InfoArray = new List<string>();
+            List<string> infoList = new List<string>();
             foreach (KeyValuePair<ePropName,int> kv in PropEntityNumDic)
             {
                 // Items whose quantity was set back to 0 are paid for at price times 0 and left
                 // out of the received list.
                 if (0 < kv.Value)
                 {
-                    InfoArray.Add("Congratulations, you've got:" + PropEntityDic[kv.Key].Name + "*" + PropEntityNumDic[kv.Key]);
+                    infoList.Add("Congratulations, you've got:" + PropEntityDic[kv.Key].Name + "*" + PropEntityNumDic[kv.Key]);
                 }
             }
 
-            if (0 < InfoArray.Count)
+            if (0 < infoList.Count)
             {
-                InfoSingleton.Instance.Add(InfoArray.ToArray());
+                InfoSingleton.Instance.Add(infoList.ToArray());
             }
         }
 
@@ -170,7 +170,7 @@ public class PropWidget : MonoBehaviour
         PropEntity[] tempPropEntityArray = HeroEntity.Instance.MyPropList.ToArray();
         for (int i = 0; i < pageCount; i++)
         {
-            ShopPropPageItem shopPPItem = NGUITools.AddChild(_grid.gameObject, Resources.Load("UI/BeforeInGame/Shop/ShopPropPageItem") as GameObject).GetComponent<ShopPropPageItem>();
+            ShopPropPageItem pageItem = NGUITools.AddChild(_grid.gameObject, Resources.Load("UI/BeforeInGame/Shop/ShopPropPageItem") as GameObject).GetComponent<ShopPropPageItem>();
             PropEntity[] tempArray = new PropEntity[eachPageCount];
             if (endPageCount != 0)
             {
@@ -185,7 +185,7 @@ public class PropWidget : MonoBehaviour
                     tempArray[5] = tempPropEntityArray[i * eachPageCount + 5];
                     // Full pages fill all six slots; the last partial page passes how many slots
                     // are filled out of six, the rest left null.
-                    shopPPItem.SetShopPropItem(tempArray, eachPageCount, eachPageCount);
+                    pageItem.SetShopPropItem(tempArray, eachPageCount, eachPageCount);
                 }
                 //如果为最后一页，且不齐
                 if (i == pageCount - 1)
@@ -194,7 +194,7 @@ public class PropWidget : MonoBehaviour
                     {
                         tempArray[j] = tempPropEntityArray[i * eachPageCount + j];
                     }
-                    shopPPItem.SetShopPropItem(tempArray, endPageCount, eachPageCount);
+                    pageItem.SetShopPropItem(tempArray, endPageCount, eachPageCount);
                 }
             }
             else
@@ -205,9 +205,9 @@ public class PropWidget : MonoBehaviour
                 tempArray[3] = tempPropEntityArray[i * eachPageCount + 3];
                 tempArray[4] = tempPropEntityArray[i * eachPageCount + 4];
                 tempArray[5] = tempPropEntityArray[i * eachPageCount + 5];
-                shopPPItem.SetShopPropItem(tempArray, eachPageCount, eachPageCount);
+                pageItem.SetShopPropItem(tempArray, eachPageCount, eachPageCount);
             }
-            _grid.AddChild(shopPPItem.transform);
+            _grid.AddChild(pageItem.transform);
         }
     }
 

@@ -165,14 +165,14 @@ public class ShopWidget : MonoBehaviour {
 	/// </summary>
 	private UIWidget InstantiateWidget(string viewPath)
 	{
-		GameObject _GameObject;
-		_GameObject = Resources.Load (viewPath) as GameObject;
+		GameObject prefab;
+		prefab = Resources.Load (viewPath) as GameObject;
 		
 		
-		var newWidget = _GameObject.GetComponent<UIWidget> ();
+		var newWidget = prefab.GetComponent<UIWidget> ();
 		
 		UIWidget widget;
-		if(_haveWidgetDic.TryGetValue(_GameObject.name,out widget))
+		if(_haveWidgetDic.TryGetValue(prefab.name,out widget))
 		{
 			widget.gameObject.SetActive (true);
 		}else
@@ -180,7 +180,7 @@ public class ShopWidget : MonoBehaviour {
 			widget = NGUITools.AddChild (_rightWidget.gameObject, newWidget.gameObject).GetComponent<UIWidget>();
 			// Zero anchor offsets make the new view fill the right panel exactly.
 			widget.SetAnchor (_rightWidget.gameObject, 0, 0, 0, 0);
-			_haveWidgetDic.Add (_GameObject.name,widget);
+			_haveWidgetDic.Add (prefab.name,widget);
 		}
 		
 		
@@ -192,7 +192,7 @@ public class ShopWidget : MonoBehaviour {
 		
 		// Only the first prefab under each name is stored in the shared dictionary; later ones are
 		// ignored.
-		PushViewInUIDic (_GameObject);
+		PushViewInUIDic (prefab);
 		
 		_lastWidget = widget;
 		return widget;

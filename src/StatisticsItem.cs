@@ -48,9 +48,9 @@ public class StatisticsItem : MonoBehaviour
                 //劇情進度,解鎖了XX/Total%
                 _nameLabel.text = "Unlocked Plot";
                 // Both counts take the normal and the special (endless) levels.
-                int _Num = HeroEntity.Instance.GetHaveOpenNormalLevelNum() + HeroEntity.Instance.GetHaveOpenSpecialLevelNum();
-                int _Num2 = GameSingleton.Instance.dicNormalMatchChapter.Count + GameSingleton.Instance.dicCarEndLessMatchChapter.Count + GameSingleton.Instance.dicGunEndLessMatchChaper.Count;
-                _concreteInfoLabel.text = _Num + "/" + _Num2;
+                int _openLevelNum = HeroEntity.Instance.GetHaveOpenNormalLevelNum() + HeroEntity.Instance.GetHaveOpenSpecialLevelNum();
+                int _allLevelNum = GameSingleton.Instance.dicNormalMatchChapter.Count + GameSingleton.Instance.dicCarEndLessMatchChapter.Count + GameSingleton.Instance.dicGunEndLessMatchChaper.Count;
+                _concreteInfoLabel.text = _openLevelNum + "/" + _allLevelNum;
                 break;
             case eStatisticsType.eKillNPC:
                 //杀掉NPC個數
@@ -67,16 +67,16 @@ public class StatisticsItem : MonoBehaviour
                 _nameLabel.text = "Firearm";
                 // Shows the number of guns owned out of all guns defined in dicGunEntity, for
                 // example 3/12.
-                string _StatisticsLabel = HeroEntity.Instance.GetHaveGunNum().ToString();
-                string _StatisticsLabel2 = GameSingleton.Instance.dicGunEntity.Count.ToString();
-                _concreteInfoLabel.text = _StatisticsLabel + "/" + _StatisticsLabel2;
+                string _haveGunNum = HeroEntity.Instance.GetHaveGunNum().ToString();
+                string _allGunNum = GameSingleton.Instance.dicGunEntity.Count.ToString();
+                _concreteInfoLabel.text = _haveGunNum + "/" + _allGunNum;
                 break;
             case eStatisticsType.eHaveCar:
                 //已拥有载具数量
                 _nameLabel.text = "Vehicle";
-                string CarNum = HeroEntity.Instance.GetHaveCarNum().ToString();
-                string CarNum2 = GameSingleton.Instance.dicCarEntity.Count.ToString();
-                _concreteInfoLabel.text = CarNum + "/" + CarNum2;
+                string _haveCarNum = HeroEntity.Instance.GetHaveCarNum().ToString();
+                string _allCarNum = GameSingleton.Instance.dicCarEntity.Count.ToString();
+                _concreteInfoLabel.text = _haveCarNum + "/" + _allCarNum;
                 break;
             case eStatisticsType.eGetGoldStar:
                 //獲得金星个数,
