@@ -84,7 +84,7 @@ public class PlayerFileWidget : MonoBehaviour
         // _lastTween is overwritten.
         MoveBtn(_headTween, _lastTween);
         _lastTween = _headTween;
-        WaitTimeToCanClick(_headBtn);
+        EnableAllTabsButCurrent(_headBtn);
     }
 
     
@@ -95,7 +95,7 @@ public class PlayerFileWidget : MonoBehaviour
         InstantiateWidget("UI/BeforeInGame/PlayerFile/PlotWidget");
         MoveBtn(_plotTween, _lastTween);
         _lastTween = _plotTween;
-        WaitTimeToCanClick(_plotBtn);
+        EnableAllTabsButCurrent(_plotBtn);
     }
 
     //点击武装
@@ -105,7 +105,7 @@ public class PlayerFileWidget : MonoBehaviour
         InstantiateWidget("UI/BeforeInGame/PlayerFile/ArmedWidget");
         MoveBtn(_armedTween, _lastTween);
         _lastTween = _armedTween;
-        WaitTimeToCanClick(_armedBtn);
+        EnableAllTabsButCurrent(_armedBtn);
     }
 
     //点击统计
@@ -115,7 +115,7 @@ public class PlayerFileWidget : MonoBehaviour
         InstantiateWidget("UI/BeforeInGame/PlayerFile/StatisticsWidget");
         MoveBtn(_statisticsTween, _lastTween);
         _lastTween = _statisticsTween;
-        WaitTimeToCanClick(_statisticsBtn);
+        EnableAllTabsButCurrent(_statisticsBtn);
     }
 
     //点击退出
@@ -191,7 +191,7 @@ public class PlayerFileWidget : MonoBehaviour
     }
 
     //当前按钮禁用，其余按钮可用
-    private void WaitTimeToCanClick(UIButton _UIButton)
+    private void EnableAllTabsButCurrent(UIButton _UIButton)
     {
         // Disables the tab that is already open and enables the others, so clicking the open tab
         // does nothing.

@@ -7,7 +7,7 @@ public class RPGHangerAnimCtr : MonoBehaviour
     /// <summary>
     /// The default clip name, "Take 001".
     /// </summary>
-    private string _defaultStr = "Take 001";
+    private string _defaultClipName = "Take 001";
 
     private void Start()
     {
