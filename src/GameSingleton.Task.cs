@@ -33,8 +33,8 @@ public class TaskSingleton
             {
                 // Keys are the prefix, then the group index, then the task index, so group 2 task
                 // 3 reads "Task_IsFinshed23". A missing key reads 0, which means false.
-                this.MyTaskEntityList[i][j].IsFinshed = PlayerPrefs.GetInt("Task_IsFinshed" + i.ToString() + j.ToString(), 0) == 1 ? true : false;
-                this.MyTaskEntityList[i][j].IsGetReward = PlayerPrefs.GetInt("Task_IsGetRewarded_" + i.ToString() + j.ToString(), 0) == 1 ? true : false;
+                this.MyTaskEntityList[i][j].IsFinshed = PlayerPrefs.GetInt("Task_IsFinshed" + i.ToString() + j.ToString(), 0) == 1;
+                this.MyTaskEntityList[i][j].IsGetReward = PlayerPrefs.GetInt("Task_IsGetRewarded_" + i.ToString() + j.ToString(), 0) == 1;
             }
         }
     }
@@ -49,8 +49,8 @@ public class TaskSingleton
         {
             for (int j = 0; j < this.MyTaskEntityList[i].Length; j++)
             {
-                PlayerPrefs.SetInt("Task_IsFinshed"+i.ToString()+j.ToString(), this.MyTaskEntityList[i][j].IsFinshed==true?1:0);
-                PlayerPrefs.SetInt("Task_IsGetRewarded_" + i.ToString() + j.ToString(), this.MyTaskEntityList[i][j].IsGetReward==true?1:0);
+                PlayerPrefs.SetInt("Task_IsFinshed"+i.ToString()+j.ToString(), this.MyTaskEntityList[i][j].IsFinshed?1:0);
+                PlayerPrefs.SetInt("Task_IsGetRewarded_" + i.ToString() + j.ToString(), this.MyTaskEntityList[i][j].IsGetReward?1:0);
             }
         }
     }

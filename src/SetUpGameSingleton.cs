@@ -157,14 +157,14 @@ public class SetUpGameSingleton
     /// </summary>
     public void Get()
     {
-        _isBtnController = PlayerPrefs.GetInt("Key_SetUp_IsBtnController", 1) == 1 ? true : false;
-        _isNearView = PlayerPrefs.GetInt("Key_SetUp_IsNearView", 0) == 1 ? true : false;
-        _isOpenSoundEffect = PlayerPrefs.GetInt("Key_SetUp_IsOpenEffect", 1) == 1 ? true : false;
-        _isOpenSoundMisic = PlayerPrefs.GetInt("Key_SetUp_IsOpenMusic", 1) == 1 ? true : false;
-        _isEasyTouchController = PlayerPrefs.GetInt("Key_SetUp_IsEasyTouchController", 1) == 1 ? true : false;
+        _isBtnController = PlayerPrefs.GetInt("Key_SetUp_IsBtnController", 1) == 1;
+        _isNearView = PlayerPrefs.GetInt("Key_SetUp_IsNearView", 0) == 1;
+        _isOpenSoundEffect = PlayerPrefs.GetInt("Key_SetUp_IsOpenEffect", 1) == 1;
+        _isOpenSoundMisic = PlayerPrefs.GetInt("Key_SetUp_IsOpenMusic", 1) == 1;
+        _isEasyTouchController = PlayerPrefs.GetInt("Key_SetUp_IsEasyTouchController", 1) == 1;
         _touchVerticalPower = PlayerPrefs.GetFloat("Key_SetUp_TouchVerticalPower", 1);
         _touchHorizontalPower = PlayerPrefs.GetFloat("Key_SetUp_TouchHorizontalPower", 1);
-        _isUseTouch = PlayerPrefs.GetInt("Key_SetUp_IsUseTouch", 0) == 1 ? true : false;
+        _isUseTouch = PlayerPrefs.GetInt("Key_SetUp_IsUseTouch", 0) == 1;
     }
 
     public void Save()

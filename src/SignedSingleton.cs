@@ -132,7 +132,7 @@ public class SignedSingleton
     private void InitNowSignedEntityArray()
     {
         // Until SaveSingletonInfo has run, start week _index from day 1 with nothing claimed.
-        bool temp = PlayerPrefs.GetString("Signed_IsSaved") == "True" ? true : false;
+        bool temp = PlayerPrefs.GetString("Signed_IsSaved") == "True";
         if (!temp)
         {
             MyNowSignedQueue.Clear();
@@ -160,7 +160,7 @@ public class SignedSingleton
                 dayTemp = PlayerPrefs.GetInt("Signed_Day_" + i.ToString());
                 // Saved day numbers are 1 to 7, hence the minus one.
                 temp1 = AllSignedList[(_index * _oneSignedQueueCount) + (dayTemp - 1)];
-                isGetTemp = PlayerPrefs.GetString("Signed_IsGeted_" + i.ToString()) == "True" ? true : false;
+                isGetTemp = PlayerPrefs.GetString("Signed_IsGeted_" + i.ToString()) == "True";
                 temp1.isGet = isGetTemp;
                 temp1.Day = dayTemp;
                 MyNowSignedQueue.Enqueue(temp1);
