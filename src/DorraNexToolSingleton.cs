@@ -59,8 +59,7 @@ public class DorraNexToolSingleton {
         float _angle_z = _Normalized.z;
         // Only x and z of the direction are used, and y stays unchanged. For example, (1,2,3)
         // toward (0.6,0,0.8) with length 5 gives (4,2,7).
-        Vector3 _needPos = new Vector3(_NowPos.x+_Lenth*_angle_x,_NowPos.y,_NowPos.z+_Lenth*_angle_z);
-        return _needPos;
+        return new Vector3(_NowPos.x+_Lenth*_angle_x,_NowPos.y,_NowPos.z+_Lenth*_angle_z);
     }
 
 
@@ -100,7 +99,6 @@ public class DorraNexToolSingleton {
         // (640,180) becomes (0,0).
         float xPos = _Pos.x-0.5f*xRate;
         float yPos= _Pos.y-0.25f*yRate;
-        Vector3 _NGUIpos = new Vector3(xPos,yPos,0f);
-        return _NGUIpos;
+        return new Vector3(xPos,yPos,0f);
     }
 }

@@ -22,8 +22,7 @@ public class FloatLerpSingleton : MonoBehaviour
         Vector3 HopePos=new Vector3(UIAdaptiveCtr.Instance.DesignWidth,UIAdaptiveCtr.Instance.DesignHeight,0);
         // Scales screen pixels to the design size, then moves the origin to the centre of the
         // design area. With 960x540, (480, 270) becomes (0, 0).
-        Vector3 HopeReturnPos = new Vector3(_Pos.x / UIAdaptiveCtr.Instance.ScaleWidth - (HopePos.x / 2), _Pos.y / UIAdaptiveCtr.Instance.ScaleHeight - (HopePos.y  /2), 0);
-        return HopeReturnPos;
+        return new Vector3(_Pos.x / UIAdaptiveCtr.Instance.ScaleWidth - (HopePos.x / 2), _Pos.y / UIAdaptiveCtr.Instance.ScaleHeight - (HopePos.y  /2), 0);
     }
 }
 //希望此脚本可以复用

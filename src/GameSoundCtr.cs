@@ -113,8 +113,6 @@ public class GameSoundCtr : MonoBehaviour {
         _levelBgSource = GameManager.Instance.GMRes.gameObject.AddComponent<AudioSource>();
         _levelBgSource.playOnAwake = false;
         _levelBgSource.loop = true;
-        List<AudioClip> _list = new List<AudioClip>();
-        AudioClip[] _array = Resources.LoadAll<AudioClip>("AllSounds/Sounds/Music/InGame");
-        _levelBgClipArray = _array;
+        _levelBgClipArray = Resources.LoadAll<AudioClip>("AllSounds/Sounds/Music/InGame");
     }
 }

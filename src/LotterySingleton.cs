@@ -52,8 +52,7 @@ public class LotterySingleton{
     /// <returns></returns>
     public LotteryGoods IndianaStartNoMoney(){
         UpdateGoodsInList();
-        LotteryGoods tempLotteryGoods = RandomInsLottery();
-        return tempLotteryGoods;
+        return RandomInsLottery();
     }
     /// <summary>
     /// 返回出来的物品

@@ -143,11 +143,7 @@ public class ParticleSingleton
 
     private GameObject InstantiateTheEffect(eParticleType _eParticleType)
     {
-        GameObject TheEffectGO = null;
-
-        TheEffectGO = Object.Instantiate(GetEffectPrefab(_eParticleType)) as GameObject;
-
-        return TheEffectGO;
+        return Object.Instantiate(GetEffectPrefab(_eParticleType)) as GameObject;
     } 
     #endregion
 

@@ -193,8 +193,7 @@ public class MatchLevel
     /// </summary>
     public SceneLoadType GetScenesInfoByScenesName(string _SceneName)
     {
-        SceneLoadType _SceneLoadType = GameSingleton.Instance.dicSceneInfo[_SceneName].LoadType;
-        return _SceneLoadType;
+        return GameSingleton.Instance.dicSceneInfo[_SceneName].LoadType;
     }
 
 }

@@ -124,8 +124,7 @@ public class SignedSingleton
 
         foreach (KeyValuePair<int, SignedEntity> item in GameSingleton.Instance.dicSignedEntity)
         {
-            SignedEntity temp = new SignedEntity(item.Value.Id,item.Value.EntityType,item.Value.IconName,item.Value.Name,item.Value.Des,item.Value.Count,item.Value.ePropName);
-            AllSignedList.Add(temp);
+            AllSignedList.Add(new SignedEntity(item.Value.Id,item.Value.EntityType,item.Value.IconName,item.Value.Name,item.Value.Des,item.Value.Count,item.Value.ePropName));
         }
     }
 

@@ -94,8 +94,7 @@ public class SoundSingleton {
     /// </summary>
     public AudioClip GetEffectBgClip(string _ResName) {
         string path = "AllSounds/Sounds/Car/EffectBg" + _ResName + "/EffectBg";
-        AudioClip clip = Resources.Load(path) as AudioClip;
-        return clip;
+        return Resources.Load(path) as AudioClip;
     }
 
     /// <summary>
@@ -105,8 +104,7 @@ public class SoundSingleton {
     /// </summary>
     public AudioClip GetGunShootingClip(string _ResName) {
         string path = "AllSounds/Sounds/Gun/" + _ResName + "/eShooting/Shooting";
-        AudioClip clip = Resources.Load(path) as AudioClip;
-        return clip;
+        return Resources.Load(path) as AudioClip;
     }
 
     /// <summary>
@@ -115,8 +113,7 @@ public class SoundSingleton {
     /// </summary>
     public AudioClip GetGunChangeCartridgeClip(string _ResName) {
         string path = "AllSounds/Sounds/Gun/" + _ResName + "/eChangeCartridge/ChangeCartridge";
-        AudioClip clip = Resources.Load(path) as AudioClip;
-        return clip;
+        return Resources.Load(path) as AudioClip;
     }
 
     /// <summary>
@@ -124,8 +121,7 @@ public class SoundSingleton {
     /// no key like that has been added to the dictionary.
     /// </summary>
     public AudioClip GetTutorialClip(int _Index) {
-		AudioClip clip = AudioClipDic[_Index.ToString()];
-		return clip;
+		return AudioClipDic[_Index.ToString()];
 	}
 
     public string LetIntToString(int _Index) {

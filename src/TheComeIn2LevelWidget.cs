@@ -21,9 +21,8 @@ public class TheComeIn2LevelWidget : TheCourseWidget
     void Update()
     {
         base.Update();
-        Vector3 _ClickPos = Input.mousePosition;
         // The UI raycast runs every frame, even with no click.
-        GameObject _ClickGo = UICamera.Raycast(_ClickPos) ? UICamera.lastHit.collider.gameObject : null;
+        GameObject _ClickGo = UICamera.Raycast(Input.mousePosition) ? UICamera.lastHit.collider.gameObject : null;
         // Any click on a UI collider continues, except the one named Btn. That excludes the skip
         // button so only its own handler runs.
         if (Input.GetMouseButtonDown(0) && _ClickGo != null && !_ClickGo.name.Equals("Btn") && _isCan)
