@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DorraNexToolSingleton {
     private TextAsset _textAsset;
-    private string[] _str;
+    private string[] _noShowWords;
     private DorraNexToolSingleton() {
         Init();
     }
@@ -75,11 +75,11 @@ public class DorraNexToolSingleton {
             // The comma-separated word list is loaded once, on the first call. Any entry found as
             // a substring rejects the text.
             _textAsset = Resources.Load<TextAsset>("NoShowText/NoShow");
-            _str = _textAsset.text.Split(',');
+            _noShowWords = _textAsset.text.Split(',');
         }
-        for (int i = 0; i < _str.Length; i++)
+        for (int i = 0; i < _noShowWords.Length; i++)
         {
-            if (_Str.Contains(_str[i]))
+            if (_Str.Contains(_noShowWords[i]))
             {
                 return false;
             }
@@ -93,12 +93,12 @@ public class DorraNexToolSingleton {
     /// <param name="_Pos">屏幕坐标</param>
     public Vector3 ScrenesPosToNGUIPos(Vector3 _Pos)
     {
-        float xRate = NGUITools.screenSize.x;
-        float yRate = NGUITools.screenSize.y;
+        float screenWidth = NGUITools.screenSize.x;
+        float screenHeight = NGUITools.screenSize.y;
         // The origin moves to half the width and a quarter of the height, so on a 1280x720 screen
         // (640,180) becomes (0,0).
-        float xPos = _Pos.x-0.5f*xRate;
-        float yPos= _Pos.y-0.25f*yRate;
+        float xPos = _Pos.x-0.5f*screenWidth;
+        float yPos= _Pos.y-0.25f*screenHeight;
         return new Vector3(xPos,yPos,0f);
     }
 }

@@ -61,7 +61,7 @@ public class TaskSingleton
     /// </summary>
     public bool GetRewardTask(TaskEntity _TaskEntity)
     {
-        bool Tmp=false;
+        bool IsClaimed=false;
         if(_TaskEntity.IsFinshed && !_TaskEntity.IsGetReward)
         {
             switch(_TaskEntity.RewardType)
@@ -81,17 +81,17 @@ public class TaskSingleton
                     break;
             }
             _TaskEntity.IsGetReward = true;
-            Tmp = true;
+            IsClaimed = true;
             HeroEntity.Instance.FinshTaskNum++;
         }
         else
         {
-            Tmp = false;
+            IsClaimed = false;
         }
         // This runs on both paths. It also stores IsFinshed flags set by CheckIsFinshTask, because
         // FinshTask does not save anything itself.
         SaveTaskInfo();
-        return Tmp;
+        return IsClaimed;
     }
 
 

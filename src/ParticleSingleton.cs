@@ -85,12 +85,12 @@ public class ParticleSingleton
         TempGO.transform.parent = _Tra.transform;
 
 
-        int renderQueueIndex = LayerMask.NameToLayer("NGUI");
+        int nguiLayer = LayerMask.NameToLayer("NGUI");
         Transform[] childTransforms = TempGO.GetComponentsInChildren<Transform>();
 
         foreach (Transform childTransform in childTransforms)
         { 
-            childTransform.gameObject.layer = renderQueueIndex;
+            childTransform.gameObject.layer = nguiLayer;
         }
 
         return TempGO;
@@ -107,12 +107,12 @@ public class ParticleSingleton
         TempGO.transform.localPosition = Vector3.zero;
         TempGO.transform.localScale = Vector3.one;
 
-        int renderQueueIndex = LayerMask.NameToLayer("NGUI");
+        int nguiLayer = LayerMask.NameToLayer("NGUI");
         Transform[] childTransforms = TempGO.GetComponentsInChildren<Transform>();
 
         foreach (Transform childTransform in childTransforms)
         {
-            childTransform.gameObject.layer = renderQueueIndex;
+            childTransform.gameObject.layer = nguiLayer;
         }
 
         return TempGO;
@@ -129,12 +129,12 @@ public class ParticleSingleton
         TempGO.transform.localPosition = Vector3.zero;
         TempGO.transform.localScale = Vector3.one;
 
-        int renderQueueIndex = LayerMask.NameToLayer("NGUI");
+        int nguiLayer = LayerMask.NameToLayer("NGUI");
         Transform[] childTransforms = TempGO.GetComponentsInChildren<Transform>();
 
         foreach (Transform childTransform in childTransforms)
         {
-            childTransform.gameObject.layer = renderQueueIndex;
+            childTransform.gameObject.layer = nguiLayer;
         }
 
         return TempGO;
@@ -560,14 +560,14 @@ public class ParticleSingleton
 
         // Several types can load the same prefab, so this type's settings go on it at every
         // request, just before the caller instantiates it.
-        TheEffectCtr ParticleTest = TheEffectGO.GetComponent<TheEffectCtr>();
-        if (ParticleTest == null)
+        TheEffectCtr EffectCtr = TheEffectGO.GetComponent<TheEffectCtr>();
+        if (EffectCtr == null)
         {
-            ParticleTest = TheEffectGO.AddComponent<TheEffectCtr>();
+            EffectCtr = TheEffectGO.AddComponent<TheEffectCtr>();
         }
 
-        ParticleTest.IsLoop = _IsLoop;
-        ParticleTest.SurivalTime = _SurivalTime;
+        EffectCtr.IsLoop = _IsLoop;
+        EffectCtr.SurivalTime = _SurivalTime;
            
         return TheEffectGO;
     }

@@ -627,8 +627,8 @@ public class PaySingleton {
 
     public void GetDiammon(object _Diammon)
     { 
-        int TempGold = int.Parse(_Diammon.ToString());
-        GetDiammon(TempGold);
+        int TempDiammon = int.Parse(_Diammon.ToString());
+        GetDiammon(TempDiammon);
     }
     #endregion
 }

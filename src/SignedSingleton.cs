@@ -131,8 +131,8 @@ public class SignedSingleton
     private void InitNowSignedEntityArray()
     {
         // Until SaveSingletonInfo has run, start week _index from day 1 with nothing claimed.
-        bool temp = PlayerPrefs.GetString("Signed_IsSaved") == "True";
-        if (!temp)
+        bool isSaved = PlayerPrefs.GetString("Signed_IsSaved") == "True";
+        if (!isSaved)
         {
             MyNowSignedQueue.Clear();
             for (int i = 0; i < _oneSignedQueueCount; i++)
@@ -150,7 +150,7 @@ public class SignedSingleton
         }
         else
         {
-            SignedEntity temp1 = null;
+            SignedEntity entityTemp = null;
             bool isGetTemp = false;
             int dayTemp = 0;
             this._index = PlayerPrefs.GetInt("Signed_WeekIndex");
@@ -158,11 +158,11 @@ public class SignedSingleton
             {
                 dayTemp = PlayerPrefs.GetInt("Signed_Day_" + i.ToString());
                 // Saved day numbers are 1 to 7, hence the minus one.
-                temp1 = AllSignedList[(_index * _oneSignedQueueCount) + (dayTemp - 1)];
+                entityTemp = AllSignedList[(_index * _oneSignedQueueCount) + (dayTemp - 1)];
                 isGetTemp = PlayerPrefs.GetString("Signed_IsGeted_" + i.ToString()) == "True";
-                temp1.isGet = isGetTemp;
-                temp1.Day = dayTemp;
-                MyNowSignedQueue.Enqueue(temp1);
+                entityTemp.isGet = isGetTemp;
+                entityTemp.Day = dayTemp;
+                MyNowSignedQueue.Enqueue(entityTemp);
             }
 
             this._index = PlayerPrefs.GetInt("Signed_WeekIndex");
