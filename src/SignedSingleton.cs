@@ -243,7 +243,7 @@ public class SignedSingleton
     {
         // The claimed head moves to the back, so the queue head is always the next day to claim.
         SignedEntity tempLast = (SignedEntity)MyNowSignedQueue.Dequeue();
-        if (tempLast.Day == 7)
+        if (tempLast.Day == _oneSignedQueueCount)
         {
             _index++;
             // Wraps the week, e.g. 21 entries give 3 weeks and index 3 goes back to 0; fewer than
