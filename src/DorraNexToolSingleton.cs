@@ -55,11 +55,11 @@ public class DorraNexToolSingleton {
     /// <returns></returns>
     public Vector3 GetNeedPoint(Vector3 _NowPos,Vector3 _Normalized,float _Lenth)
     {
-        float _angle_x = _Normalized.x;
-        float _angle_z = _Normalized.z;
+        float _dir_x = _Normalized.x;
+        float _dir_z = _Normalized.z;
         // Only x and z of the direction are used, and y stays unchanged. For example, (1,2,3)
         // toward (0.6,0,0.8) with length 5 gives (4,2,7).
-        return new Vector3(_NowPos.x+_Lenth*_angle_x,_NowPos.y,_NowPos.z+_Lenth*_angle_z);
+        return new Vector3(_NowPos.x+_Lenth*_dir_x,_NowPos.y,_NowPos.z+_Lenth*_dir_z);
     }
 
 

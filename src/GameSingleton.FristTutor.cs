@@ -19,10 +19,10 @@ public class FloatLerpSingleton : MonoBehaviour
     //直转NGUI坐标系，根据实验看来，NGUI里面长宽的比例只是960/540，即希望你的设计尺寸比例就是这个比例960/540
     public Vector3 InputMousePositionConverToNGUIPoint(Vector3 _Pos)
     {
-        Vector3 HopePos=new Vector3(UIAdaptiveCtr.Instance.DesignWidth,UIAdaptiveCtr.Instance.DesignHeight,0);
+        Vector3 DesignSize=new Vector3(UIAdaptiveCtr.Instance.DesignWidth,UIAdaptiveCtr.Instance.DesignHeight,0);
         // Scales screen pixels to the design size, then moves the origin to the centre of the
         // design area. With 960x540, (480, 270) becomes (0, 0).
-        return new Vector3(_Pos.x / UIAdaptiveCtr.Instance.ScaleWidth - (HopePos.x / 2), _Pos.y / UIAdaptiveCtr.Instance.ScaleHeight - (HopePos.y  /2), 0);
+        return new Vector3(_Pos.x / UIAdaptiveCtr.Instance.ScaleWidth - (DesignSize.x / 2), _Pos.y / UIAdaptiveCtr.Instance.ScaleHeight - (DesignSize.y  /2), 0);
     }
 }
 //希望此脚本可以复用
