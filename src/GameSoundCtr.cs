@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Plays in-level sounds; Instance is set in Awake, so the last object to wake becomes Instance.
