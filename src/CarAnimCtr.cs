@@ -77,7 +77,7 @@ public class CarAnimCtr : MonoBehaviour
     /// </summary>
     IEnumerator Play(Animation animation, string clipName, bool useTimeScale, System.Action<PropEntity> _Action=null, PropEntity _PropEntity=null)
     {
-        if (useTimeScale == false)
+        if (!useTimeScale)
         {
             AnimationState _currState = animation[clipName];
 

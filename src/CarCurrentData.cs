@@ -175,7 +175,7 @@ public class CarCurrentData
 
                 }
             }
-            else if (_CarModeGameBoxCtr.PlayMode == this.PlayMode && _CarModeGameBoxCtr.IsEndLess == false)
+            else if (_CarModeGameBoxCtr.PlayMode == this.PlayMode && !_CarModeGameBoxCtr.IsEndLess)
             {
                 _gameBoxGroups[i].gameObject.SetActive(true);
 

@@ -77,7 +77,7 @@ public class CarModeController
     {
         // The timer runs only after SpeedModeStartNoteTime and stops while IsPauseNoteTime is set.
         // It adds Time.deltaTime, so it also freezes while timeScale is 0.
-        if (_speedMode == true && IsPauseNoteTime == false)
+        if (_speedMode && !IsPauseNoteTime)
         {
             SpeedTimer += Time.deltaTime;
             // Once the limit is reached this fires each frame until the death state stops the

@@ -74,7 +74,7 @@ public class CarModeRotate : MonoBehaviour
             return;
         }
 
-        if (_isAndroid == false)
+        if (!_isAndroid)
         {
             WindrowOperation();
         }

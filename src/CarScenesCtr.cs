@@ -68,7 +68,7 @@ public class CarScenesCtr : MonoBehaviour
             {
                 // Only obstacle boxes of the current play mode on a non-endless map are tracked
                 // for reset. Every other box has its children hidden.
-                if (_gameBoxCtrArray[i].PlayMode == _currentPlayMode && _gameBoxCtrArray[i].IsEndLess == false)
+                if (_gameBoxCtrArray[i].PlayMode == _currentPlayMode && !_gameBoxCtrArray[i].IsEndLess)
                 {
                     for (int j = 0, jMax = _gameBoxCtrArray[i].transform.childCount; j < jMax; j++)
                     {
@@ -148,12 +148,12 @@ public class CarScenesCtr : MonoBehaviour
     {
         // The Middle branch needs IsEnterMiddle true and IsEnterHight false. When both are true,
         // neither branch matches and the code falls through to a reset.
-        if (_isCarEndLess == true && GameManager.Instance.IsEnterMiddle == true && GameManager.Instance.IsEnterHight == false && _isEnterMiddleDynamic == false)
+        if (_isCarEndLess && GameManager.Instance.IsEnterMiddle && !GameManager.Instance.IsEnterHight && !_isEnterMiddleDynamic)
         {
             _isEnterMiddleDynamic = true;
             DesignCarEndLessStyle(eStyle.Middle);
         }
-        else if (_isCarEndLess == true && GameManager.Instance.IsEnterMiddle == false && GameManager.Instance.IsEnterHight == true && _isEnterHightDynamic == false)
+        else if (_isCarEndLess && !GameManager.Instance.IsEnterMiddle && GameManager.Instance.IsEnterHight && !_isEnterHightDynamic)
         {
             _isEnterHightDynamic = true;
             DesignCarEndLessStyle(eStyle.Hight);
@@ -171,12 +171,12 @@ public class CarScenesCtr : MonoBehaviour
     /// </summary>
     public void ChangeMapStatic()
     {
-        if (_isCarEndLess == true && GameManager.Instance.IsEnterMiddle == true && GameManager.Instance.IsEnterHight == false && _isEnterMiddleStatic == false)
+        if (_isCarEndLess && GameManager.Instance.IsEnterMiddle && !GameManager.Instance.IsEnterHight && !_isEnterMiddleStatic)
         {
             _isEnterMiddleStatic = true;
             DesignCarEndLessStyle(eStyle.Middle);
         }
-        else if (_isCarEndLess == true && GameManager.Instance.IsEnterMiddle == false && GameManager.Instance.IsEnterHight == true && _isEnterHightStatic == false)
+        else if (_isCarEndLess && !GameManager.Instance.IsEnterMiddle && GameManager.Instance.IsEnterHight && !_isEnterHightStatic)
         {
             _isEnterHightStatic = true;
             DesignCarEndLessStyle(eStyle.Hight);
@@ -247,7 +247,7 @@ public class CarScenesCtr : MonoBehaviour
                 }
             }
 
-            if (IsNeed == false)
+            if (!IsNeed)
             {
                 GroupPointsMng GroupMng = temp.GetComponent<GroupPointsMng>();
                 int lenth = GroupMng.Num;
@@ -288,7 +288,7 @@ public class CarScenesCtr : MonoBehaviour
                 foreach (KeyValuePair<string, Transform> PointContent in temp.dicPointTransformByStr)
                 {
                     PointsContentMng pointMng = PointContent.Value.gameObject.GetComponent<PointsContentMng>();
-                    if (pointMng.IsNeed == true)
+                    if (pointMng.IsNeed)
                     {
                         eEntityType EntityType = pointMng.EntityTypeArray[UnityEngine.Random.Range(0, pointMng.EntityTypeArray.Length)];
                         switch (EntityType)
@@ -325,7 +325,7 @@ public class CarScenesCtr : MonoBehaviour
                 }
             }
 
-            if (IsNeed == false)
+            if (!IsNeed)
             {
                 GroupPointsMng GroupMng = temp.GetComponent<GroupPointsMng>();
                 int lenth = GroupMng.Num;
@@ -360,7 +360,7 @@ public class CarScenesCtr : MonoBehaviour
                 foreach (KeyValuePair<string, Transform> PointContent in temp.dicPointTransformByStr)
                 {
                     PointsContentMng pointMng = PointContent.Value.gameObject.GetComponent<PointsContentMng>();
-                    if (pointMng.IsNeed == true)
+                    if (pointMng.IsNeed)
                     {
                         eEntityType EntityType = pointMng.EntityTypeArray[UnityEngine.Random.Range(0, pointMng.EntityTypeArray.Length)];
                         switch (EntityType)
@@ -533,7 +533,7 @@ public class CarScenesCtr : MonoBehaviour
         NPCEntity _Entity = null;
         _Entity = _NPCEntityArray[UnityEngine.Random.Range(0, _NPCEntityArray.Length)];
         
-        if (_IsHaveOldNPC == false)
+        if (!_IsHaveOldNPC)
         {
             // Makes up to 10 rerolls to avoid "JMS_A_03". After 10 misses that NPC is kept anyway.
             for (int i = 0; i < 10; i++)
@@ -627,7 +627,7 @@ public class CarScenesCtr : MonoBehaviour
         _gameBoxCtrArray = transform.GetComponentsInChildren<CarModeGameBoxCtr>();
         for (int i = 0, iMax = _gameBoxCtrArray.Length; i < iMax; i++)
         {
-            if (_gameBoxCtrArray[i].Style == _Style && _gameBoxCtrArray[i].IsEndLess == true)
+            if (_gameBoxCtrArray[i].Style == _Style && _gameBoxCtrArray[i].IsEndLess)
             {
                 for (int j = 0, jMax = _gameBoxCtrArray[i].transform.childCount; j < jMax; j++)
                 {

@@ -98,7 +98,7 @@ public class SolveCarQuestion : MonoBehaviour
                 _position = transform.position;
             }
 
-            if (_isInvert == false)
+            if (!_isInvert)
             {
                 _invertTimer += Time.deltaTime;
                 if (_invertTime <= _invertTimer)

@@ -8,7 +8,7 @@ public class SpawPointManager : MonoBehaviour {
 		
 	 
 		// Drawn only in the editor. Every element of points must be assigned.
-		if(Application.isPlaying == false){
+		if(!Application.isPlaying){
 			var lenght  = points.Length;
 			for(var i=0;i<lenght;i++){
 				Gizmos.DrawIcon(points[i].position,"icon_spawnpoint.tif", false);

@@ -46,7 +46,7 @@ public class WayPointManager : MonoBehaviour {
 		
 		foreach ( Transform child in Objects )
 		{
-			if ( dicPointTransformByStr.ContainsKey(child.gameObject.name) == false )
+			if ( !dicPointTransformByStr.ContainsKey(child.gameObject.name) )
 			{
 				dicPointTransformByStr.Add(child.gameObject.name , child );
 			}
