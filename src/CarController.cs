@@ -288,7 +288,7 @@ public class CarController : MonoBehaviour
         if (GameManager.Instance.CarModeCtrl != null)
         {
             GameStatusController _gmStatusController = GameManager.Instance.CarModeCtrl.GmStatusController;
-            if (_gmStatusController.CurrentStatus == _gmStatusController.GmStatusItem[1])
+            if (_gmStatusController.CurrentStatus == _gmStatusController.GmStatusItem[(int)eGameStatus.Gaming])
             {
                 _noteDistanceTimer += Time.deltaTime;
             }

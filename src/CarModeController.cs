@@ -136,7 +136,7 @@ public class CarModeController
     public void PauseGame()
     {
         // Index 2 of GmStatusItem is the state whose enter handler pauses the game.
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[2]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Paused]);
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ public class CarModeController
     {
         // Index 1 is the playing state; its enter handler resumes according to the state it came
         // from.
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[1]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Gaming]);
     }
 
     /// <summary>
@@ -176,7 +176,7 @@ public class CarModeController
         {
             SpeedModeStartNoteTime();
         }
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[1]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Gaming]);
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public class CarModeController
 
         _ePlayerDeadReason = _PlayerDeadReason;
 
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[4]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.HeroDie]);
     }
 
     /// <summary>
@@ -212,7 +212,7 @@ public class CarModeController
 
         // Index 3 is the finished state; entering it from playing either switches mode or passes
         // the level.
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[3]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Over]);
     }
 
     /// <summary>
@@ -299,7 +299,7 @@ public class CarModeController
     public void UsePropMethodByPlayer(PropEntity _PropEntity)
     {
         // Props can be used only in the playing state; null entities are ignored.
-        if (GmStatusController.CurrentStatus == GmStatusController.GmStatusItem[1] && _PropEntity != null)
+        if (GmStatusController.CurrentStatus == GmStatusController.GmStatusItem[(int)eGameStatus.Gaming] && _PropEntity != null)
         {
             _PropEntity.UseProp();
         }
@@ -380,7 +380,7 @@ public class CarModeController
         // enabled.
         GameManager.Instance.GameUIController.CarUI.ShowUITweenMethod();
 
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[1]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Gaming]);
     }
 
 

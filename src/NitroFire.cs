@@ -40,7 +40,7 @@ public class NitroFire : MonoBehaviour
 		Vector3 cameraLocal = this.p.InverseTransformPoint(this.cameraTransform.position);
 		// Radians to degrees, measured from the parent's Y axis toward X; a camera at local (1, 1)
 		// gives 45. A turn about Z by the negative angle brings the local Y axis toward the camera.
-		float angle = Mathf.Atan2(cameraLocal.x, cameraLocal.y) * 57.29578f;
+		float angle = Mathf.Atan2(cameraLocal.x, cameraLocal.y) * Mathf.Rad2Deg;
 		Vector3 euler = this.t.localEulerAngles;
 		euler.z = -angle;
 		this.t.localEulerAngles = euler;
