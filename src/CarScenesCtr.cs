@@ -233,7 +233,6 @@ public class CarScenesCtr : MonoBehaviour
         for (int i = 0; i < lenth1; i++)
         {
             WayPointManager temp = _currentGroupPointManagerList[i];
-            GroupPointsMng GroupPointsMng = temp.GetComponent<GroupPointsMng>();
 
             // If any point in a group is marked IsNeed, the group spawns only at its marked
             // points. Otherwise it spawns Num random rolls.
@@ -314,7 +313,6 @@ public class CarScenesCtr : MonoBehaviour
     {
         foreach (WayPointManager temp in _WayPointManagerArray)
         {
-            GroupPointsMng GroupPointsMng = temp.GetComponent<GroupPointsMng>();
             bool IsNeed = false;
             foreach (KeyValuePair<string, Transform> PointContent in temp.dicPointTransformByStr)
             {

@@ -81,8 +81,7 @@ public class GroupsFactory
         WayPointManager[] _NeedWayPointManager = new WayPointManager[_NeedPointLineGo.Count];
         for (int i = 0; i < _NeedPointLineGo.Count; i++)
         {
-            WayPointManager _WPM = _NeedPointLineGo[i].GetComponent<WayPointManager>();
-            _NeedWayPointManager[i] = _WPM;
+            _NeedWayPointManager[i] = _NeedPointLineGo[i].GetComponent<WayPointManager>();
         }
 
         return _NeedWayPointManager;
@@ -166,7 +165,6 @@ public class GroupsFactory
         //实例化
         foreach (WayPointManager _WP in _WayPointManagerArray)
         {
-            GroupPointsMng _GroupPointsMng = _WP.GetComponent<GroupPointsMng>();
             bool _IsNeedSignLine = false;
             // A route with any point flagged IsNeed is spawned exactly at its flagged points;
             // otherwise random points are drawn.
@@ -405,10 +403,9 @@ public class GroupsFactory
                 }
             }
         }
-        NPCEntity _TmpNPCEntity = _NPCEntity;
-        NPCEntity _NewNPCEntity = new NPCEntity(_TmpNPCEntity.ResName, _TmpNPCEntity.Name, _TmpNPCEntity.Level, _TmpNPCEntity.RenderColor,
-                _TmpNPCEntity.NPCType, _TmpNPCEntity.RedValue, _TmpNPCEntity.Harm, _TmpNPCEntity.HarmDistance, _TmpNPCEntity.Score, _TmpNPCEntity.Speed, _TmpNPCEntity.deSpeed, _TmpNPCEntity.GmBoxEntity);
-        _NewNPCEntity.NPCGMObject = _TmpNPCEntity.NPCGMObject;
+        NPCEntity _NewNPCEntity = new NPCEntity(_NPCEntity.ResName, _NPCEntity.Name, _NPCEntity.Level, _NPCEntity.RenderColor,
+                _NPCEntity.NPCType, _NPCEntity.RedValue, _NPCEntity.Harm, _NPCEntity.HarmDistance, _NPCEntity.Score, _NPCEntity.Speed, _NPCEntity.deSpeed, _NPCEntity.GmBoxEntity);
+        _NewNPCEntity.NPCGMObject = _NPCEntity.NPCGMObject;
         _NewNPCEntity.NPCMode = _NPCMode;
         GameObject _GO = GameObject.Instantiate(_NewNPCEntity.NPCGMObject) as GameObject;
         NPCController _NPCCtr = _GO.GetComponent<NPCController>();
