@@ -299,8 +299,8 @@ public class CarController : MonoBehaviour
     {
         // The Rigidbody is added at runtime to the car root, with mass taken from the current
         // car's data. The wheel colliders created below depend on this body existing.
-        Rigidbody _1 = GameManager.Instance.CarModeCtrl.CarGMObjet.AddComponent<Rigidbody>();
-        _1.mass = HeroEntity.Instance.CurrentCar.Mass;
+        Rigidbody body = GameManager.Instance.CarModeCtrl.CarGMObjet.AddComponent<Rigidbody>();
+        body.mass = HeroEntity.Instance.CurrentCar.Mass;
 
         FLModel = transform.Find(HeroEntity.Instance.CurrentCar.ResName + "/" + HeroEntity.Instance.CurrentCar.ResName + "_Wheel_FL");
         FRModel = transform.Find(HeroEntity.Instance.CurrentCar.ResName + "/" + HeroEntity.Instance.CurrentCar.ResName + "_Wheel_FR");
@@ -458,15 +458,15 @@ public class CarController : MonoBehaviour
 
     /// <summary>
     /// Torque is applied only below the given cap, and cut to zero at or above it, which holds the
-    /// speed near the cap. The index parameter multiplies the torque: 1 for normal driving and 3
+    /// speed near the cap. The torqueScale parameter multiplies the torque: 1 for normal driving and 3
     /// while boosting.
     /// </summary>
-    void MaxSpeedController(float currentSpeed, int index = 1)
+    void MaxSpeedController(float maxSpeed, int torqueScale = 1)
     {
-        if (CurrentSpeed < currentSpeed)
+        if (CurrentSpeed < maxSpeed)
         {
-            if (FL.enabled) FL.motorTorque = HeroEntity.Instance.CurrentCar.MotorTorque * index;
-            if (FR.enabled) FR.motorTorque = HeroEntity.Instance.CurrentCar.MotorTorque * index;
+            if (FL.enabled) FL.motorTorque = HeroEntity.Instance.CurrentCar.MotorTorque * torqueScale;
+            if (FR.enabled) FR.motorTorque = HeroEntity.Instance.CurrentCar.MotorTorque * torqueScale;
 
             _audioCtr.PlayAddSpeedoClip();
         }
@@ -953,13 +953,13 @@ public class CarController : MonoBehaviour
 
         Transform _missilePoint02 = GameManager.Instance.CarModeCtrl.CarCurrentData.MissilePointTra2;
 
-        InstantiateMissionGo(_missilePoint01, _PropEntity);
+        InstantiateMissileGo(_missilePoint01, _PropEntity);
 
         if (_missilePoint02 != null)
-            InstantiateMissionGo(_missilePoint02, _PropEntity);
+            InstantiateMissileGo(_missilePoint02, _PropEntity);
     }
 
-    void InstantiateMissionGo(Transform _Tra, PropEntity _PropEntity)
+    void InstantiateMissileGo(Transform _Tra, PropEntity _PropEntity)
     {
         if (_carEntity == null)
         {
