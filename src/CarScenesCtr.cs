@@ -232,12 +232,12 @@ public class CarScenesCtr : MonoBehaviour
         int lenth1 = _currentGroupPointManagerList.Count;
         for (int i = 0; i < lenth1; i++)
         {
-            WayPointManager temp = _currentGroupPointManagerList[i];
+            WayPointManager pointGroup = _currentGroupPointManagerList[i];
 
             // If any point in a group is marked IsNeed, the group spawns only at its marked
             // points. Otherwise it spawns Num random rolls.
             bool IsNeed = false;
-            foreach (KeyValuePair<string, Transform> PointContent in temp.dicPointTransformByStr)
+            foreach (KeyValuePair<string, Transform> PointContent in pointGroup.dicPointTransformByStr)
             {
                 if (PointContent.Value.GetComponent<PointsContentMng>().IsNeed)
                 {
@@ -248,22 +248,22 @@ public class CarScenesCtr : MonoBehaviour
 
             if (!IsNeed)
             {
-                GroupPointsMng GroupMng = temp.GetComponent<GroupPointsMng>();
+                GroupPointsMng GroupMng = pointGroup.GetComponent<GroupPointsMng>();
                 int lenth = GroupMng.Num;
                 for (int j = 0; j < lenth; j++)
                 {
                     // Spawns at most one roll per frame, to spread instantiation over frames.
                     yield return 0;
-                    int index = UnityEngine.Random.Range(0, 100);
+                    int roll = UnityEngine.Random.Range(0, 100);
                     // Range(0,100) gives 0..99, and anything at or above Rate fails. Rate 50 lets
                     // 0..49 pass, a 50% chance.
-                    if (index < GroupMng.Rate)
+                    if (roll < GroupMng.Rate)
                     {
-                        int PointCount = temp.dicPointTransformByStr.Count;
+                        int PointCount = pointGroup.dicPointTransformByStr.Count;
                         int realPoint = UnityEngine.Random.Range(0, PointCount);
                         // The index is drawn from the dictionary count but used on GetTransforms,
                         // so the two collections must be the same size.
-                        Transform Tra = temp.GetTransforms(temp.gameObject)[realPoint];
+                        Transform Tra = pointGroup.GetTransforms(pointGroup.gameObject)[realPoint];
 
                         PointsContentMng PointContent = Tra.GetComponent<PointsContentMng>();
                         eEntityType[] typeArray = PointContent.EntityTypeArray;
@@ -284,7 +284,7 @@ public class CarScenesCtr : MonoBehaviour
             }
             else
             {
-                foreach (KeyValuePair<string, Transform> PointContent in temp.dicPointTransformByStr)
+                foreach (KeyValuePair<string, Transform> PointContent in pointGroup.dicPointTransformByStr)
                 {
                     PointsContentMng pointMng = PointContent.Value.gameObject.GetComponent<PointsContentMng>();
                     if (pointMng.IsNeed)
@@ -311,10 +311,10 @@ public class CarScenesCtr : MonoBehaviour
     /// </summary>
     public void InstantiateGameobjectByWayPointManagerArray(WayPointManager[] _WayPointManagerArray, List<GameObject> _ListGo, eNPCMode _NPCMode, Transform _Parent)
     {
-        foreach (WayPointManager temp in _WayPointManagerArray)
+        foreach (WayPointManager pointGroup in _WayPointManagerArray)
         {
             bool IsNeed = false;
-            foreach (KeyValuePair<string, Transform> PointContent in temp.dicPointTransformByStr)
+            foreach (KeyValuePair<string, Transform> PointContent in pointGroup.dicPointTransformByStr)
             {
                 if (PointContent.Value.GetComponent<PointsContentMng>().IsNeed)
                 {
@@ -325,16 +325,16 @@ public class CarScenesCtr : MonoBehaviour
 
             if (!IsNeed)
             {
-                GroupPointsMng GroupMng = temp.GetComponent<GroupPointsMng>();
+                GroupPointsMng GroupMng = pointGroup.GetComponent<GroupPointsMng>();
                 int lenth = GroupMng.Num;
                 for (int i = 0; i < lenth; i++)
                 {
-                    int index = UnityEngine.Random.Range(0, 100);
-                    if (index < GroupMng.Rate)
+                    int roll = UnityEngine.Random.Range(0, 100);
+                    if (roll < GroupMng.Rate)
                     {
-                        int PointCount = temp.dicPointTransformByStr.Count;
+                        int PointCount = pointGroup.dicPointTransformByStr.Count;
                         int realPoint = UnityEngine.Random.Range(0, PointCount);
-                        Transform Tra = temp.GetTransforms(temp.gameObject)[realPoint];
+                        Transform Tra = pointGroup.GetTransforms(pointGroup.gameObject)[realPoint];
 
                         PointsContentMng PointContent = Tra.GetComponent<PointsContentMng>();
                         eEntityType[] typeArray = PointContent.EntityTypeArray;
@@ -355,7 +355,7 @@ public class CarScenesCtr : MonoBehaviour
             }
             else
             {
-                foreach (KeyValuePair<string, Transform> PointContent in temp.dicPointTransformByStr)
+                foreach (KeyValuePair<string, Transform> PointContent in pointGroup.dicPointTransformByStr)
                 {
                     PointsContentMng pointMng = PointContent.Value.gameObject.GetComponent<PointsContentMng>();
                     if (pointMng.IsNeed)

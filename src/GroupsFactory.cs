@@ -59,22 +59,22 @@ public class GroupsFactory
         switch (_PlayMode)
         {
             case eMatchPlayMode.Collect:
-                NeedMathod(ref _NeedPointLineGo, eMatchPlayMode.Collect);
+                RemoveOtherPlayModes(ref _NeedPointLineGo, eMatchPlayMode.Collect);
                 break;
             case eMatchPlayMode.Hit:
-                NeedMathod(ref _NeedPointLineGo, eMatchPlayMode.Hit);
+                RemoveOtherPlayModes(ref _NeedPointLineGo, eMatchPlayMode.Hit);
                 break;
             case eMatchPlayMode.Kill:
-                NeedMathod(ref _NeedPointLineGo, eMatchPlayMode.Kill);
+                RemoveOtherPlayModes(ref _NeedPointLineGo, eMatchPlayMode.Kill);
                 break;
             case eMatchPlayMode.Live:
-                NeedMathod(ref _NeedPointLineGo, eMatchPlayMode.Live);
+                RemoveOtherPlayModes(ref _NeedPointLineGo, eMatchPlayMode.Live);
                 break;
             case eMatchPlayMode.Rescue:
-                NeedMathod(ref _NeedPointLineGo, eMatchPlayMode.Rescue);
+                RemoveOtherPlayModes(ref _NeedPointLineGo, eMatchPlayMode.Rescue);
                 break;
             case eMatchPlayMode.Speed:
-                NeedMathod(ref _NeedPointLineGo, eMatchPlayMode.Speed);
+                RemoveOtherPlayModes(ref _NeedPointLineGo, eMatchPlayMode.Speed);
                 break;
         }
 
@@ -91,7 +91,7 @@ public class GroupsFactory
     /// Filters _GoList in place, keeping only objects with no GroupPointsMng or a matching
     /// PlayMode.
     /// </summary>
-    public static void NeedMathod(ref List<GameObject> _GoList, eMatchPlayMode _PlayMode)
+    public static void RemoveOtherPlayModes(ref List<GameObject> _GoList, eMatchPlayMode _PlayMode)
     {
         // Iterates a copy because removing from the list being enumerated with foreach would
         // throw.
@@ -183,8 +183,8 @@ public class GroupsFactory
                 // 100) gives 0..99, so Rate 100 always succeeds and Rate 50 on 50 of 100 rolls.
                 for (int i = _GroupPointsMn.Num, j = 0; j < i; j++)
                 {
-                    int _Rate = Random.Range(0, 100);
-                    if (_Rate < _GroupPointsMn.Rate)
+                    int _Roll = Random.Range(0, 100);
+                    if (_Roll < _GroupPointsMn.Rate)
                     {
 
                         int _DicCount = _WP.dicPointTransformByStr.Count;
@@ -240,17 +240,17 @@ public class GroupsFactory
     /// </summary>
     public GameObject InstantiateGameBox(Transform _Tra, Transform _Parent)
     {
-        int _RandowInteger = -1;
+        int _RandomIndex = -1;
         // The counter is incremented before comparing and starts at -1, so it runs 0..Count-1
         // and each dictionary entry comes up 1 time in Count.
-        _RandowInteger = Random.Range(0, GameSingleton.Instance.dicGameBoxEntity.Count);
+        _RandomIndex = Random.Range(0, GameSingleton.Instance.dicGameBoxEntity.Count);
 
-        int _Integer = -1;
+        int _Index = -1;
         GameObject _GO = null;
         foreach (KeyValuePair<string, GameBoxEntity> _KeyVal in GameSingleton.Instance.dicGameBoxEntity)
         {
-            ++_Integer;
-            if (_RandowInteger == _Integer)
+            ++_Index;
+            if (_RandomIndex == _Index)
             {
                 // NPCWeapon entries yield null; callers add that null to their list.
                 if (_KeyVal.Value.GameBoxType != eGameBoxType.NPCWeapon)
