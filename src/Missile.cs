@@ -161,7 +161,7 @@ public class Missile : MonoBehaviour
         float distance = 0;
 
         Vector3 direction = Vector3.zero;
-        bool isPlus = false;
+        bool isAhead = false;
 
         //遍历僵尸
         int arrayLength = _arrayNPCCtr.Length;
@@ -173,13 +173,13 @@ public class Missile : MonoBehaviour
             // counted.
             if (angle < 90)
             {
-                isPlus = true;
+                isAhead = true;
             }
             else
             {
-                isPlus = false;
+                isAhead = false;
             }
-            if (isPlus)
+            if (isAhead)
             {
                 // These zombie kinds are never preferred targets, but they still enter
                 // _dicAllGoDistance below.
@@ -199,7 +199,7 @@ public class Missile : MonoBehaviour
                     }
                 }
             }
-            if (isPlus)
+            if (isAhead)
             {
                 distance = Vector3.Distance(this.transform.position, _arrayNPCCtr[i].gameObject.transform.position);
                 try
@@ -218,23 +218,23 @@ public class Missile : MonoBehaviour
 
         //遍历障碍物
         arrayLength = _arrayObstacle.Length;
-        GameBoxEntity temp = null;
+        GameBoxEntity entity = null;
         for (int i = 0; i < arrayLength; i++)
         {
             direction = (_arrayObstacle[i].transform.position - this.transform.position).normalized;
             float angle = Vector3.Angle(direction, CarForwardDir);
             if (angle < 90)
             {
-                isPlus = true;
+                isAhead = true;
             }
             else
             {
-                isPlus = false;
+                isAhead = false;
             }
-            temp = _arrayObstacle[i].MyGameBoxEntity;
+            entity = _arrayObstacle[i].MyGameBoxEntity;
             distance = Vector3.Distance(_arrayObstacle[i].transform.position, this.transform.position);
             // Only harmful obstacles (Harm not zero) can be preferred targets.
-            if (isPlus && temp.GameBoxType == eGameBoxType.Obstacle && temp.Harm != 0 && _carForwordDistance < distance && distance < _serachDistance)
+            if (isAhead && entity.GameBoxType == eGameBoxType.Obstacle && entity.Harm != 0 && _carForwordDistance < distance && distance < _serachDistance)
             {
                 distance = Vector3.Distance(this.transform.position, _arrayObstacle[i].gameObject.transform.position);
                 try
@@ -251,7 +251,7 @@ public class Missile : MonoBehaviour
             }
 
             // Here harmless obstacles are also kept for the fallback and the blast list.
-            if (isPlus && temp.GameBoxType == eGameBoxType.Obstacle && _carForwordDistance < distance && distance < _serachDistance)
+            if (isAhead && entity.GameBoxType == eGameBoxType.Obstacle && _carForwordDistance < distance && distance < _serachDistance)
             {
                 distance = Vector3.Distance(this.transform.position, _arrayObstacle[i].gameObject.transform.position);
                 try
@@ -330,17 +330,17 @@ public class Missile : MonoBehaviour
             distance = Vector3.Distance(item.Value.transform.position, _target.transform.position);
             if (distance < _distance)
             {
-                NPCController ctrTemp = item.Value.GetComponent<NPCController>();
-                if (ctrTemp != null)
+                NPCController npcCtr = item.Value.GetComponent<NPCController>();
+                if (npcCtr != null)
                 {
-                    ctrTemp.MissileBoom();
+                    npcCtr.MissileBoom();
                 }
                 else
                 {
-                    GameBox_Obstacle temp = item.Value.GetComponent<GameBox_Obstacle>();
-                    if (temp != null)
+                    GameBox_Obstacle obstacle = item.Value.GetComponent<GameBox_Obstacle>();
+                    if (obstacle != null)
                     {
-                        temp.MissileBoom();
+                        obstacle.MissileBoom();
                     }
                 }
             }
