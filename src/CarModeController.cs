@@ -30,10 +30,10 @@ public class CarModeController
     /// </summary>
     public void Awake()
     {
-        GameObject Obj = new GameObject();
-        Obj.name = "MapDynamic";
-        Obj.AddComponent<MapDynamic>();
-        MapDyn = Obj.GetComponent<MapDynamic>();
+        GameObject mapDynamicGo = new GameObject();
+        mapDynamicGo.name = "MapDynamic";
+        mapDynamicGo.AddComponent<MapDynamic>();
+        MapDyn = mapDynamicGo.GetComponent<MapDynamic>();
     }
 
     public void Start()

@@ -98,12 +98,12 @@ public class GameBox_Obstacle : MonoBehaviour
         }
 
         // 重新刷新坐标。
-        Vector3 _newPos = 2 * Vector3.forward * GameManager.Instance.CarModeCtrl.CarCurrentData.MP_Length;
+        Vector3 _offset = 2 * Vector3.forward * GameManager.Instance.CarModeCtrl.CarCurrentData.MP_Length;
         // In dynamically loaded scenes the obstacle is shifted forward two lengths of the current
         // car's MP_Length from its last pose; static scenes return it to the recorded pose.
         if (GameSingleton.Instance.dicSceneInfo[GameManager.Instance.SelectedMatch.SceneName].LoadType == SceneLoadType.eDynamic)
         {
-            transform.position = _oldPos + _newPos;
+            transform.position = _oldPos + _offset;
         }
         else 
         {
@@ -226,8 +226,8 @@ public class GameBox_Obstacle : MonoBehaviour
             }
 
             // 得到左,右侧车胎的坐标.
-            Transform _tra1 = _CarControllerCall.FLModel;
-            Transform _tra2 = _CarControllerCall.FRModel;
+            Transform _leftWheel = _CarControllerCall.FLModel;
+            Transform _rightWheel = _CarControllerCall.FRModel;
 
            
          
@@ -238,8 +238,8 @@ public class GameBox_Obstacle : MonoBehaviour
             {
                 // 掉血
                 _CarControllerCall.HitObstacle(MyGameBoxEntity.Harm, MyGameBoxEntity.deSpeed);
-                float _distance1 = Vector3.Distance(transform.position, _tra1.position);
-                float _distance2 = Vector3.Distance(transform.position, _tra2.position);
+                float _distance1 = Vector3.Distance(transform.position, _leftWheel.position);
+                float _distance2 = Vector3.Distance(transform.position, _rightWheel.position);
                 Vector3[] _path = new Vector3[2];
                 _path[0] = transform.position;
                 if (_distance1 < _distance2)
@@ -256,8 +256,8 @@ public class GameBox_Obstacle : MonoBehaviour
             }
             else
             {
-                float _distance1 = Vector3.Distance(transform.position, _tra1.position);
-                float _distance2 = Vector3.Distance(transform.position, _tra2.position);
+                float _distance1 = Vector3.Distance(transform.position, _leftWheel.position);
+                float _distance2 = Vector3.Distance(transform.position, _rightWheel.position);
                 Vector3[] _path = new Vector3[2];
                 _path[0] = transform.position;
                 if (_distance1 < _distance2)

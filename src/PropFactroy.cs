@@ -11,46 +11,46 @@ public class PropFactroy
 
     public static PropEntity CreatConcreatProp(PropEntity _PropEntity)
     {
-        PropEntity temp = null;
+        PropEntity prop = null;
         switch (_PropEntity.ePropName)
         {
             case ePropName.eAbilityIntensive:
-                temp = new eAbilityIntensivePropEntity(_PropEntity);
+                prop = new eAbilityIntensivePropEntity(_PropEntity);
                 break;
             case ePropName.eAddBackShootBullet:
-                temp = new eAddBackShootBulletPropEntity(_PropEntity);
+                prop = new eAddBackShootBulletPropEntity(_PropEntity);
                 break;
             case ePropName.eAddHp:
-                temp = new eAddHpPropEntity(_PropEntity);
+                prop = new eAddHpPropEntity(_PropEntity);
                 break;
             case ePropName.eAddMoney:
-                temp = new eAddMoneyPropEntity(_PropEntity);
+                prop = new eAddMoneyPropEntity(_PropEntity);
                 break;
             case ePropName.eAddScores:
-                temp = new eAddScoresPropEntity(_PropEntity);
+                prop = new eAddScoresPropEntity(_PropEntity);
                 break;
             case ePropName.eAddSpeed:
-                temp = new eAddSpeedPropEntity(_PropEntity);
+                prop = new eAddSpeedPropEntity(_PropEntity);
                 break;
             case ePropName.eBackToLife:
-                temp = new eBackToLifePropEntity(_PropEntity);
+                prop = new eBackToLifePropEntity(_PropEntity);
                 break;
             case ePropName.eMachineGun:
-                temp = new eMachineGunPropEntity(_PropEntity);
+                prop = new eMachineGunPropEntity(_PropEntity);
                 break;
             case ePropName.eMissile:
-                temp = new eMissilePropEntity(_PropEntity);
+                prop = new eMissilePropEntity(_PropEntity);
                 break;
             case ePropName.eTimerBoom:
-                temp = new eTimerBoomPropEntity(_PropEntity);
+                prop = new eTimerBoomPropEntity(_PropEntity);
                 break;
-            // An unlisted ePropName leaves temp null and the next line then throws.
+            // An unlisted ePropName leaves prop null and the next line then throws.
             default:
                 break;
         }
         // PropGMObject is copied separately after construction from the source entity.
-        temp.PropGMObject = _PropEntity.PropGMObject;
-        return temp;
+        prop.PropGMObject = _PropEntity.PropGMObject;
+        return prop;
     }
 
 }

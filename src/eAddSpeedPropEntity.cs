@@ -31,8 +31,8 @@ public class eAddSpeedPropEntity : PropEntity
         if (Count >= 1)
         {
             Count--;
-            Transform objChild = GameManager.Instance.CarModeCtrl.CarGMObjet.transform.FindChild("Collider");
-            boxCollider = objChild.gameObject.AddComponent<BoxCollider>();
+            Transform colliderTra = GameManager.Instance.CarModeCtrl.CarGMObjet.transform.FindChild("Collider");
+            boxCollider = colliderTra.gameObject.AddComponent<BoxCollider>();
             boxCollider.isTrigger = true;
 
             // Trigger 5 wide, 1 high, 10 long, centred on the car's Collider child.

@@ -24,10 +24,10 @@ public class eTimerBoomPropEntity : PropEntity
             Transform camera = CameraController.Instance.transform;
             Vector3 vecPos = camera.position + (camera.forward * 0.5f);
 
-            GameObject goTemp = (GameObject)GameObject.Instantiate(this.PropGMObject, vecPos, Quaternion.identity);
+            GameObject boomGo = (GameObject)GameObject.Instantiate(this.PropGMObject, vecPos, Quaternion.identity);
             // ContinueTime is reused as the bomb fuse time.
-            goTemp.GetComponent<Boom>().Timer = ContinueTime;
-            goTemp.name = "Boom";
+            boomGo.GetComponent<Boom>().Timer = ContinueTime;
+            boomGo.name = "Boom";
             HeroEntity.Instance.GunModeUseBoomNum++;
         }
     }
