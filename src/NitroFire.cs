@@ -6,9 +6,9 @@ public class NitroFire : MonoBehaviour
 
 	private Transform cameraTransform;
 
-	private Transform t;
+	private Transform fireTransform;
 
-	private Transform p;
+	private Transform parentTransform;
 
 	public NitroFire()
 	{
@@ -18,8 +18,8 @@ public class NitroFire : MonoBehaviour
 	{
 		this.material = base.gameObject.renderer.material;
 		this.cameraTransform = GameObject.FindGameObjectWithTag("MainCamera").transform;
-		this.t = base.transform;
-		this.p = this.t.parent;
+		this.fireTransform = base.transform;
+		this.parentTransform = this.fireTransform.parent;
 	}
 
 	private void Update()
@@ -37,12 +37,12 @@ public class NitroFire : MonoBehaviour
 			}
 		}
 		this.material.mainTextureOffset = offset;
-		Vector3 cameraLocal = this.p.InverseTransformPoint(this.cameraTransform.position);
+		Vector3 cameraLocal = this.parentTransform.InverseTransformPoint(this.cameraTransform.position);
 		// Radians to degrees, measured from the parent's Y axis toward X; a camera at local (1, 1)
 		// gives 45. A turn about Z by the negative angle brings the local Y axis toward the camera.
 		float angle = Mathf.Atan2(cameraLocal.x, cameraLocal.y) * Mathf.Rad2Deg;
-		Vector3 euler = this.t.localEulerAngles;
+		Vector3 euler = this.fireTransform.localEulerAngles;
 		euler.z = -angle;
-		this.t.localEulerAngles = euler;
+		this.fireTransform.localEulerAngles = euler;
 	}
 }
