@@ -10,10 +10,6 @@ public class NitroFire : MonoBehaviour
 
 	private Transform parentTransform;
 
-	public NitroFire()
-	{
-	}
-
 	private void Start()
 	{
 		this.material = base.gameObject.renderer.material;
