@@ -22,9 +22,9 @@ public class Boom : MonoBehaviour
         // The flight time is also used as the delay before the camera starts following the bomb.
         _timerItween = 1f;
         Camera _Camera = GameManager.Instance.GameCamera.GetComponent<Camera>();
-        Matrix4x4 _Mf = _Camera.cameraToWorldMatrix;
+        Matrix4x4 _CameraToWorld = _Camera.cameraToWorldMatrix;
         // A point just right of and behind the camera in camera space becomes the arc's end.
-        Vector3 _PosVec = _Mf.MultiplyPoint(new Vector3(0.2f, 0, -10));
+        Vector3 _PosVec = _CameraToWorld.MultiplyPoint(new Vector3(0.2f, 0, -10));
         _heroPos = _PosVec;
         // 用于iTween的移动路径
         _paths = new Vector3[3];

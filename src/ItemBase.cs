@@ -16,18 +16,18 @@ public class ItemBase : MonoBehaviour {
 	
 	public void  CastToCollider (Vector3 fromPos , Vector3 forward, float minDistance , float maxDistance)
 	{
-		RaycastHit ray;
+		RaycastHit rayHit;
 		var r = new Ray(fromPos, forward);
 		var hit = false;
 		// A maxDistance of 0 or less means unlimited.
 		if(maxDistance > 0){
-			hit = Physics.SphereCast (r,ColliRadius,out ray, maxDistance);
+			hit = Physics.SphereCast (r,ColliRadius,out rayHit, maxDistance);
 		}else{
-			hit =  Physics.SphereCast (r,ColliRadius,out ray);
+			hit =  Physics.SphereCast (r,ColliRadius,out rayHit);
 		}
         if (hit)
         {
-            transform.position = ray.point;
+            transform.position = rayHit.point;
             transform.position += Vector3.up.normalized * 0.5f;
         }
         else if (minDistance > 0)

@@ -49,7 +49,7 @@ public class SolveCarQuestion : MonoBehaviour
     public ResetPointCtr CurrentResetPointCtr;
     public ResetPointCtr NextResetPointCtr;
 
-    private Vector3 _backDic = Vector3.zero;
+    private Vector3 _trackDir = Vector3.zero;
 
     private GameObject[] GoArray;
     private List<WayPointManager> ManList = new List<WayPointManager>();
@@ -106,7 +106,7 @@ public class SolveCarQuestion : MonoBehaviour
                     _invertTimer = 0;
                     // Compares facing on the ground plane only, against the direction of the
                     // track. More than 110° counts as backwards.
-                    _nowAngleValue = Vector3.Angle(new Vector3(_backDic.x, 0, _backDic.z), new Vector3(transform.forward.x, 0, transform.forward.z));
+                    _nowAngleValue = Vector3.Angle(new Vector3(_trackDir.x, 0, _trackDir.z), new Vector3(transform.forward.x, 0, transform.forward.z));
                     if (_invertAngleValue < _nowAngleValue)
                     {
                         _isInvert = true;
@@ -119,7 +119,7 @@ public class SolveCarQuestion : MonoBehaviour
                     }
                     // The track direction is taken after the test, so the first test compares
                     // against zero. Vector3.Angle returns 0 in that case.
-                    _backDic = NextResetPointCtr.transform.position - CurrentResetPointCtr.transform.position;
+                    _trackDir = NextResetPointCtr.transform.position - CurrentResetPointCtr.transform.position;
                 }
 
             }
