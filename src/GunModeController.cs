@@ -228,12 +228,12 @@ public class GunModeController
     /// </summary>
     public void PauseGame()
     {
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[2]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Paused]);
     }
 
     public void ContinueGame()
     {
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[1]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Gaming]);
     }
 
     public void AfreshGame()
@@ -260,14 +260,14 @@ public class GunModeController
 
     public void UseReliveProp()
     {
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[1]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Gaming]);
     }
 
     public void HeroDie(ePlayerDeadReasonType _PlayerDeadReasonType)
     {
         _playerDeadReasonType = _PlayerDeadReasonType;
 
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[4]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.HeroDie]);
         //死亡的动画
         GunController.Instance.PlayerDead();
     }
@@ -293,7 +293,7 @@ public class GunModeController
     {
         _isInstanteNPC = false;
 
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[3]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Over]);
     }
 
     /// <summary>
@@ -351,7 +351,7 @@ public class GunModeController
     /// </summary>
     public void UsePropMethodByPlayer(PropEntity _PropEntity)
     {
-        if (GmStatusController.CurrentStatus == GmStatusController.GmStatusItem[1])
+        if (GmStatusController.CurrentStatus == GmStatusController.GmStatusItem[(int)eGameStatus.Gaming])
         {
             _PropEntity.UseProp();
         }
@@ -487,7 +487,7 @@ public class GunModeController
     private void EndCameraPathAnim()
     {
         GunController.Instance.PlayGunChangeBulletAnimation();
-        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[1]);
+        GmStatusController.ChangeGameStatus(GmStatusController.GmStatusItem[(int)eGameStatus.Gaming]);
 
         GameManager.Instance.GameUIController.GunUI.ShowUITweenMethod();
     }
@@ -636,7 +636,7 @@ public class GunModeController
 
         // Only pauses when coming from gaming; a pause request from any other state changes the
         // status but does not stop time.
-        if (From == GmStatusController.GmStatusItem[1])
+        if (From == GmStatusController.GmStatusItem[(int)eGameStatus.Gaming])
         {
             //暂停
             SetGameIsPause(true);

@@ -40,9 +40,9 @@ public class ShootingEffectCtr : MonoBehaviour {
     void ShakeCamera(GameObject _Go)
     {
         GameStatusController _gmStatusCtr = GameManager.Instance.GunModeCtrl.GmStatusController;
-        // Shakes only while the status equals item 1 of GmStatusItem. Otherwise it removes the
+        // Shakes only while the status is the Gaming item of GmStatusItem. Otherwise it removes the
         // first iTween on the camera, which also stops a shake in progress.
-        if (_gmStatusCtr.CurrentStatus == _gmStatusCtr.GmStatusItem[1])
+        if (_gmStatusCtr.CurrentStatus == _gmStatusCtr.GmStatusItem[(int)eGameStatus.Gaming])
         {
             // Shakes 0.3 on the x axis for 0.2 seconds.
             iTween.ShakeRotation(_Go, new Vector3(0.3f, 0f, 0f), _gameCameraSharkSpeed);
