@@ -71,7 +71,7 @@ public class GunAnimController : MonoBehaviour
 
     private void ShowTheParticle(Transform _Tra,float _Timer)
     {
-        if(_Tra.gameObject.activeSelf==false)
+        if(!_Tra.gameObject.activeSelf)
         {
             _Tra.gameObject.SetActive(true);
         }

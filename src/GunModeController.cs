@@ -188,7 +188,7 @@ public class GunModeController
         _myGUnList = new List<GunEntity>();
         foreach (GunEntity _Gun in HeroEntity.Instance.MyGunList)
         {
-            if (_Gun.IsPlayerGeted == true)
+            if (_Gun.IsPlayerGeted)
             {
                 _myGUnList.Add(_Gun);
             }

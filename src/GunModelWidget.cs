@@ -680,7 +680,7 @@ public class GunModelWidget : MonoBehaviour {
 	//判断CD计时是否到达
 	private void CheckIsPropCDCool()
 	{
-		if (_isStartCool[0] == true)
+		if (_isStartCool[0])
 		{
 			_timer[0] += Time.deltaTime;
 			SetCDCoolProgress(_prop1IconCDCoolSprite, _timer[0], _prop1.CD);
@@ -695,7 +695,7 @@ public class GunModelWidget : MonoBehaviour {
 			}
 		}
 		
-		if (_isStartCool[1] == true)
+		if (_isStartCool[1])
 		{
 			_timer[1] += Time.deltaTime;
 			SetCDCoolProgress(_prop2IconCDCoolSprite, _timer[1], _prop2.CD);
@@ -754,7 +754,7 @@ public class GunModelWidget : MonoBehaviour {
 	
 	public void TimeQuitEnd()
 	{
-		if (_isPlay == false)
+		if (!_isPlay)
 		{
 			_isPlay = true;
 			_passGameTween.PlayForward();

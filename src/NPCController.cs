@@ -115,7 +115,7 @@ public class NPCController : MonoBehaviour {
                     }
                     
                 }
-                else if (_nAgent != null && _nAgent.gameObject.activeSelf == true)
+                else if (_nAgent != null && _nAgent.gameObject.activeSelf)
                 {
                     transform.LookAt(_nAgent.nextPosition);
                     _nAgent.Resume();
@@ -635,7 +635,7 @@ public class NPCController : MonoBehaviour {
         _animtorController = GetComponent<NPCAnimController>();
         _nAgent = gameObject.AddComponent<NavMeshAgent>();
         _nAgent.obstacleAvoidanceType = ObstacleAvoidanceType.LowQualityObstacleAvoidance;
-        _nAgent.speed = (float)MyNPCEntity.Speed;
+        _nAgent.speed = MyNPCEntity.Speed;
         // The cast throws if the collider is not a CapsuleCollider. The agent takes its height and
         // radius from it.
         CapsuleCollider _collider = (CapsuleCollider)collider;
