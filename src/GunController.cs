@@ -180,7 +180,7 @@ public class GunController : MonoBehaviour
 	{
 		// Stops any zoom tween before the FOV is restored, so a pending onupdate cannot overwrite
 		// it.
-		iTween _tween = base.gameObject.GetComponent<iTween>();
+		iTween _tween = gameObject.GetComponent<iTween>();
 		if(_tween != null)
 			Object.Destroy(_tween);
 		if(_maincamera != null)
@@ -328,7 +328,7 @@ public class GunController : MonoBehaviour
 		if(!_isLetFar)
 		{
 			_isLetFar = true;
-			iTween.ValueTo(base.gameObject, iTween.Hash(
+			iTween.ValueTo(gameObject, iTween.Hash(
 				"from",normalView,
 			    "to", _Near,       //远景类型
 				"time", timer,    //时间，指定了动画执行的时间
@@ -343,7 +343,7 @@ public class GunController : MonoBehaviour
 	public void LetCameraLookNormal()
 	{
 		// Kills the running zoom-in first so the two tweens do not fight over fieldOfView.
-		iTween _tween = base.GetComponent<iTween>();
+		iTween _tween = GetComponent<iTween>();
 		if(_tween != null)
 			Object.Destroy(_tween);
 		if(_isLetFar)
@@ -351,14 +351,14 @@ public class GunController : MonoBehaviour
 			// Starts from the current FOV, so releasing partway through the zoom-in returns
 			// smoothly.
 			float _FieldOfView = _maincamera.fieldOfView;
-			iTween.ValueTo(base.gameObject, iTween.Hash(
+			iTween.ValueTo(gameObject, iTween.Hash(
 				"from",_FieldOfView,
 				"to", normalView,       //远景类型
 				"time", 0.2f,    //时间，指定了动画执行的时间
 				"easetype", iTween.EaseType.linear,
 				"onupdate", "CameraFieldOfViewChange",
 				"oncomplete","ToNormalEnd",
-				"oncompletetarget",base.gameObject));
+				"oncompletetarget",gameObject));
 		}
 	}
 	
@@ -376,7 +376,7 @@ public class GunController : MonoBehaviour
 
 	public void Init()
 	{
-		_audioCtr = base.GetComponent<GunAudioCtr>();
+		_audioCtr = GetComponent<GunAudioCtr>();
 
 		this.UpdateCurrentGun(HeroEntity.Instance.CurrentGun);
 
