@@ -350,9 +350,8 @@ public class GunController : MonoBehaviour
 		{
 			// Starts from the current FOV, so releasing partway through the zoom-in returns
 			// smoothly.
-			float _FieldOfView = _maincamera.fieldOfView;
 			iTween.ValueTo(gameObject, iTween.Hash(
-				"from",_FieldOfView,
+				"from",_maincamera.fieldOfView,
 				"to", normalView,       //远景类型
 				"time", 0.2f,    //时间，指定了动画执行的时间
 				"easetype", iTween.EaseType.linear,
@@ -448,8 +447,7 @@ public class GunController : MonoBehaviour
 
 		CurrentGunEntity = _GunEntity;
 
-		int _level = _GunEntity.Level;
-		CurrentGunConfig = _GunEntity.dicGunConfig[_level];
+		CurrentGunConfig = _GunEntity.dicGunConfig[_GunEntity.Level];
 
 		//更换武器音效
 		_audioCtr.UpdateGunModeClip(_GunEntity);

@@ -49,8 +49,7 @@ public class NPCController : MonoBehaviour {
     }
     void OnDestroy()
     {
-        IEnumerator _IEnumer = WaitTimerToDestory();
-        StopCoroutine(_IEnumer);
+        StopCoroutine(WaitTimerToDestory());
 
         if (_topHpInfo != null)
         {
