@@ -700,9 +700,7 @@ public class NPCSpawnCtr : MonoBehaviour {
 		GameManager.Instance.GameCamera.transform.rotation = PointDic[ePointType.eCameraPoint].rotation;
 		DorraNexToolSingleton.Instance.AddCameraCullingMask("GunModel");
 		if (_sourcePlayerChangeView != null) {
-			if (_sourcePlayerChangeView != null) {
-				_sourcePlayerChangeView.Stop();
-			}
+			_sourcePlayerChangeView.Stop();
 		}
 	}
 
