@@ -133,7 +133,7 @@ public class GunController : MonoBehaviour
 	private float normalView;
 	private float autoNeedView;
 	private float arrowNeedView;
-	private float timer = 0.6f;
+	private float _zoomTime = 0.6f;
 	private Camera _maincamera;
 	private float _width;
 	private float _height;
@@ -196,9 +196,9 @@ public class GunController : MonoBehaviour
 	private void WindowOp()
 	{
 		// Clicks that land on an NGUI widget never fire or zoom.
-		GameObject _Res = UICamera.Raycast(Input.mousePosition) ? UICamera.lastHit.collider.gameObject : null;
+		GameObject _uiHit = UICamera.Raycast(Input.mousePosition) ? UICamera.lastHit.collider.gameObject : null;
 
-		if(_Res == null)
+		if(_uiHit == null)
 		{
 			if(!ChangeCartridgeBoolen)
 			{
@@ -251,9 +251,9 @@ public class GunController : MonoBehaviour
 		}
 		else
 		{
-			GameObject _Res = UICamera.Raycast(Input.mousePosition) ? UICamera.lastHit.collider.gameObject : null;
+			GameObject _uiHit = UICamera.Raycast(Input.mousePosition) ? UICamera.lastHit.collider.gameObject : null;
 			
-			if(_Res == null)
+			if(_uiHit == null)
 			{
 				if(!ChangeCartridgeBoolen)
 				{
@@ -331,7 +331,7 @@ public class GunController : MonoBehaviour
 			iTween.ValueTo(gameObject, iTween.Hash(
 				"from",normalView,
 			    "to", _Near,       //远景类型
-				"time", timer,    //时间，指定了动画执行的时间
+				"time", _zoomTime,    //时间，指定了动画执行的时间
 				"easetype", iTween.EaseType.linear,
 				"onupdate", "CameraFieldOfViewChange"));
 		}
@@ -566,23 +566,23 @@ public class GunController : MonoBehaviour
 					}
 					else if (hit.collider.tag == "Obstacle")
 					{	
-						GameBox_AddScore _Obj = hit.collider.gameObject.GetComponent<GameBox_AddScore>();
-						if(_Obj != null)
+						GameBox_AddScore _addScoreBox = hit.collider.gameObject.GetComponent<GameBox_AddScore>();
+						if(_addScoreBox != null)
 						{
 							// Bonus boxes take damage without the obstacle effects or sound.
-							_Obj.ApplyDamage();
+							_addScoreBox.ApplyDamage();
 						}
 						else
 						{
 							GunParticlesCtr.Instance.PlayShootFire(_hitPoint);
 							_audioCtr.PlayShootPlane();
 							
-							GameBox_Obstacle _Ctrl = hit.transform.gameObject.GetComponent<GameBox_Obstacle>();
-							if(_Ctrl != null)
+							GameBox_Obstacle _obstacle = hit.transform.gameObject.GetComponent<GameBox_Obstacle>();
+							if(_obstacle != null)
 							{
 								// The obstacle reports the score it awards through
 								// RedOilBoomCallBack.
-								_Ctrl.GunHitMe(RedOilBoomCallBack);
+								_obstacle.GunHitMe(RedOilBoomCallBack);
 							}
 
 						}
@@ -648,14 +648,14 @@ public class GunController : MonoBehaviour
 		{
 			// Example: capacity 30 with 12 loaded needs 18. If only 10 spare remain, it loads 22
 			// and the spare becomes 0.
-			int _tempBulletNum = GunChangeCartridge - GunCurrentBulletNum;
-			if(_tempBulletNum > 0)
+			int _needBulletNum = GunChangeCartridge - GunCurrentBulletNum;
+			if(_needBulletNum > 0)
 			{
 				//Normal
-				if(GunCartridge >= _tempBulletNum)
+				if(GunCartridge >= _needBulletNum)
 				{
-					GunCurrentBulletNum += _tempBulletNum;
-					GunCartridge -= _tempBulletNum;
+					GunCurrentBulletNum += _needBulletNum;
+					GunCartridge -= _needBulletNum;
 				}
 				else
 				{
@@ -674,14 +674,14 @@ public class GunController : MonoBehaviour
 				_backShotCount = HeroEntity.Instance.BackShotCount;
 				if(_backShotCount > 0)
 				{
-					int _tempBulletNum = GunChangeCartridge - GunCurrentBulletNum;
-					if(_tempBulletNum > 0)
+					int _needBulletNum = GunChangeCartridge - GunCurrentBulletNum;
+					if(_needBulletNum > 0)
 					{
 						//Normal
-						if(HeroEntity.Instance.BackShotCount >= _tempBulletNum)
+						if(HeroEntity.Instance.BackShotCount >= _needBulletNum)
 						{
-							GunCurrentBulletNum += _tempBulletNum;
-							HeroEntity.Instance.BackShotCount -= _tempBulletNum;
+							GunCurrentBulletNum += _needBulletNum;
+							HeroEntity.Instance.BackShotCount -= _needBulletNum;
 						}
 						else
 						{
@@ -728,8 +728,8 @@ public class GunController : MonoBehaviour
 		{
 			Vector3 _hitPoint = hit.point;
 			
-			BulletPoolMng _Instance= BulletPoolMng.Instance;
-			Transform _traBullet = _Instance.pool.Spawn(_Instance.BulletPrefab);
+			BulletPoolMng _bulletPool= BulletPoolMng.Instance;
+			Transform _traBullet = _bulletPool.pool.Spawn(_bulletPool.BulletPrefab);
 			
 			_traBullet.transform.position = GameManager.Instance.GunModeCtrl.GunGMObjet.transform.FindChild("ShootPoint").position;
 			BulletController _bulletCtr = _traBullet.GetComponent<BulletController>();
