@@ -11,7 +11,7 @@ public class GunModeController
 {
     private GameObject GunGmObjectParent;//父节点
     public GameObject GunGMObjet;//当前的枪的模型              	
-    private List<GunEntity> _myGUnList;
+    private List<GunEntity> _myGunList;
     
     public List<NPCController> AllNPCController = new List<NPCController>();
     public List<GameBox_RemoteNPCWeapon> AllNPCWeapon = new List<GameBox_RemoteNPCWeapon>();
@@ -150,8 +150,8 @@ public class GunModeController
             UnityEngine.Object.DestroyObject(FadeMask);
         }
         NPCTopHpInfo[] TopInfos=GameObject.FindObjectsOfType<NPCTopHpInfo>();
-        int TopInfoIndex = TopInfos.Length;
-        for(int i=0;i<TopInfoIndex;i++)
+        int TopInfoCount = TopInfos.Length;
+        for(int i=0;i<TopInfoCount;i++)
         {
             if(TopInfos[i]!=null)
             {
@@ -185,18 +185,18 @@ public class GunModeController
     /// </summary>
     public void InitMyGunList()
     {
-        _myGUnList = new List<GunEntity>();
+        _myGunList = new List<GunEntity>();
         foreach (GunEntity _Gun in HeroEntity.Instance.MyGunList)
         {
             if (_Gun.IsPlayerGeted)
             {
-                _myGUnList.Add(_Gun);
+                _myGunList.Add(_Gun);
             }
         }
 
-        for (int i = 0; i < _myGUnList.Count; i++)
+        for (int i = 0; i < _myGunList.Count; i++)
         {
-            if (_myGUnList[i].ResName == HeroEntity.Instance.CurrentGun.ResName)
+            if (_myGunList[i].ResName == HeroEntity.Instance.CurrentGun.ResName)
             {
                 _currentIndex = i;
                 break;
@@ -305,14 +305,14 @@ public class GunModeController
     {
         if (_currentIndex < 0)
         {
-            _currentIndex = _currentIndex + _myGUnList.Count;
+            _currentIndex = _currentIndex + _myGunList.Count;
         }
-        else if (_currentIndex >= _myGUnList.Count)
+        else if (_currentIndex >= _myGunList.Count)
         {
-            _currentIndex = _currentIndex % (_myGUnList.Count);
+            _currentIndex = _currentIndex % (_myGunList.Count);
         }
 
-        GunEntity _Gun = _myGUnList[_currentIndex];
+        GunEntity _Gun = _myGunList[_currentIndex];
 
         HeroEntity.Instance.CurrentGun = _Gun;
 
@@ -321,7 +321,7 @@ public class GunModeController
         // names, so the ammo carries over on the next switch.
         if (GunGMObjet != null)
         {
-            foreach (GunEntity Entity in _myGUnList)
+            foreach (GunEntity Entity in _myGunList)
             {
                 if (Entity.ResName + "(Clone)" == GunGMObjet.name)
                 {
@@ -364,30 +364,30 @@ public class GunModeController
     public void KillAllNPC()
     {
 
-        List<NPCController> tempList = new List<NPCController>();
+        List<NPCController> awakeList = new List<NPCController>();
         NPCController[] list = AllNPCController.ToArray();
         foreach (NPCController nControl in list)
         {
             if (nControl.awake)
             {
-                tempList.Add(nControl);
+                awakeList.Add(nControl);
             }
         }
-        foreach (NPCController nControl in tempList)
+        foreach (NPCController nControl in awakeList)
         {
             nControl.NPCBoom();
         }
 
-        List<GameBox_RemoteNPCWeapon> NPCBodyList = new List<GameBox_RemoteNPCWeapon>();
-        int WeaponIndex = AllNPCWeapon.Count;
-        for (int i = 0; i < WeaponIndex; i++)
+        List<GameBox_RemoteNPCWeapon> NPCWeaponList = new List<GameBox_RemoteNPCWeapon>();
+        int WeaponCount = AllNPCWeapon.Count;
+        for (int i = 0; i < WeaponCount; i++)
         {
-            NPCBodyList.Add(AllNPCWeapon[i]);
+            NPCWeaponList.Add(AllNPCWeapon[i]);
         }
         // Loops over the copied count, so weapons added during the loop are left alone.
-        for (int i = 0; i < WeaponIndex; i++)
+        for (int i = 0; i < WeaponCount; i++)
         {
-            NPCBodyList[i].DestoryGo();
+            NPCWeaponList[i].DestoryGo();
         }
     }
 
@@ -523,13 +523,13 @@ public class GunModeController
     }
     public void AddCurrentCarInTargetPoint()
     {
-        Transform _LiveModeCar = GameObject.FindGameObjectWithTag("LiveCarPoint").transform;
-        GameObject _CarPerfert = GameObject.Instantiate(HeroEntity.Instance.CurrentCar.CarPrefbsObject) as GameObject;
-        _CarPerfert.transform.position = _LiveModeCar.position;
-        _CarPerfert.transform.rotation = _LiveModeCar.rotation;
-        CarParticleCtr _CarParticleCTR = _CarPerfert.AddComponent<CarParticleCtr>();
+        Transform _liveCarPoint = GameObject.FindGameObjectWithTag("LiveCarPoint").transform;
+        GameObject _car = GameObject.Instantiate(HeroEntity.Instance.CurrentCar.CarPrefbsObject) as GameObject;
+        _car.transform.position = _liveCarPoint.position;
+        _car.transform.rotation = _liveCarPoint.rotation;
+        CarParticleCtr _CarParticleCTR = _car.AddComponent<CarParticleCtr>();
         _CarParticleCTR.SetCarEntity(HeroEntity.Instance.CurrentCar.ResName);
-        _carMode = _CarPerfert;
+        _carMode = _car;
     }
 
     public void ShowAddHpPropUI()
