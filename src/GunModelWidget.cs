@@ -146,21 +146,21 @@ public class GunModelWidget : MonoBehaviour {
 		
 		// Only the timer bomb and the ability item get buttons; if the hero owns neither, _prop1
 		// or _prop2 stays null and UpdatePropNumOnUI just below reads its Count.
-		foreach (var k in HeroEntity.Instance.MyPropList)
+		foreach (var _heroProp in HeroEntity.Instance.MyPropList)
 		{
-			if (k.ePropName == ePropName.eTimerBoom)
+			if (_heroProp.ePropName == ePropName.eTimerBoom)
 			{
 				_prop1Btn.gameObject.SetActive(true);
-				_prop1 = k;
+				_prop1 = _heroProp;
 				// Disabling the collider on the cooldown overlay lets clicks reach the item
 				// button; SetCDCoolTime turns it on to block clicks during a cooldown.
 				ShowAndHideCollider(false, _prop1IconCDCoolSprite);
 			}
 			
-			if (k.ePropName == ePropName.eAbilityIntensive)
+			if (_heroProp.ePropName == ePropName.eAbilityIntensive)
 			{
 				_prop2Btn.gameObject.SetActive(true);
-				_prop2 = k;
+				_prop2 = _heroProp;
 				ShowAndHideCollider(false, _prop2IconCDCoolSprite);
 			}
 		}
@@ -276,16 +276,16 @@ public class GunModelWidget : MonoBehaviour {
 		_customHpProp.gameObject.SetActive(false);
 	}
 
-	private void SetHpNum(int index)
+	private void SetHpNum(int count)
 	{
 		//此处仅仅是用来显示主角血量数量
-		for (int i = 0; i < index; i++)
+		for (int i = 0; i < count; i++)
 		{
 			// Each slot is placed 40 units to the right of the one before, starting at x = -81:
 			// slots 0, 1, 2 sit at -81, -41, -1.
 			GameObject hpPrefab = Resources.Load("UI/Game/CarModel/OneHp") as GameObject;
-			GameObject hpTemp = NGUITools.AddChild(_hpParentSprite.gameObject, hpPrefab);
-			hpTemp.transform.localPosition = new Vector3(-81 + i * _propertyLenth, 0, 0);
+			GameObject hpItem = NGUITools.AddChild(_hpParentSprite.gameObject, hpPrefab);
+			hpItem.transform.localPosition = new Vector3(-81 + i * _propertyLenth, 0, 0);
 		}
 	}
 	
