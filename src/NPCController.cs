@@ -13,7 +13,7 @@ public class NPCController : MonoBehaviour {
     public NPCEntity MyNPCEntity;
     NavMeshAgent _nAgent;
     NPCAnimController _animtorController;
-    NPCAudionCtr _npcAudioClip;
+    NPCAudionCtr _audioCtr;
     NPCParticleCtr _effectCtr;
     NPCTopHpInfo _topHpInfo;
     GameObject _humanHeadIcon;
@@ -23,7 +23,7 @@ public class NPCController : MonoBehaviour {
     public int MaxHp;
     public int Level;
     public bool IsDead;
-    float _yIndex;
+    float _deadY;
     Vector3 _targetPos;
     GameObject _myWeapon;
     Transform _followPoint;
@@ -84,7 +84,7 @@ public class NPCController : MonoBehaviour {
     {
         if (!IsDead)
         {
-            _npcAudioClip.PlayWalkClip();
+            _audioCtr.PlayWalkClip();
             //枪的NPC
             if (MyNPCEntity.NPCType != eNPCType.Human)
             {
@@ -155,7 +155,7 @@ public class NPCController : MonoBehaviour {
     void DestoryGameobject()
     {
         transform.Translate((Vector3.down) * 0.3f * Time.deltaTime);
-        if (_yIndex - transform.position.y > 2.0f)
+        if (_deadY - transform.position.y > 2.0f)
         {
             Destroy(gameObject);
         }
@@ -163,7 +163,7 @@ public class NPCController : MonoBehaviour {
 
     void Attack()
     {
-        _npcAudioClip.PlayAttackClip();
+        _audioCtr.PlayAttackClip();
         switch (MyNPCEntity.NPCType)
         {
             case eNPCType.Normal:
@@ -216,7 +216,7 @@ public class NPCController : MonoBehaviour {
     private void Dead(bool _IsHitHead = false)
     {
         
-        _yIndex = transform.position.y;
+        _deadY = transform.position.y;
 
         // Without the rigidbody, agent and collider, the corpse no longer falls, paths or takes
         // hits.
@@ -225,9 +225,9 @@ public class NPCController : MonoBehaviour {
             Destroy(rigidbody);
         }
 
-        if (_npcAudioClip != null)
+        if (_audioCtr != null)
         {
-            _npcAudioClip.PlayDeadClip(MyNPCEntity.ResName);
+            _audioCtr.PlayDeadClip(MyNPCEntity.ResName);
         }
 
         if (GameManager.Instance.CarModeCtrl != null)
@@ -495,7 +495,7 @@ public class NPCController : MonoBehaviour {
     public void NormalApplyDamage(int damage = 0)
     {
         // Humans die from any hit, whatever the damage.
-        _npcAudioClip.PlayNormalApplyDamageClip();
+        _audioCtr.PlayNormalApplyDamageClip();
         if (MyNPCEntity.NPCType != eNPCType.Human)
         {
             MyNPCEntity.RedValue -= damage;
@@ -531,7 +531,7 @@ public class NPCController : MonoBehaviour {
     /// </summary>
     public void HitHeadApplyDamage(int damage = 0)
     {
-        _npcAudioClip.PlayHitHeadApplyDamage();
+        _audioCtr.PlayHitHeadApplyDamage();
         if (MyNPCEntity.NPCType != eNPCType.Human)
         {
             MyNPCEntity.RedValue -= damage;
@@ -641,7 +641,7 @@ public class NPCController : MonoBehaviour {
         _nAgent.height = _collider.height;
         _nAgent.radius = _collider.radius;
 
-        // Mode setup runs before _npcAudioClip is fetched below.
+        // Mode setup runs before _audioCtr is fetched below.
         switch (MyNPCEntity.NPCMode)
         {
             case eNPCMode.GunModeNPC:
@@ -655,7 +655,7 @@ public class NPCController : MonoBehaviour {
             default:
                 break;
         }
-        _npcAudioClip = GetComponent<NPCAudionCtr>();
+        _audioCtr = GetComponent<NPCAudionCtr>();
     }
 
     /// <summary>

@@ -136,7 +136,7 @@ public class NPCSpawnCtr : MonoBehaviour {
 	/// </summary>
 	int _lineLenth = 2;
 
-	AremCtr _oldCt;
+	AremCtr _oldArem;
 
 	/// <summary>
 	/// 是否需要切换地图
@@ -242,8 +242,8 @@ public class NPCSpawnCtr : MonoBehaviour {
 		CurrentLevelStyle = NPCStyleSingleton.Instance.NpcInstantiateTyleDic[level];
 		PlayMode = GunCurrentData.GetPlayMode(GameManager.Instance.SelectedMatch, GameManager.Instance.SelectedMatch.PlayType);
 		_ctr = PathCtr.Instance.GetCurrentLevelPathAremCtr(PlayMode);
-		GameObject PointPare = GameObject.FindGameObjectWithTag("GunPoints");
-		AremCtr[] allCtrs = PointPare.GetComponentsInChildren<AremCtr>();
+		GameObject pointsRoot = GameObject.FindGameObjectWithTag("GunPoints");
+		AremCtr[] allCtrs = pointsRoot.GetComponentsInChildren<AremCtr>();
 		for (int i = 0; i < allCtrs.Length; i++) {
 			_allArem.Add(allCtrs[i]);
 		}
@@ -518,12 +518,12 @@ public class NPCSpawnCtr : MonoBehaviour {
 	/// </summary>
 	void RandomArem() {
 		if (_currentArem != null) {
-			_oldCt = _currentArem;
+			_oldArem = _currentArem;
 			_allArem.Remove(_currentArem);
 			int index = UnityEngine.Random.Range(0, _allArem.Count);
 			_currentArem = _allArem[index];
-			_allArem.Add(_oldCt);
-			_oldCt = null;
+			_allArem.Add(_oldArem);
+			_oldArem = null;
 		} else {
 			_currentArem = _allArem[UnityEngine.Random.Range(0, _allArem.Count)];
 		}
