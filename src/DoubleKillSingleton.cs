@@ -49,21 +49,21 @@ public class DoubleKillSingleton
 
     private void Show()
     {
-        GameUIController tempUI = GameManager.Instance.GameUIController;
-        Transform tempHud = tempUI.CarUI != null ? tempUI.CarUI.transform : tempUI.GunUI.transform;
-        _label = tempHud.FindChild("DoubleKill").GetComponent<UILabel>();
+        GameUIController _ui = GameManager.Instance.GameUIController;
+        Transform _hud = _ui.CarUI != null ? _ui.CarUI.transform : _ui.GunUI.transform;
+        _label = _hud.FindChild("DoubleKill").GetComponent<UILabel>();
         _label.text = "x" + _count;
         _label.enabled = true;
 
-        TweenAlpha tempTween = _label.GetComponent<TweenAlpha>();
-        UILabel tempLabel = _label;
-        tempTween.from = 1f;
-        tempTween.to = 0f;
-        tempTween.duration = KeepTime;
-        tempTween.onFinished.Clear();
-        tempTween.onFinished.Add(new EventDelegate(() => tempLabel.enabled = false));
-        tempTween.ResetToBeginning();
-        tempTween.PlayForward();
+        TweenAlpha _tween = _label.GetComponent<TweenAlpha>();
+        UILabel _fadingLabel = _label;
+        _tween.from = 1f;
+        _tween.to = 0f;
+        _tween.duration = KeepTime;
+        _tween.onFinished.Clear();
+        _tween.onFinished.Add(new EventDelegate(() => _fadingLabel.enabled = false));
+        _tween.ResetToBeginning();
+        _tween.PlayForward();
     }
 
     /// <summary>

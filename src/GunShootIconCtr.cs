@@ -136,11 +136,11 @@ public class GunShootIconCtr : MonoBehaviour {
             return;
         }
 
-        GameObject _raelShootPos = PoolCtr.Instance.GetShootRealPosInit();
-        _raelShootPos.transform.parent = this.transform;
+        GameObject _realShootPos = PoolCtr.Instance.GetShootRealPosInit();
+        _realShootPos.transform.parent = this.transform;
         // Small forward offset puts the marker slightly in front of the icons in local space.
-        _raelShootPos.transform.localPosition = GetPosition(_Pos) + Vector3.forward * 0.1f;
-        _raelShootPos.transform.localEulerAngles = Vector3.zero;
+        _realShootPos.transform.localPosition = GetPosition(_Pos) + Vector3.forward * 0.1f;
+        _realShootPos.transform.localEulerAngles = Vector3.zero;
     } 
 
     /// <summary>

@@ -31,43 +31,43 @@ public class PathAremCtr : MonoBehaviour {
     /// </summary>
     public CameraPathBezierAnimator GetPath(int _currentView,int _targetView)
     {
-        CameraPathBezierAnimator _tmpAnimator = null;
+        CameraPathBezierAnimator _animator = null;
 
         _currentView--;
         _targetView--;
 
         if (_currentView == 0 && _targetView == 1)
         {
-            _tmpAnimator = AnimatorArray[0];
+            _animator = AnimatorArray[0];
         }
         else if (_currentView == 1 && _targetView == 2)
         {
-            _tmpAnimator = AnimatorArray[1];
+            _animator = AnimatorArray[1];
         }
         else if (_currentView == 3 && _targetView == 4)
         {
-            _tmpAnimator = AnimatorArray[2];
+            _animator = AnimatorArray[2];
         }
         else if (_currentView == 4 && _targetView == 5)
         {
-            _tmpAnimator = AnimatorArray[3];
+            _animator = AnimatorArray[3];
         }
         else
         {
             // Any other pair logs an error and returns null.
             Debug.LogError("没有对应的路径动画");
-            return _tmpAnimator;
+            return _animator;
         }
 
-        if(_tmpAnimator.animationTarget == null)
+        if(_animator.animationTarget == null)
         {
-            _tmpAnimator.animationTarget = GameManager.Instance.GameCamera.transform;
+            _animator.animationTarget = GameManager.Instance.GameCamera.transform;
         }
 
         // Every path returned here drives the camera and plays once, whatever the inspector set.
-        _tmpAnimator.isCamera = true;
-        _tmpAnimator.mode = CameraPathBezierAnimator.modes.once;
-        return _tmpAnimator;
+        _animator.isCamera = true;
+        _animator.mode = CameraPathBezierAnimator.modes.once;
+        return _animator;
     }
 
     public CameraPathBezierAnimator GetLiveModeEndPath()
