@@ -89,12 +89,12 @@ public class PauseGamePanel : MonoBehaviour
 		
 		// The sound toggles start in their "on" position, and playing forward moves them to "off".
 		// A disabled setting is therefore shown by playing forward once here.
-		if ( SetUpGameSingleton.Instance.IsOpenSoundMisic == false)
+		if ( !SetUpGameSingleton.Instance.IsOpenSoundMisic )
 		{
 			_musicTween.PlayForward();
 		}
 		
-		if ( SetUpGameSingleton.Instance.IsOpenSoundEffect == false)
+		if ( !SetUpGameSingleton.Instance.IsOpenSoundEffect )
 		{
 			_effectTween.PlayForward();
 		}
@@ -162,7 +162,7 @@ public class PauseGamePanel : MonoBehaviour
 		
 		// Switching effects off also stops whatever the main camera's AudioSource is playing. A
 		// camera without one is skipped.
-		if ( SetUpGameSingleton.Instance.IsOpenSoundEffect == false )
+		if ( !SetUpGameSingleton.Instance.IsOpenSoundEffect )
 		{
 			AudioSource mAudio = Camera.main.GetComponent<AudioSource>();
 		
@@ -252,7 +252,7 @@ public class PauseGamePanel : MonoBehaviour
 	/// </summary>
 	private void CheckMusicItweenPosition() 
 	{
-		if ( SetUpGameSingleton.Instance.IsOpenSoundMisic == false )
+		if ( !SetUpGameSingleton.Instance.IsOpenSoundMisic )
 		{
 			_musicTween.PlayReverse();
 		}
@@ -264,7 +264,7 @@ public class PauseGamePanel : MonoBehaviour
 	
 	private void CheckEffectItweenPosition()
 	{
-		if ( SetUpGameSingleton.Instance.IsOpenSoundEffect == false )
+		if ( !SetUpGameSingleton.Instance.IsOpenSoundEffect )
 		{
 			_effectTween.PlayReverse();
 		}
